@@ -1,0 +1,30 @@
+using Android.Views;
+using Android.App;
+using Android.Content;
+using Android.OS;
+using Android.Graphics.Drawables;
+using TraderMobileDroid.Utils;
+using TraderMobilePortableLib.ProductMeta.Interface;
+using TraderMobilePortableLib.ProductMeta.Model;
+using TraderMobileDroid.Adapter;
+using Obneria.TraderMobilePortableDataType;
+using Obneria.TraderMobilePortableEnum;
+using Android.Widget;
+using Android.Graphics.Drawables.Shapes;
+using PortableCSharpLib.WebApi.Concrete.Exception;
+using Android.Graphics;
+using Android.Support.V4.Widget;
+using Android.Support.V4.Content;
+using PortableCSharpLib.WebApi;
+using PortableCSharpLib.Extension;
+using PortableCSharpLib.Concrete;
+
+namespace TraderMobileDroid.Dialog
+{
+    /// <summary>
+    /// 对话框基类，Dialog
+    /// </summary>
+    public class DialogFragmentBase : Android.Support.V4.App.DialogFragment
+    {
+    }
+}

@@ -1,0 +1,171 @@
+using NewsAndCalendarCapture.DataType;
+using System.Collections.Generic;
+using System.Threading.Tasks;
+using PortableCSharpLib;
+using System;
+using TraderMobilePortableLib.Calendar.Interface;
+using NewsAndCalendar.DataType;
+using LogInterface;
+using NewsAndCalendar.EnumData;
+using TraderMobilePortableLib.DataType.EventHandlers;
+using TraderMobilePortableLib.DataType;
+using PortableCSharpLib.WebApi;
+using WebApiCommon.EnumData;
+using WebApiCommon.WebApiResponse;
+using Newtonsoft.Json;
+using PortableTechnicalAnalysis.Cache.Interface;
+
+namespace TraderMobilePortableLib.Calendar.Model
+{
+    /// <summary>
+    /// Holds the current calendar list, the time it was last refreshed, and a cache keyed by
+    /// "&lt;day or format&gt;-&lt;categoryId&gt;".
+    /// </summary>
+    public class CalendarDataModel : ICalendarDataModel
+    {
+        private IApiRequest _request;
+        private long _updateTimeStamp;
+        private ICache<string, List<CalendarDataAndEvent>> _cache;
+
+        public List<CalendarDataAndEvent> CalenarAndEvents { get; private set; }
+        public CalandarMetaData CalandarMetaData { get; private set; }
+
+        public event CalendarMetaDataReceivedEventHandler OnCalendarMetaDataReceived;
+
+        public CalendarDataModel(IApiRequest request, ICache<string, List<CalendarDataAndEvent>> cache)
+        {
+            _request = request;
+            _cache = cache;
+        }
+
+        /// <summary>
+        /// Key prefix is the raw dayTime for format 0 and the format number otherwise, e.g. format
+        /// 1 with category "5" gives "1-5". It must match the key built when saving.
+        /// </summary>
+        public List<CalendarDataAndEvent> LoadCacheByCategoryIdAndDate(string categoryId, long dayTime, int format)
+        {
+            string year = Convert.ToString(dayTime);
+            if (format != 0)
+            {
+                year = format.ToString();
+            }
+
+            // Replaces the current list even when the cache returns null, which drops any data
+            // already held.
+            CalenarAndEvents = _cache.Load(year + "-" + categoryId);
+            return CalenarAndEvents;
+        }
+
+        /// <summary>
+        /// Goes to the server only when the list is empty, CALENDAR_REFRESH_TIME has passed since
+        /// the last fetch, or the requested day differs from the day of the last entry.
+        /// </summary>
+        public async Task GetCalendarAndEventFromServer(string categoryId, long time, int maxCount, int format, bool isRefresh)
+        {
+            long utcTimeStamp = DateTime.UtcNow.GetUnixTimeFromUTC();
+            DateTime DateTime = time.GetUTCFromUnixTime();
+
+            //是否需要从服务器刷新
+            bool isRefreshEx = false;
+            if (CalenarAndEvents == null || CalenarAndEvents.Count == 0)
+            {
+                isRefreshEx = true;
+            }
+            else if (utcTimeStamp - _updateTimeStamp > Constants.CALENDAR_REFRESH_TIME)
+            {
+                isRefreshEx = true;
+            }
+            else if (DateTime.Day != CalenarAndEvents[CalenarAndEvents.Count - 1].Time.GetUTCFromUnixTime().Day)
+            {
+                isRefreshEx = true;
+            }
+
+            if (isRefreshEx)
+            {
+                await GetCalendarDataAndEventList(categoryId, time, maxCount, format, isRefresh);
+                // The timestamp is taken before the await, so the refresh interval runs from the
+                // start of the fetch.
+                _updateTimeStamp = utcTimeStamp;
+            }
+        }
+
+        /// <summary>
+        /// Loads once; the event fires only on that first load, and a null result makes the next
+        /// call fetch again.
+        /// </summary>
+        public async Task InitCalendarMeta()
+        {
+            if (CalandarMetaData == null)
+            {
+                CalandarMetaData = await _request.GetCalendarMetaAsync(15000);
+                OnCalendarMetaDataReceived?.Invoke(this, CalandarMetaData);
+            }
+        }
+
+        /// <summary>
+        /// Format 0 fetches one UTC calendar day. Formats 1 and 2 page backwards from a time: a
+        /// refresh starts from now, and a non-refresh starts one second before the last entry held,
+        /// so that entry is not fetched twice.
+        /// </summary>
+        private async Task GetCalendarDataAndEventList(string categoryId, long time, int maxCount, int format, bool isRefresh)
+        {
+            List<CalendarDataAndEvent> calendarAndEvents = new List<CalendarDataAndEvent>();
+
+            if (format == 0)
+            {
+                var dateTime = time.GetUTCFromUnixTime();
+                calendarAndEvents = await _request.GetCalendarDataAndEventAsync(dateTime.Year, dateTime.Month, dateTime.Day, categoryId, 15000);
+            }
+            else if (format == 1)
+            {
+                if (isRefresh)
+                {
+                    time = DateTime.Now.GetUnixTimeFromUTC();
+                }
+                else
+                {
+                    // Assumes a non-empty list when isRefresh is false; an empty list makes this
+                    // index -1 and it throws.
+                    time = CalenarAndEvents[CalenarAndEvents.Count - 1].Time - 1;
+                }
+
+                calendarAndEvents = await _request.GetCalendarReserveOrderAsync(categoryId, maxCount, 0, time, 10000);
+            }
+            else
+            {
+                if (isRefresh)
+                {
+                    time = DateTime.Now.GetUnixTimeFromUTC();
+                }
+                else
+                {
+                    time = CalenarAndEvents[CalenarAndEvents.Count - 1].Time - 1;
+                }
+
+                calendarAndEvents = await _request.GetLatestCalendarDataReserveOrderAsync(categoryId, maxCount, 0, time, 10000);
+            }
+
+            // Paging appends to the list in memory without saving; only a refresh replaces the
+            // list and writes it to the cache.
+            if (!isRefresh)
+            {
+                CalenarAndEvents.AddRange(calendarAndEvents);
+            }
+            else
+            {
+                CalenarAndEvents = calendarAndEvents;
+
+                // For format 0 the key uses the time that was passed in, which can differ from the
+                // dayTime a later LoadCacheByCategoryIdAndDate is given for the same day.
+                string year = Convert.ToString(time);
+                if (format != 0)
+                {
+                    year = format.ToString();
+                }
+
+                _cache.Save(year + "-" + categoryId, CalenarAndEvents);
+            }
+        }
+    }
+
+}
