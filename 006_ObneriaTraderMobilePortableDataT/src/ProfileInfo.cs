@@ -13,10 +13,23 @@ namespace Obneria.TraderMobilePortableDataType
         Completed
     }
 
+    /// <summary>
+    /// Sent to the server as its number; Unknown comes last so Male and Female keep theirs.
+    /// </summary>
     public enum Gender
     {
-        male,
-        female
+        Male,
+        Female,
+        Unknown
+    }
+
+    public class UserProfile
+    {
+        public string UserName { get; set; }
+        public string PhoneNumber { get; set; }
+        public string NickName { get; set; }
+        public Gender? Gender { get; set; }
+        public string AvatarUrl { get; set; }
     }
 
     public class OpenAccountInfo

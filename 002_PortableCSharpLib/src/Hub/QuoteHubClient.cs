@@ -45,8 +45,8 @@ namespace PortableCSharpLib.Hub
         }
 
         /// <summary>
-        /// Hides the base Subscribe, so the replay only happens when called through a
-        /// QuoteHubClient reference, not through ISubscribeProxy.
+        /// Hides the base Subscribe; the class lists IQuoteHubClient, so calls through that
+        /// interface replay too.
         /// </summary>
         public new async Task Subscribe(string symbolStr, bool isSendWhenSameAsBefore = true)
         {

@@ -11,7 +11,7 @@ using Android.Support.V7.Widget;
 using TraderMobilePortableLib.User.Interface;
 using TraderMobilePortableLib.User.ViewModel;
 using Obneria.TraderMobilePortableDataType;
-using TraderMobilePortableLib.DataType.EventHandlers;
+using static TraderMobilePortableLib.DataType.EventHandlers;
 using TraderMobileDroid.Utils;
 
 namespace TraderMobileDroid.Activity

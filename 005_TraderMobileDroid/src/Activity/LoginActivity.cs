@@ -13,7 +13,7 @@ using TraderMobileDroid.Model;
 using TraderMobileDroid.Utils;
 using TraderMobilePortableLib.Auth.Interface;
 using TraderMobilePortableLib.Auth.ViewModel;
-using TraderMobilePortableLib.DataType.EventHandlers;
+using static TraderMobilePortableLib.DataType.EventHandlers;
 using Action = System.Action;
 
 namespace TraderMobileDroid.Activity

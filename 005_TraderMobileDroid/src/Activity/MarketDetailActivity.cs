@@ -13,7 +13,7 @@ using Android.Util;
 using Android.Views;
 using Android.Widget;
 using LogInterface;
-using LogInterface.Logs;
+using static LogInterface.Logs;
 using PortableCSharpLib;
 using TraderMobileDroid.Dialog;
 using TraderMobileDroid.Helper;

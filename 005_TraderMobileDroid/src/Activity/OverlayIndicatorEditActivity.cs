@@ -1,7 +1,7 @@
 using Android.App;
 using Android.Content.PM;
 using Android.Widget;
-using LogInterface.Logs;
+using static LogInterface.Logs;
 using TraderMobileDroid.Adapter;
 using TraderMobilePortableDataType;
 using TraderMobilePortableDataType.Indicator;

@@ -7,7 +7,7 @@ using TraderMobileDroid.Model;
 using TraderMobileDroid.Utils;
 using TraderMobilePortableLib.Auth.Interface;
 using TraderMobilePortableLib.Auth.ViewModel;
-using TraderMobilePortableLib.DataType.EventHandlers;
+using static TraderMobilePortableLib.DataType.EventHandlers;
 using Android.Content;
 using Android.Text;
 using Android.Text.Method;

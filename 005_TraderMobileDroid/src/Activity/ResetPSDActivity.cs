@@ -10,7 +10,7 @@ using Android.Views;
 using TraderMobilePortableLib.Auth.Interface;
 using TraderMobilePortableLib.Auth.ViewModel;
 using TraderMobileDroid.Constant;
-using TraderMobilePortableLib.DataType.EventHandlers;
+using static TraderMobilePortableLib.DataType.EventHandlers;
 using TraderMobileDroid.Fragment;
 using Android.Support.V4.App;
 

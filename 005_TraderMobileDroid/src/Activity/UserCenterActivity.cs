@@ -18,7 +18,7 @@ using TraderMobileDroid.Utils;
 
 using TraderMobilePortableLib.Auth.ViewModel;
 using TraderMobilePortableLib.Auth.Interface;
-using TraderMobilePortableLib.DataType.EventHandlers;
+using static TraderMobilePortableLib.DataType.EventHandlers;
 using TraderMobilePortableLib.User.Interface;
 using TraderMobilePortableLib.User.ViewModel;
 
@@ -217,8 +217,8 @@ namespace TraderMobileDroid.Activity
                 // throw here.
                 _userNameView.Text = profile.NickName;
 
-                // Any gender other than Gender.女, including null, shows the male icon.
-                if (profile.Gender != null && profile.Gender == Gender.女)
+                // Any gender other than Gender.Female, including null, shows the male icon.
+                if (profile.Gender != null && profile.Gender == Gender.Female)
                     _genderView.SetImageResource(Resource.Drawable.female);
                 else
                     _genderView.SetImageResource(Resource.Drawable.male);
@@ -579,7 +579,7 @@ namespace TraderMobileDroid.Activity
                 UserProfile userProfile = _userViewModel.UserProfile;
                 _nickNameView.Text = userProfile.NickName;
                 _accountView.Text = userProfile.UserName;
-                if (userProfile.Gender != null && userProfile.Gender == Gender.女)
+                if (userProfile.Gender != null && userProfile.Gender == Gender.Female)
                     _genderView.Text = "女";
                 else
                     _genderView.Text = "男";

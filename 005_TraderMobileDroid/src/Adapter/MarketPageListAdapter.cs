@@ -10,10 +10,10 @@ using System.Collections.Generic;
 using System.Linq;
 using TraderMobilePortableLib.ProductMeta.Interface;
 using TraderMobilePortableLib.ProductMeta.Model;
-using TraderMobilePortableLib.DataType.EventHandlers;
+using static TraderMobilePortableLib.DataType.EventHandlers;
 using NewsAndCalendarCapture.DataType;
 using LogInterface;
-using LogInterface.Logs;
+using static LogInterface.Logs;
 
 namespace TraderMobileDroid.Adapter
 {

@@ -13,10 +13,10 @@ using Android.Widget;
 using NewsAndCalendarCapture.DataType;
 
 using LogInterface;
-using LogInterface.Logs;
+using static LogInterface.Logs;
 using Com.Nostra13.Universalimageloader.Core;
 using TraderMobilePortableLib.News.Interface;
-using TraderMobilePortableLib.DataType.EventHandlers;
+using static TraderMobilePortableLib.DataType.EventHandlers;
 using NewsAndCalendar.DataType;
 using TraderMobileDroid.Views;
 using TraderMobileDroid.Constant;

@@ -3,7 +3,7 @@ using Android.Content;
 using Android.Content.PM;
 using System;
 using TraderMobileDroid.AppUpdateHelper.Services;
-using LogInterface.Logs;
+using static LogInterface.Logs;
 using LogInterface;
 using Obneria.TraderMobilePortableDataType;
 using PortableCSharpLib.WebApi;

@@ -10,7 +10,7 @@ using Android.Content.PM;
 using Android.Runtime;
 using PortableCSharpLib.WebApi;
 using PortableCSharpLib.WebApi.Concrete.Exception;
-using TraderMobileDroid.Utils.EventHandlers;
+using static TraderMobileDroid.Utils.EventHandlers;
 using TraderMobileDroid.Utils;
 
 namespace TraderMobileDroid.Dialog

@@ -16,7 +16,7 @@ using Android.Graphics;
 using Android.Support.V4.Widget;
 using Android.Support.V4.Content;
 using PortableCSharpLib.WebApi;
-using PortableCSharpLib.Extension;
+using static PortableCSharpLib.Extension;
 using PortableCSharpLib.Concrete;
 using PortableTechnicalAnalysis;
 

@@ -18,13 +18,13 @@ using PortableTechnicalAnalysis;
 using TraderMobilePortableLib;
 using PortableCSharpLib.Hub;
 using Android.Graphics;
-using PortableCSharpLib.Hub.EventHandlers;
+using static PortableCSharpLib.Hub.EventHandlers;
 using PortableTechnicalAnalysis.Interface;
 using PortableCSharpLib.WebApi;
-using LogInterface.Logs;
+using static LogInterface.Logs;
 using TraderMobilePortableLib.ProductMeta.Interface;
 using System.Threading;
-using TraderMobilePortableLib.DataType.EventHandlers;
+using static TraderMobilePortableLib.DataType.EventHandlers;
 
 namespace TraderMobileDroid.Fragment
 {

@@ -2,7 +2,7 @@ using Android.Content;
 using Android.OS;
 using Android.Views;
 using Android.Widget;
-using LogInterface.Logs;
+using static LogInterface.Logs;
 using System;
 using System.Threading.Tasks;
 

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using LogInterface.Logs;
+using static LogInterface.Logs;
 using LogInterface;
 using PortableTechnicalAnalysis;
 using Android.Content;

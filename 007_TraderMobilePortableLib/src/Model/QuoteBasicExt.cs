@@ -6,14 +6,14 @@ using System.Threading.Tasks;
 using PortableCSharpLib;
 using PortableCSharpLib.WebApi;
 using PortableTechnicalAnalysis;
-using TraderMobilePortableLib.DataType.EventHandlers;
+using static TraderMobilePortableLib.DataType.EventHandlers;
 using TraderMobilePortableLib.Interface;
 using PortableTechnicalAnalysis.Interface;
 using PortableTechnicalAnalysis.Cache.Model;
 using TraderMobilePortableLib.Indicator.Interface;
 using PortableTechnicalAnalysis.Cache.Interface;
 using LogInterface;
-using LogInterface.Logs;
+using static LogInterface.Logs;
 
 namespace TraderMobilePortableLib.Model
 {
@@ -142,11 +142,6 @@ namespace TraderMobilePortableLib.Model
                     _removedElementCount = 0;// 清空记录
                 }
 
-                // Detaching first keeps the handler attached once even when the same cached object
-                // comes back on repeated calls.
-                _quoteBasic.DataChanged -= QuoteBasic_DataChanged;
-                _quoteBasic.DataChanged += QuoteBasic_DataChanged;
-
                 // Only bars after the last cached time are requested, up to NeededNumbers of them.
                 var newData = await _apiRequest.GetHistoricalQuoteAsync(symbol, interval, _quoteBasic.LastTime + 1, DateTime.UtcNow.GetUnixTimeFromUTC(), _chartConfig.NeededNumbers , timeout);
 
@@ -160,11 +155,14 @@ namespace TraderMobilePortableLib.Model
                     }
                     else
                     {
-                        // The replacement object does not have the DataChanged handler attached
-                        // above, so it raises no OnDataUpdated until the next GetQuoteBasic.
                         _quoteBasic = newData;
                     }
                 }
+
+                // Detaching first keeps the handler attached once even when the same cached object
+                // comes back on repeated calls, and attaches it to a replacement series.
+                _quoteBasic.DataChanged -= QuoteBasic_DataChanged;
+                _quoteBasic.DataChanged += QuoteBasic_DataChanged;
                 _memoryCache?.Save(key, _quoteBasic); // 还是要将其保存在缓存中的，因为这是当前正在使用的
 
                 PrepareQuoteBasicOnGet();

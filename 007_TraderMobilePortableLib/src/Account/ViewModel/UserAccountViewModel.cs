@@ -5,7 +5,7 @@ using System.Net.Http;
 using PortableCSharpLib.Exceptions;
 using PortableCSharpLib.WebApi;
 using PortableCSharpLib.WebApi.Common;
-using TraderMobilePortableLib.DataType.EventHandlers;
+using static TraderMobilePortableLib.DataType.EventHandlers;
 using TraderMobilePortableLib.Account.Interface;
 using Obneria.TraderMobilePortableDataType;
 
@@ -37,7 +37,7 @@ namespace TraderMobilePortableLib.Account.ViewModel
                 Exchanges = await _apiClient.GetExchangesAsync();
                 OnPropertyChanged?.Invoke("Exchanges", Exchanges);
             }
-            catch (Exception e)
+            catch (System.Exception e)
             {
                 OnGetExchangesFailed?.Invoke("网络连接异常");
             }

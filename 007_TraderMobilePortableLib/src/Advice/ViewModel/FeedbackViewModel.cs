@@ -5,7 +5,7 @@ using System;
 using System.Net.Http;
 using System.Threading.Tasks;
 using TraderMobilePortableLib.Advice.Interface;
-using TraderMobilePortableLib.DataType.EventHandlers;
+using static TraderMobilePortableLib.DataType.EventHandlers;
 
 namespace TraderMobilePortableLib.Advice.ViewModel
 {

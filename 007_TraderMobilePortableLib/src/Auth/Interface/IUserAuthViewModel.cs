@@ -1,5 +1,5 @@
 using System.Threading.Tasks;
-using TraderMobilePortableLib.DataType.EventHandlers;
+using static TraderMobilePortableLib.DataType.EventHandlers;
 
 namespace TraderMobilePortableLib.Auth.Interface
 {

@@ -4,7 +4,7 @@ using System;
 using System.Net.Http;
 using System.Threading.Tasks;
 using TraderMobilePortableLib.Auth.Interface;
-using TraderMobilePortableLib.DataType.EventHandlers;
+using static TraderMobilePortableLib.DataType.EventHandlers;
 
 namespace TraderMobilePortableLib.Auth.ViewModel
 {

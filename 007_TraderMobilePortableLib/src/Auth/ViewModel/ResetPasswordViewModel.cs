@@ -1,11 +1,11 @@
 using LogInterface;
-using LogInterface.Logs;
+using static LogInterface.Logs;
 using PortableCSharpLib.Exceptions;
 using PortableCSharpLib.WebApi;
 using System;
 using System.Threading.Tasks;
 using TraderMobilePortableLib.Auth.Interface;
-using TraderMobilePortableLib.DataType.EventHandlers;
+using static TraderMobilePortableLib.DataType.EventHandlers;
 
 namespace TraderMobilePortableLib.Auth.ViewModel
 {
@@ -51,7 +51,7 @@ namespace TraderMobilePortableLib.Auth.ViewModel
                 // The server's message is passed through as is, even if null.
                 VerificationAccountFailed?.Invoke(ex.Message);
             }
-            catch (Exception ex)
+            catch (System.Exception ex)
             {
                 // Any other exception is logged and reported with the general network text, so no
                 // failure escapes to the caller.
@@ -76,7 +76,7 @@ namespace TraderMobilePortableLib.Auth.ViewModel
             {
                 SendVerifyCodeFailed?.Invoke(ex.Message);
             }
-            catch (Exception ex)
+            catch (System.Exception ex)
             {
                 _logger.Error(ex, "RequestVerificationCodeForResetPasswordAsync error");
                 SendVerifyCodeFailed?.Invoke(error);
@@ -102,7 +102,7 @@ namespace TraderMobilePortableLib.Auth.ViewModel
             {
                 ResetPasswordFailed?.Invoke(ex.Message);
             }
-            catch (Exception ex)
+            catch (System.Exception ex)
             {
                 _logger.Error(ex, "ResetPasswordByPhoneNumberAsync error");
                 ResetPasswordFailed?.Invoke(error);

@@ -3,7 +3,7 @@ using System;
 using System.Net.Http;
 using System.Threading.Tasks;
 using TraderMobilePortableLib.Auth.Interface;
-using TraderMobilePortableLib.DataType.EventHandlers;
+using static TraderMobilePortableLib.DataType.EventHandlers;
 using PortableCSharpLib.Exceptions;
 
 namespace TraderMobilePortableLib.Auth.ViewModel
@@ -43,7 +43,7 @@ namespace TraderMobilePortableLib.Auth.ViewModel
                 await _apiClient.LogoutAsync();
             }
 
-            catch (Exception exp)
+            catch (System.Exception exp)
             {
                 // A failed logout raises the same event as a failed login check.
                 OnCheckUserLoginAndValidateFialed?.Invoke();

@@ -6,9 +6,9 @@ using PortableCSharpLib.WebApi.Common;
 using System.IO;
 using System.Collections.Generic;
 using Newtonsoft.Json;
-using LogInterface.Logs;
+using static LogInterface.Logs;
 using PortableTechnicalAnalysis.Interface;
-using TraderMobilePortableLib.DataType.EventHandlers;
+using static TraderMobilePortableLib.DataType.EventHandlers;
 using DataType = TraderMobilePortableLib.DataType;
 using TraderMobilePortableLib.Navigation.DataType;
 using Obneria.TraderMobilePortableDataType;
@@ -49,9 +49,8 @@ namespace TraderMobilePortableLib.Auth.ViewModel
         {
             try
             {
-                // The result is not used; reaching the next line only means the request did not
-                // throw.
-                var loginResult = await _apiRequest.LoginByPhoneNumberAsync(account, pwd);
+                // Reaching the next line means the request did not throw.
+                await _apiRequest.LoginByPhoneNumberAsync(account, pwd);
 
                 // A write failure here still lands in the IOException branch and is reported as a
                 // login failure even though the server accepted the login.
@@ -77,7 +76,7 @@ namespace TraderMobilePortableLib.Auth.ViewModel
             {
                 LoginFailed?.Invoke(e.Message);
             }
-            catch (Exception e)
+            catch (System.Exception e)
             {
                 _logger.Error(e, "服务器异常");
                 LoginFailed?.Invoke(error);
@@ -121,7 +120,7 @@ namespace TraderMobilePortableLib.Auth.ViewModel
                 _accounts = (jser.Deserialize(jtr, typeof(IList<string>))) as IList<string>;
                 OnPropertyChanged(nameof(_accounts), _accounts);
             }
-            catch (Exception e)
+            catch (System.Exception e)
             {
                 _logger.Error(e, "get accounts error");
                 // Failures are reported through the same change event under the name "error", not
@@ -144,7 +143,7 @@ namespace TraderMobilePortableLib.Auth.ViewModel
                 _fileOperation.WriteFile(_accountFileName, JsonConvert.SerializeObject(_accounts));
                 RemoveAccountSuccess?.Invoke();
             }
-            catch (Exception e)
+            catch (System.Exception e)
             {
                 RemoveAccountFailed?.Invoke(error);
             }

@@ -6,12 +6,9 @@ using System;
 using TraderMobilePortableLib.Calendar.Interface;
 using NewsAndCalendar.DataType;
 using LogInterface;
-using NewsAndCalendar.EnumData;
-using TraderMobilePortableLib.DataType.EventHandlers;
+using static TraderMobilePortableLib.DataType.EventHandlers;
 using TraderMobilePortableLib.DataType;
 using PortableCSharpLib.WebApi;
-using WebApiCommon.EnumData;
-using WebApiCommon.WebApiResponse;
 using Newtonsoft.Json;
 using PortableTechnicalAnalysis.Cache.Interface;
 
@@ -63,7 +60,7 @@ namespace TraderMobilePortableLib.Calendar.Model
         public async Task GetCalendarAndEventFromServer(string categoryId, long time, int maxCount, int format, bool isRefresh)
         {
             long utcTimeStamp = DateTime.UtcNow.GetUnixTimeFromUTC();
-            DateTime DateTime = time.GetUTCFromUnixTime();
+            DateTime dateTime = time.GetUTCFromUnixTime();
 
             //是否需要从服务器刷新
             bool isRefreshEx = false;
@@ -75,7 +72,7 @@ namespace TraderMobilePortableLib.Calendar.Model
             {
                 isRefreshEx = true;
             }
-            else if (DateTime.Day != CalenarAndEvents[CalenarAndEvents.Count - 1].Time.GetUTCFromUnixTime().Day)
+            else if (dateTime.Day != CalenarAndEvents[CalenarAndEvents.Count - 1].Time.GetUTCFromUnixTime().Day)
             {
                 isRefreshEx = true;
             }

@@ -6,7 +6,6 @@ using PortableCSharpLib;
 using System;
 using TraderMobilePortableLib.Calendar.Interface;
 using NewsAndCalendar.DataType;
-using NewsAndCalendar.EnumData;
 using LogInterface;
 using PortableTechnicalAnalysis.Cache.Interface;
 

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 
 using TraderMobilePortableLib.Indicator.DataType;
-using TraderMobilePortableLib.DataType.EventHandlers;
+using static TraderMobilePortableLib.DataType.EventHandlers;
 
 namespace TraderMobilePortableLib.Indicator.Interface
 {

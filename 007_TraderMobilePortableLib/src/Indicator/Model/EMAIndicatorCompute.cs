@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using PortableTechnicalAnalysis;
-using PortableTechnicalAnalysis.Definition;
 using TraderMobilePortableLib.Indicator.Interface;
 
 namespace TraderMobilePortableLib.Indicator.Model

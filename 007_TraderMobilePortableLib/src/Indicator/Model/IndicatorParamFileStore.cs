@@ -1,4 +1,4 @@
-using LogInterface.Logs;
+using static LogInterface.Logs;
 using Newtonsoft.Json;
 using PortableTechnicalAnalysis.Interface;
 using System;
@@ -102,7 +102,7 @@ namespace TraderMobilePortableLib.Indicator.Model
                     var indiccatorFile = _iFileOp.GetDataFileDirectory() + "indicator_args.json";
                     _iFileOp.WriteFile(indiccatorFile, serializeStr);
                 }
-                catch (Exception ex)
+                catch (System.Exception ex)
                 {
                     // Failures are logged and swallowed, so a caller cannot tell whether the file
                     // was written.

@@ -1,5 +1,4 @@
 using PortableTechnicalAnalysis;
-using PortableTechnicalAnalysis.Definition;
 using System;
 using TraderMobilePortableLib.Indicator.Interface;
 

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
-using TechnicalAnalysis;
-using TraderMobilePortableLib.DataType.EventHandlers;
+using static TraderMobilePortableLib.DataType.EventHandlers;
 using TraderMobilePortableLib.Indicator.DataType;
 using TraderMobilePortableLib.Indicator.Interface;
 

@@ -2,7 +2,7 @@ using NewsAndCalendar.DataType;
 using NewsAndCalendarCapture.DataType;
 using System.Collections.Generic;
 using System.Threading.Tasks;
-using TraderMobilePortableLib.DataType.EventHandlers;
+using static TraderMobilePortableLib.DataType.EventHandlers;
 using TraderMobilePortableLib.Navigation.DataType;
 using Obneria.TraderMobilePortableDataType;
 

@@ -4,7 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
-using TraderMobilePortableLib.DataType.EventHandlers;
+using static TraderMobilePortableLib.DataType.EventHandlers;
 using TraderMobilePortableLib.News.Interface;
 
 namespace TraderMobilePortableLib.News.ViewModel
@@ -158,7 +158,7 @@ namespace TraderMobilePortableLib.News.ViewModel
         }
         private void OnPropertyChanged(string propName, dynamic data)
         {
-            PropertyChanged?.Invoke(this, propName, data);
+            PropertyChanged?.Invoke(propName, data);
         }
     }
 }

@@ -5,7 +5,7 @@ using PortableTechnicalAnalysis.Interface;
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
-using TraderMobilePortableLib.DataType.EventHandlers;
+using static TraderMobilePortableLib.DataType.EventHandlers;
 using TraderMobilePortableLib.Exception;
 using TraderMobilePortableLib.ProductMeta.Interface;
 

@@ -1,4 +1,4 @@
-using LogInterface.Logs;
+using static LogInterface.Logs;
 using Newtonsoft.Json;
 using PortableTechnicalAnalysis.Cache.Interface;
 using PortableTechnicalAnalysis.Interface;
@@ -129,7 +129,7 @@ namespace PortableTechnicalAnalysis.Cache.Model
                 {
                     // When the directory is full, the file with the smallest last-modified time is
                     // deleted first to make room.
-                    if (CurrentSize == LimitSize) {
+                    if (CurrentSize >= LimitSize) {
                         var files = _iFileOp.EnumerateFiles(_path);
                         var minTime = long.MaxValue;
                         var minPath = "";
@@ -141,7 +141,7 @@ namespace PortableTechnicalAnalysis.Cache.Model
                             }
                         }
 
-                        _iFileOp.DeleteFile(_path + minPath);
+                        _iFileOp.DeleteFile(minPath);
                     }
 
                     var str = JsonConvert.SerializeObject(value);

@@ -59,7 +59,7 @@ namespace PortableTechnicalAnalysis.Cache.Model
                 else if (_weakMemoryCache != null) {
                     cached = _weakMemoryCache.Load(key);
                     if(cached != null) {
-                        _cacheData[key] = cached;
+                        Save(key, cached);
                     }
                 }
 
@@ -119,6 +119,10 @@ namespace PortableTechnicalAnalysis.Cache.Model
         public void Clear(TKey key)
         {
             lock (lockThis) {
+                TValue value;
+                if (_cacheData.TryGetValue(key, out value)) {
+                    CurrentSize -= SizeOf(key, value);
+                }
                 _cacheData.Remove(key);
                 _lruList.Remove(key);
             }

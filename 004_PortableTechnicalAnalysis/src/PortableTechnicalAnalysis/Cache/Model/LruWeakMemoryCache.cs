@@ -106,7 +106,9 @@ namespace PortableTechnicalAnalysis.Cache.Model
         public void Clear(TKey key)
         {
             lock (lockThis) {
-                _cacheData.Remove(key);
+                if (_cacheData.Remove(key)) {
+                    CurrentSize--;
+                }
                 _lruList.Remove(key);
             }
         }

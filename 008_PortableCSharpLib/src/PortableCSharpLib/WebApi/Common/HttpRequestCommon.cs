@@ -1,5 +1,5 @@
 using LogInterface;
-using LogInterface.Logs;
+using static LogInterface.Logs;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
