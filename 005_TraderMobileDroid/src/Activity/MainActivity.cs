@@ -168,7 +168,7 @@ namespace TraderMobileDroid.Activity
         /// <summary>
         /// categoryId is not used; only the market tab is selected.
         /// </summary>
-        public void GoToMarketPage(string categoryId)
+        public void GoToMarketPage(string categoryId = null)
         {
             _tabHost.Check(Resource.Id.market);
         }

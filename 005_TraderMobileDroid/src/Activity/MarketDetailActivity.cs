@@ -19,7 +19,6 @@ using TraderMobileDroid.Dialog;
 using TraderMobileDroid.Helper;
 using TraderMobileDroid.Model;
 using TraderMobileDroid.Utils;
-using TraderMobilePortableDataType;
 using TraderMobilePortableLib.Indicator.Interface;
 using TraderMobilePortableLib.Indicator.Model;
 using TraderMobilePortableLib.Interface;
@@ -465,7 +464,7 @@ namespace TraderMobileDroid.Activity
         {
             // numberOnScreen is computed from the source chart's width even when the indicator
             // chart is the one being set up, and it is not used below.
-            int numberOnScreen = this.ConvertPixelToDp(_sourceChart.Width);
+            int numberOnScreen = (int)ConvertUtils.ConvertPixelToDp(this, _sourceChart.Width);
             int initNumberOnScreen = _chartConfig.InitNumbersOnScreen;
             float centerX = chart.Width;
             float centerY = chart.Height / 2;

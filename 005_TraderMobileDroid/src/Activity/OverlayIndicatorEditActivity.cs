@@ -3,8 +3,6 @@ using Android.Content.PM;
 using Android.Widget;
 using static LogInterface.Logs;
 using TraderMobileDroid.Adapter;
-using TraderMobilePortableDataType;
-using TraderMobilePortableDataType.Indicator;
 using TraderMobilePortableLib.Indicator.Interface;
 using TraderMobilePortableLib.Indicator.Model;
 using TraderMobilePortableLib.Indicator.ViewModel;

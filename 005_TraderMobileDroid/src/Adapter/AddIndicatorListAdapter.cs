@@ -7,7 +7,6 @@ using Java.Lang;
 using Exception = System.Exception;
 using TraderMobileDroid.Utils;
 using Java.Util;
-using TraderMobilePortableLib.Indicator.Helper;
 using TraderMobilePortableLib.Indicator.DataType;
 
 namespace TraderMobileDroid.Adapter

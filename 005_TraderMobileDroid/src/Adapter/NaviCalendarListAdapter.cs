@@ -9,8 +9,6 @@ using NewsAndCalendarCapture.DataType;
 using System;
 using System.Collections.Generic;
 using TraderMobileDroid.Model;
-using TraderMobilePortableLib.NewsAndCalendar.Interface;
-using TraderMobilePortableLib.NewsAndCalendar.Model;
 using TraderMobilePortableLib.ProductMeta.Interface;
 using TraderMobilePortableLib.ProductMeta.Model;
 using PortableCSharpLib;

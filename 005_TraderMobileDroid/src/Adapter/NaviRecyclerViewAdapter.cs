@@ -7,7 +7,6 @@ using NewsAndCalendarCapture.DataType;
 using System;
 using System.Collections.Generic;
 using TraderMobileDroid.Views;
-using TraderMobileDroid.Widget;
 using TraderMobilePortableLib.Navigation.Interface;
 using TraderMobilePortableLib.ProductMeta.Interface;
 using TraderMobilePortableLib.ProductMeta.Model;

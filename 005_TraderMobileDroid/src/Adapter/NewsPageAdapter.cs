@@ -23,8 +23,6 @@ using TraderMobileDroid.Constant;
 using TraderMobilePortableLib.DataType;
 using TraderMobileDroid.Utils;
 using System.Linq;
-using TraderMobilePortableLib.Common;
-using TraderMobilePortableLib.Common.Result;
 
 namespace TraderMobileDroid.Adapter {
     /// <summary>

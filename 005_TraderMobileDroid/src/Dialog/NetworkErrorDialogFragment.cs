@@ -9,7 +9,6 @@ using Android.Content.PM;
 
 using Android.Runtime;
 using PortableCSharpLib.WebApi;
-using PortableCSharpLib.WebApi.Concrete.Exception;
 using static TraderMobileDroid.Utils.EventHandlers;
 using TraderMobileDroid.Utils;
 

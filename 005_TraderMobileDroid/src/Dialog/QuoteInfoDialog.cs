@@ -8,16 +8,13 @@ using TraderMobilePortableLib.ProductMeta.Interface;
 using TraderMobilePortableLib.ProductMeta.Model;
 using TraderMobileDroid.Adapter;
 using Obneria.TraderMobilePortableDataType;
-using Obneria.TraderMobilePortableEnum;
 using Android.Widget;
 using Android.Graphics.Drawables.Shapes;
-using PortableCSharpLib.WebApi.Concrete.Exception;
 using Android.Graphics;
 using Android.Support.V4.Widget;
 using Android.Support.V4.Content;
 using PortableCSharpLib.WebApi;
 using static PortableCSharpLib.Extension;
-using PortableCSharpLib.Concrete;
 using PortableTechnicalAnalysis;
 
 namespace TraderMobileDroid.Dialog

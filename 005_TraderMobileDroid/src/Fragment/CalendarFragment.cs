@@ -10,7 +10,6 @@ using System.Threading.Tasks;
 using TraderMobileDroid.Adapter;
 using TraderMobileDroid.Constant;
 using TraderMobileDroid.Utils;
-using TraderMobileDroid.WebApi;
 using TraderMobilePortableLib.Calendar;
 using TraderMobilePortableLib.Calendar.Interface;
 using TraderMobilePortableLib.Calendar.Model;
