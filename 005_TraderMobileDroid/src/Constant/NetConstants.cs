@@ -5,8 +5,9 @@ namespace TraderMobileDroid.Constant
     /// </summary>
     public class NetConstants
     {
-        private static readonly string DOMAIN_HTTPS = "https://203.0.113.5";
-        private static readonly string DOMAIN_HTTP = "http://203.0.113.5";
+        // TRADER_SERVER（如 http://127.0.0.1）设置时替换所有地址的协议和主机，端口和路径不变
+        private static readonly string DOMAIN_HTTPS = System.Environment.GetEnvironmentVariable("TRADER_SERVER") ?? "https://203.0.113.5";
+        private static readonly string DOMAIN_HTTP = System.Environment.GetEnvironmentVariable("TRADER_SERVER") ?? "http://203.0.113.5";
 
         public NetConstants()
         { }

@@ -79,7 +79,7 @@ namespace PortableCSharpLib.WebApi.Common
             {
                 await InitToken();
                 var response = await _requestBase.GetAsync(url);
-                response = await Handle401Response(url, response);
+                response = await Handle401Response(() => _requestBase.GetAsync(url), response);
 
                 return response;
             });
@@ -115,7 +115,7 @@ namespace PortableCSharpLib.WebApi.Common
                 await InitToken();
                 var response = await _requestBase.PostAsync(url, postData);
 
-                response = await Handle401Response(url, response);
+                response = await Handle401Response(() => _requestBase.PostAsync(url, postData), response);
 
                 return response;
             });
@@ -148,7 +148,7 @@ namespace PortableCSharpLib.WebApi.Common
             {
                 await InitToken();
                 var response = await _requestBase.PostFormAsync(url, formData);
-                response = await Handle401Response(url, response);
+                response = await Handle401Response(() => _requestBase.PostFormAsync(url, formData), response);
 
                 return response;
             });
@@ -248,7 +248,7 @@ namespace PortableCSharpLib.WebApi.Common
         /// retries; a second 401, or a 401 with no token manager, stored token or authorization
         /// address, throws UnAuthorizedException.
         /// </summary>
-        async Task<HttpResponseMessage> Handle401Response(string url, HttpResponseMessage response)
+        async Task<HttpResponseMessage> Handle401Response(Func<Task<HttpResponseMessage>> request, HttpResponseMessage response)
         {
             if (response.StatusCode == System.Net.HttpStatusCode.Unauthorized)
             {
@@ -257,9 +257,8 @@ namespace PortableCSharpLib.WebApi.Common
                 {
                     await RefreshToken();
 
-                    // The retry always sends a GET to the same url, whichever method made the
-                    // first request.
-                    response = await _requestBase.GetAsync(url);
+                    // The retry sends the first request again.
+                    response = await request();
 
                     //若訪客與登入的使用者，都仍無法存取，則拋出異常
                     if (response.StatusCode == System.Net.HttpStatusCode.Unauthorized)

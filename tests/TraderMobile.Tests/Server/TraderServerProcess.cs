@@ -1,0 +1,139 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using PortableCSharpLib.WebApi;
+using PortableTechnicalAnalysis.Interface;
+using TraderMobilePortableLib.Auth.Model;
+using WebApiCommon.Models;
+using Xunit;
+
+namespace TraderMobile.Tests.Server
+{
+    /// <summary>
+    /// The backend stand-in started as its README says, with the sample data file, on free
+    /// loopback ports; its console output is kept for the verification codes it prints.
+    /// </summary>
+    public class TraderServerProcess : IDisposable
+    {
+        readonly Process _process;
+        readonly List<string> _lines = new List<string>();
+        public readonly int TokenPort, ApiPort, HubPort, WebPort;
+
+        public TraderServerProcess() : this(7200)
+        {
+        }
+
+        internal TraderServerProcess(int tokenSeconds)
+        {
+            var listeners = Enumerable.Range(0, 4).Select(_ => new TcpListener(IPAddress.Loopback, 0)).ToList();
+            listeners.ForEach(l => l.Start());
+            var ports = listeners.Select(l => ((IPEndPoint)l.LocalEndpoint).Port).ToArray();
+            listeners.ForEach(l => l.Stop());
+            (TokenPort, ApiPort, HubPort, WebPort) = (ports[0], ports[1], ports[2], ports[3]);
+
+            var root = AppContext.BaseDirectory;
+            while (!File.Exists(Path.Combine(root, "TraderMobile.sln"))) root = Path.GetDirectoryName(root.TrimEnd('/'));
+            var start = new ProcessStartInfo("dotnet") { RedirectStandardOutput = true, UseShellExecute = false };
+            foreach (var arg in new[] { Path.Combine(AppContext.BaseDirectory, "TraderServer.dll"), Path.Combine(root, "stubs/TraderServer/sample-data.json"),
+                "--ports", string.Join(",", ports), "--token-seconds", tokenSeconds.ToString() })
+                start.ArgumentList.Add(arg);
+            _process = Process.Start(start);
+            _process.OutputDataReceived += (s, e) =>
+            {
+                lock (_lines)
+                {
+                    _lines.Add(e.Data ?? "");
+                    Monitor.PulseAll(_lines);
+                }
+            };
+            _process.BeginOutputReadLine();
+            WaitForLine("TraderServer listening");
+        }
+
+        /// <summary>
+        /// The last console line that starts with the prefix, waiting for it up to 10 s.
+        /// </summary>
+        public string WaitForLine(string prefix)
+        {
+            var until = DateTime.UtcNow.AddSeconds(10);
+            lock (_lines)
+            {
+                while (!_lines.Any(l => l.StartsWith(prefix)))
+                {
+                    var left = until - DateTime.UtcNow;
+                    Assert.True(left > TimeSpan.Zero && !_process.HasExited, "no console line: " + prefix);
+                    Monitor.Wait(_lines, left);
+                }
+                return _lines.Last(l => l.StartsWith(prefix));
+            }
+        }
+
+        public string Code(string purpose, string phone)
+        {
+            return WaitForLine($"verification code for {purpose} {phone}: ").Split(' ').Last();
+        }
+
+        public string Url(int port, string path)
+        {
+            return $"http://127.0.0.1:{port}{path}";
+        }
+
+        /// <summary>
+        /// The API client as App.OnCreate builds it, with its own token file, initialised.
+        /// </summary>
+        public ApiRequest NewClient()
+        {
+            var api = new ApiRequest(Url(ApiPort, "/"), "/api/data/GetApiUrl", Url(TokenPort, "/token"),
+                new FileTokenManager(new TempFiles(), "tokenstore"), new HttpClientRequestBase(null));
+            api.InitAsync().Wait();
+            return api;
+        }
+
+        /// <summary>
+        /// Registers the phone with the code the server printed, and logs in.
+        /// </summary>
+        public ApiRequest SignedInClient(string phone, string password = "secret1")
+        {
+            var api = NewClient();
+            api.RequestVerificationCodeForRegisterAsync(phone).Wait();
+            api.RegisterByPhoneNumberAsync(phone, password, Code("register", phone)).Wait();
+            api.LoginByPhoneNumberAsync(phone, password).Wait();
+            return api;
+        }
+
+        public void Dispose()
+        {
+            _process.Kill();
+            _process.WaitForExit();
+        }
+    }
+
+    [CollectionDefinition("TraderServer")]
+    public class TraderServerCollection : ICollectionFixture<TraderServerProcess>
+    {
+    }
+
+    /// <summary>
+    /// The app's files in a temporary folder, as FileOperationDroid keeps them in the data folder.
+    /// </summary>
+    public class TempFiles : IFileOperation
+    {
+        readonly string _dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "trader-" + Guid.NewGuid().ToString("N"))).FullName + "/";
+
+        public long GetFileLastModifiedTimeUtc(string filepath) => File.GetLastWriteTimeUtc(filepath).Ticks;
+        public string ReadFile(string filepath) => File.Exists(filepath) ? File.ReadAllText(filepath) : "";
+        public bool IsFileExists(string filepath) => File.Exists(filepath);
+        public void WriteFile(string filepath, string content) => File.WriteAllText(filepath, content);
+        public string GetDataFileDirectory() => _dir;
+        public string GetCacheFileDirectory() => _dir;
+        public char GetPathSeperator() => '/';
+        public void CreateDirectory(string path) => Directory.CreateDirectory(path);
+        public IEnumerable<string> EnumerateFiles(string path) => Directory.EnumerateFiles(path);
+        public void DeleteFile(string path) => File.Delete(path);
+    }
+}
