@@ -94,15 +94,14 @@ namespace TraderMobilePortableLib.Indicator.Model
             */
             int index = startIndex + biasList.Count - 1;
             int i = 0;
-            // The window starts no lower than bar 1, so bar 0 is never included here. i ends as
-            // the number of bars summed, at most Day.
-            for (int calcDay = Math.Max(1, index - day + 1); calcDay <= index; calcDay++, i++)
+            // i ends as the number of bars summed, at most Day.
+            for (int calcDay = Math.Max(0, index - day + 1); calcDay <= index; calcDay++, i++)
             {
                 sum = sum + qb.Close[calcDay];
             }
             // This assignment is overwritten right away by UpdateBias on the same slot.
             biasList[posBiasList] = sum / i;
-            UpdateBias(qb, biasList, i, posBiasList, posBiasList, sum);
+            UpdateBias(qb, biasList, i, index, posBiasList, sum);
             index++;
             /*
             只有最后一个BIAS需要更新

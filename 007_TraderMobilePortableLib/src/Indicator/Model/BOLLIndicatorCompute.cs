@@ -12,8 +12,8 @@ namespace TraderMobilePortableLib.Indicator.Model
     ///这正是统计学上的随机波动特征。波动的基本特征是在一个常数附近起伏，这个常数即是价格波动的中心。
     /// 布林指标（Bolling Band，BOLL） 公式：
     /// 中轨线：MB＝(N－1)日的收市价之和÷N
-    /// 上轨线：MB＋2×σ(此处为2倍标准差)
-    /// 下轨线：MB－2×σ 
+    /// 上轨线：MB＋K×σ(K为带宽参数，通常为2)
+    /// 下轨线：MB－K×σ 
     /// 
     /// </summary>
     public class BOLLIndicatorCompute : IIndicatorCompute
@@ -100,6 +100,7 @@ namespace TraderMobilePortableLib.Indicator.Model
             int posCollectionIndex = upList.Count - 1;
 
             int day = (int)parameters[PARAM_DAY];
+            double k = parameters[PARAM_K];
             int dayMinusOne = day - 1;
             double sum = 0;
             double ma = 0;
@@ -114,14 +115,14 @@ namespace TraderMobilePortableLib.Indicator.Model
             */
             int index = startIndex + upList.Count - 1;
             //计算最后的ma值时，需要考虑数据比较少时，如days为10，但是数据只有5个
-            for (int i = Math.Max(1, index - day + 1); i <= index; i++)
+            for (int i = Math.Max(0, index - day + 1); i <= index; i++)
             {
                 sum = sum + qb.Close[i];
                 count++;
             }
             ma = sum / count;
-            md = CalcMd(qb, Math.Max(1, index - day + 1), index, ma);
-            UpdateBoll(mbList, upList, dnList, posCollectionIndex, ma, md);
+            md = CalcMd(qb, Math.Max(0, index - day + 1), index, ma);
+            UpdateBoll(mbList, upList, dnList, posCollectionIndex, ma, md, k);
             index++;
             /*
             只有最后一个boll需要更新
@@ -140,7 +141,7 @@ namespace TraderMobilePortableLib.Indicator.Model
                 count++;
                 ma = sum / count;
                 md = CalcMd(qb, index - count + 1, index, ma);
-                AddBoll(mbList, upList, dnList, ma, md);
+                AddBoll(mbList, upList, dnList, ma, md, k);
                 index++;
             }
 
@@ -155,7 +156,7 @@ namespace TraderMobilePortableLib.Indicator.Model
                 // Window for the deviation is count bars ending at index; count is Day only when
                 // warm-up finished.
                 md = CalcMd(qb, index - count + 1, index, ma);
-                AddBoll(mbList, upList, dnList, ma, md);
+                AddBoll(mbList, upList, dnList, ma, md, k);
             }
 
             return oldValue;
@@ -221,6 +222,7 @@ namespace TraderMobilePortableLib.Indicator.Model
             List<double> dnList = new List<double>();
 
             int day = (int)parameters[PARAM_DAY];
+            double k = parameters[PARAM_K];
             int dayMinusOne = day - 1;
             int index = startIndex;
             if (day < 1)
@@ -248,7 +250,7 @@ namespace TraderMobilePortableLib.Indicator.Model
                     sum = sum + qb.Close[index];
                     ma = sum / (index + 1);
                     md = CalcMd(qb, 0, index, ma);
-                    AddBoll(mbList, upList, dnList, ma, md);
+                    AddBoll(mbList, upList, dnList, ma, md, k);
                     index++;
                 }
             }
@@ -264,7 +266,7 @@ namespace TraderMobilePortableLib.Indicator.Model
                 }
                 ma = sum / day;
                 md = CalcMd(qb, startIndex - day + 1, startIndex, ma);
-                AddBoll(mbList, upList, dnList, ma, md);
+                AddBoll(mbList, upList, dnList, ma, md, k);
             }
 
             /*
@@ -276,7 +278,7 @@ namespace TraderMobilePortableLib.Indicator.Model
                 sum = sum + qb.Close[index];
                 ma = sum / day;
                 md = CalcMd(qb, index - day + 1, index, ma);
-                AddBoll(mbList, upList, dnList, ma, md);
+                AddBoll(mbList, upList, dnList, ma, md, k);
                 index++;
             }
 
@@ -295,11 +297,12 @@ namespace TraderMobilePortableLib.Indicator.Model
         /// <param name="dnList">下轨集合</param>
         /// <param name="ma">当前的ma值</param>
         /// <param name="md">当前的md值</param>
-        private static void AddBoll(IList<double> mbList, IList<double> upList, IList<double> dnList, double ma, double md)
+        /// <param name="k">带宽K</param>
+        private static void AddBoll(IList<double> mbList, IList<double> upList, IList<double> dnList, double ma, double md, double k)
         {
             mbList.Add(ma);
-            upList.Add(ma + 2 * md);
-            dnList.Add(ma - 2 * md);
+            upList.Add(ma + k * md);
+            dnList.Add(ma - k * md);
         }
 
         /// <summary>
@@ -311,11 +314,12 @@ namespace TraderMobilePortableLib.Indicator.Model
         /// <param name="index">索引</param>
         /// <param name="ma">当前的ma值</param>
         /// <param name="md">当前的md值</param>
-        private static void UpdateBoll(IList<double> mbList, IList<double> upList, IList<double> dnList, int index, double ma, double md)
+        /// <param name="k">带宽K</param>
+        private static void UpdateBoll(IList<double> mbList, IList<double> upList, IList<double> dnList, int index, double ma, double md, double k)
         {
             mbList[index] = ma;
-            upList[index] = ma + 2 * md;
-            dnList[index] = ma - 2 * md;
+            upList[index] = ma + k * md;
+            dnList[index] = ma - k * md;
         }
 
         /// <summary>

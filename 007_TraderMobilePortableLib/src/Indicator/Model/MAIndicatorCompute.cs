@@ -107,9 +107,7 @@ namespace TraderMobilePortableLib.Indicator.Model
             // The existing list is taken to start at startIndex, so its last entry belongs to bar
             // startIndex + Count - 1.
             int i = startIndex + maList.Count - 1;             // i ===> last index to add
-            // The window starts no earlier than bar 1, so bar 0 is never summed here. With Day 5
-            // and i 2, it sums bars 1..2 and divides by 2.
-            for (int j = Math.Max(1, i - day + 1); j <= i; j++)
+            for (int j = Math.Max(0, i - day + 1); j <= i; j++)
             {
                 sum += qb.Close[j];
                 dayCountBefore++;

@@ -123,8 +123,7 @@ namespace TraderMobilePortableLib.Indicator.Model
                     AddRecord(qb, day, j, recentlyRise, ref riseIndex, ref riseDays);
                     dayCountBefore++;
                 }
-                // Always divides by Day, even when fewer changes were recorded.
-                UpdatePsy(psyList, lastPsyIndex, day, riseDays);
+                UpdatePsy(psyList, lastPsyIndex, dayCountBefore - 1, riseDays);
             }
             i++;
 
@@ -137,7 +136,7 @@ namespace TraderMobilePortableLib.Indicator.Model
                 {
                     AddRecord(qb, day, i, recentlyRise, ref riseIndex, ref riseDays);
                     dayCountBefore++;
-                    AddPsy(psyList, day, riseDays);
+                    AddPsy(psyList, dayCountBefore - 1, riseDays);
                 }
 
                 // Once the buffer holds Day flags, each new bar replaces the oldest flag.
