@@ -43,7 +43,7 @@ namespace TraderMobileDroid
     /// Weak references let finished activities be collected; entries are never removed, so the list
     /// grows with each AddActivity call.
     /// </summary>
-    static IList<WeakReference<Activity>> _activityList = new List<WeakReference<Activity>>();
+    static IList<WeakReference<Android.App.Activity>> _activityList = new List<WeakReference<Android.App.Activity>>();
 
     static App Instance;
 
@@ -110,9 +110,9 @@ namespace TraderMobileDroid
       base.OnTerminate();
     }
 
-    public static void AddActivity(Activity activity)
+    public static void AddActivity(Android.App.Activity activity)
     {
-      _activityList.Add(new WeakReference<Activity>(activity));
+      _activityList.Add(new WeakReference<Android.App.Activity>(activity));
     }
 
     public static void ExitApp()
@@ -124,7 +124,7 @@ namespace TraderMobileDroid
     {
       foreach (var item in _activityList)
       {
-        Activity target = null;
+        Android.App.Activity target = null;
         // TryGetTarget leaves target null once the activity has been collected.
         item.TryGetTarget(out target);
         if (target != null)

@@ -9,7 +9,7 @@ namespace TraderMobileDroid.Dialog
     using TraderMobilePortableLib.ProductMeta.Model;
     using TraderMobilePortableLib.ProductMeta.Interface;
     using Android.Widget;
-    using TraderMobilePortableLib.DataType.EventHandlers;
+    using static TraderMobilePortableLib.DataType.EventHandlers;
 
     /// <summary>
     /// 行情加入自选的DialogFragment

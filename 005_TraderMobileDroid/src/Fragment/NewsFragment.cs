@@ -7,7 +7,7 @@ namespace TraderMobileDroid.Fragment
     using Android.Widget;
     using TraderMobileDroid.Adapter;
     using LogInterface;
-    using LogInterface.Logs;
+    using static LogInterface.Logs;
     using Android.Support.V7.Widget;
     using Android.Support.Design.Widget;
     using Android.Support.V4.View;

@@ -10,7 +10,7 @@ namespace TraderMobileDroid.Fragment
     using TraderMobileDroid.Activity;
     using TraderMobilePortableLib.Auth.Interface;
     using TraderMobilePortableLib.Auth.ViewModel;
-    using TraderMobilePortableLib.DataType.EventHandlers;
+    using static TraderMobilePortableLib.DataType.EventHandlers;
     using TraderMobileDroid.Utils;
     using TraderMobileDroid.Fragment;
 

@@ -22,12 +22,12 @@ namespace LogAndroid
             }
         }
 
-        public ILogger GetLogger<T>()
+        public LogInterface.ILogger GetLogger<T>()
         {
             return new NLogLogger(LogManager.GetLogger(typeof(T).FullName));
         }
 
-        class NLogLogger : ILogger
+        class NLogLogger : LogInterface.ILogger
         {
             readonly Logger _logger;
 
