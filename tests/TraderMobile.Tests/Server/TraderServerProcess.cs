@@ -28,12 +28,18 @@ namespace TraderMobile.Tests.Server
         {
         }
 
-        internal TraderServerProcess(int tokenSeconds)
+        /// <summary>
+        /// Ports in the order TOKEN, API, HUB, WEB; none given: free ones.
+        /// </summary>
+        internal TraderServerProcess(int tokenSeconds, params int[] ports)
         {
-            var listeners = Enumerable.Range(0, 4).Select(_ => new TcpListener(IPAddress.Loopback, 0)).ToList();
-            listeners.ForEach(l => l.Start());
-            var ports = listeners.Select(l => ((IPEndPoint)l.LocalEndpoint).Port).ToArray();
-            listeners.ForEach(l => l.Stop());
+            if (ports.Length == 0)
+            {
+                var listeners = Enumerable.Range(0, 4).Select(_ => new TcpListener(IPAddress.Loopback, 0)).ToList();
+                listeners.ForEach(l => l.Start());
+                ports = listeners.Select(l => ((IPEndPoint)l.LocalEndpoint).Port).ToArray();
+                listeners.ForEach(l => l.Stop());
+            }
             (TokenPort, ApiPort, HubPort, WebPort) = (ports[0], ports[1], ports[2], ports[3]);
 
             var root = AppContext.BaseDirectory;

@@ -1,0 +1,174 @@
+// The device: plays the phone and its user for the app (there is no Android phone here). It starts
+// the app through the Android stand-in's Host (its [Application] class, OnCreate, then the
+// MainLauncher activity) and takes one command a line from standard input. Each command runs on
+// the UI thread; then posted and network work settles and what happened is printed: toasts,
+// dialogs, screens started and finished, other apps' requests. `screen` prints the top window,
+// one line per shown view (type, id, text, [x] checked, disabled, selected), rows of lists,
+// recyclers, pagers and tabs as "#N", indented under their view. Commands read from a pipe are
+// echoed as "> command" before their output.
+//   screen | tap ID [N] | type ID TEXT | back | refresh ID | scroll ID | drag ID FROM TO
+//   pick FILE | cancel | wait MS | quit        (pick/cancel: answer the gallery, camera or crop)
+// Options: --data DIR, the app's data folder (default: a new temp folder per run).
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading;
+using Android.StandIn;
+using Android.Support.Design.Widget;
+using Android.Support.V4.View;
+using Android.Support.V7.Widget;
+using Android.Views;
+using Android.Webkit;
+using Android.Widget;
+using Com.Github.Mikephil.Charting.Charts;
+using Com.Selvanor.Android.Dslv;
+
+static class Device
+{
+	static void Main (string [] args)
+	{
+		int data = Array.IndexOf (args, "--data");
+		Host.Start (data >= 0 && data + 1 < args.Length ? args [data + 1] : null, typeof (TraderMobileDroid.App).Assembly);
+		Settle ();
+		string line;
+		while ((line = Console.ReadLine ()?.Trim ()) != null && line != "quit") {
+			if (line == "")
+				continue;
+			if (Console.IsInputRedirected)
+				Console.WriteLine ("> " + line);
+			try {
+				Command (line);
+			} catch (Exception e) {
+				Console.WriteLine ("error: " + e.Message);
+			}
+			Settle ();
+		}
+	}
+
+	static void Settle ()
+	{
+		if (!Host.WaitForIdle ())
+			Console.WriteLine ("(still busy)");
+		foreach (var e in Host.TakeEvents ())
+			Console.WriteLine (e.StartsWith ("crash: ") ? e : e.Replace ("\n", "\\n"));
+	}
+
+	static void Command (string line)
+	{
+		var w = line.Split (' ', 3, StringSplitOptions.RemoveEmptyEntries);
+		string arg = w.Length > 1 ? w [1] : null, rest = w.Length > 2 ? w [2] : null;
+		switch (w [0]) {
+		case "screen":
+			Host.Run (Screen);
+			return;
+		case "back":
+			Host.Back ();
+			return;
+		case "wait":
+			Thread.Sleep (int.Parse (arg));
+			return;
+		case "pick":
+		case "cancel":
+			var request = Host.Requests.LastOrDefault (r => r.WantsResult) ?? throw new ArgumentException ("no request to answer");
+			Host.Answer (request, w [0] == "pick", w [0] == "pick" ? line.Substring (5).Trim () : null);
+			return;
+		}
+		var view = Host.Find (arg ?? "") ?? throw new ArgumentException ("no view " + arg);
+		bool taken;
+		switch (w [0]) {
+		case "tap":
+			taken = Host.Tap (view, rest == null ? (int?) null : int.Parse (rest));
+			break;
+		case "type":
+			taken = Host.Type (view, rest ?? "");
+			break;
+		case "refresh":
+			taken = Host.Refresh (view);
+			break;
+		case "scroll":
+			Host.ScrollToEnd (view);
+			return;
+		case "drag":
+			var n = (rest ?? "").Split (' ').Select (int.Parse).ToArray ();
+			var listener = Host.GetJavaProperty (view, "DropListener") as DragSortListView.IDropListener;
+			if (taken = listener != null)
+				Host.Run (() => listener.Drop (n [0], n [1]));
+			break;
+		default:
+			throw new ArgumentException ("unknown command " + w [0]);
+		}
+		if (!taken)
+			Console.WriteLine ("nothing takes the " + w [0]);
+	}
+
+	static void Screen ()
+	{
+		var top = Host.Screens.LastOrDefault ();
+		Console.WriteLine (top == null ? "no screen" : top.Kind + " " + top.Owner.GetType ().Name);
+		if (top != null)
+			Print (top.Root, "  ", null);
+	}
+
+	static void Print (View v, string indent, string row)
+	{
+		if (!Host.IsOnScreen (v))
+			return;
+		var line = Describe (v);
+		if (row != null || line != null) {
+			Console.WriteLine (indent + (row + line).Trim ());
+			indent += "  ";
+		}
+		if (v is TabLayout tabs) {
+			for (int i = 0; i < tabs.TabCount; i++) {
+				var tab = tabs.GetTabAt (i);
+				Console.WriteLine (indent + "#" + i + (tab.CustomView == null ? " " + Quote (tab.Text) : "") + (i == tabs.SelectedTabPosition ? " selected" : ""));
+				if (tab.CustomView != null)
+					Print (tab.CustomView, indent + "  ", null);
+			}
+		} else if (v is ViewGroup g && !(v is Chart))
+			for (int i = 0; i < g.ChildCount; i++) {
+				var child = g.GetChildAt (i);
+				int? n = g is AdapterView ? i : g is RecyclerView r ? r.GetChildAdapterPosition (child) : g is ViewPager p ? p.CurrentItem : (int?) null;
+				Print (child, indent, n == null ? null : "#" + n + " ");
+			}
+	}
+
+	/// <summary>Type, id and state of a view; null for a plain unnamed layout or picture.</summary>
+	static string Describe (View v)
+	{
+		var s = new List<string> ();
+		if (v.Id != -1 && Host.IdName (v.Id) is string id)
+			s.Add (id);
+		switch (v) {
+		case Chart chart:
+			s.Add ("[" + chart + "]");
+			break;
+		case WebView web:
+			s.Add (web.Url ?? "");
+			break;
+		case SeekBar seek:
+			s.Add (seek.Progress + "/" + seek.Max);
+			break;
+		case ImageView image when image.ImageUri != null:
+			s.Add ("<" + image.ImageUri + ">");
+			break;
+		case EditText edit when edit.Text == "" && !string.IsNullOrEmpty (edit.Hint):
+			s.Add ("hint " + Quote (edit.Hint));
+			break;
+		case TextView text when text.Text != "":
+			s.Add (Quote (text.Text));
+			break;
+		}
+		if (v is ICheckable c)
+			s.Add (c.Checked ? "[x]" : "[ ]");
+		if (!v.Enabled)
+			s.Add ("disabled");
+		if (v.Selected)
+			s.Add ("selected");
+		if (v.Activated)
+			s.Add ("activated");
+		return s.Count == 0 ? null : v.GetType ().Name + " " + string.Join (" ", s);
+	}
+
+	static string Quote (string text) => "\"" + text?.Replace ("\n", "\\n") + "\"";
+}

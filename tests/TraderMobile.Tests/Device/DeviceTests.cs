@@ -1,0 +1,73 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using TraderMobile.Tests.Server;
+using Xunit;
+
+namespace TraderMobile.Tests.Device
+{
+    /// <summary>
+    /// The backend stand-in on the ports NetConstants keep (only TRADER_SERVER's scheme and host
+    /// reach the app); device tests share it and run one at a time.
+    /// </summary>
+    public class DefaultPortsServer : TraderServerProcess
+    {
+        public DefaultPortsServer() : base(7200, 5000, 6005, 6003, 6007)
+        {
+        }
+    }
+
+    [CollectionDefinition("Device")]
+    public class DeviceCollection : ICollectionFixture<DefaultPortsServer>
+    {
+    }
+
+    /// <summary>
+    /// The device started as README says, each command on a line of its standard input; returns
+    /// all it printed ("> command" before each command's output).
+    /// </summary>
+    public static class Phone
+    {
+        public static string Run(params string[] commands)
+        {
+            var start = new ProcessStartInfo("dotnet") { RedirectStandardInput = true, RedirectStandardOutput = true, UseShellExecute = false };
+            start.ArgumentList.Add(Path.Combine(AppContext.BaseDirectory, "Device.dll"));
+            start.Environment["TRADER_SERVER"] = "http://127.0.0.1";
+            using (var device = Process.Start(start))
+            {
+                var output = device.StandardOutput.ReadToEndAsync();
+                foreach (var command in commands) device.StandardInput.WriteLine(command);
+                device.StandardInput.Close();
+                Assert.True(device.WaitForExit(120000), "the device did not quit");
+                return output.Result;
+            }
+        }
+
+        /// <summary>
+        /// What the last "screen" command printed.
+        /// </summary>
+        public static string LastScreen(string output)
+        {
+            var screen = output.Substring(output.LastIndexOf("> screen"));
+            var next = screen.IndexOf("\n> ");
+            return next < 0 ? screen : screen.Substring(0, next);
+        }
+    }
+
+    [Collection("Device")]
+    public class StartTests
+    {
+        [Fact]
+        public void SplashGivesWayToHomeTabFilledFromServer()
+        {
+            var output = Phone.Run("tap android:id/button2", "screen");
+            Assert.Contains("start: MainActivity\nfinish: LauncherActivity", output);
+            var screen = Phone.LastScreen(output);
+            Assert.Contains("activity MainActivity", screen);
+            Assert.Contains("RadioButton navigation \"首页\" [x]", screen);
+            Assert.Contains("BannerView navi_fragment_banner_view", screen);
+            Assert.Contains("TextView tv_news_title \"美联储维持利率不变\"", screen);
+            Assert.Contains("TextView navi_calendar_item_title \"美国12月ISM制造业PMI\"", screen);
+        }
+    }
+}
