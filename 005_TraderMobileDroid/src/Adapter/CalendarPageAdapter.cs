@@ -180,6 +180,10 @@ namespace TraderMobileDroid.Adapter
 			{
 				await LoadAndShowCalendarDataAndEvent(tabLayout, categoryId, listAdapter, refreshLayout, listView);
 			};
+			view.FindViewById(Resource.Id.layout_fail).Click += async (sender, ev) =>
+			{
+				await LoadAndShowCalendarDataAndEvent(tabLayout, categoryId, listAdapter, refreshLayout, listView);
+			};
 			// Posted so the first load starts after the view is attached; setting Refreshing first
 			// makes that load skip the cache.
 			refreshLayout.Post(async () =>
@@ -257,7 +261,7 @@ namespace TraderMobileDroid.Adapter
 				// The cache is consulted only when the layout is not already refreshing;
 				// pull-to-refresh and tab switches set Refreshing first, so they always go to the
 				// network.
-				cals = !refreshLayout.Refreshing ? _calendarViewModel.LoadCacheByCategoryIdAndDate(categoryId, time, 1) : null;
+				cals = !refreshLayout.Refreshing ? _calendarViewModel.LoadCacheByCategoryIdAndDate(categoryId, time, 0) : null;
 				cals = cals ??
 				await _calendarViewModel.GetCalendarByCategoryIdAndDate(categoryId, time, 20, 0, true);
 
@@ -280,13 +284,8 @@ namespace TraderMobileDroid.Adapter
 				listView.Post(() =>
 					{
 						var failLayout = (((View)listView.Parent) as ViewGroup).FindViewById(Resource.Id.layout_fail);
+						// Its Click handler, a reload, is added once when the page is built.
 						listView.EmptyView = failLayout;
-						// Each failure adds another Click handler to the same fail view, so later
-						// taps can start several reloads at once.
-						failLayout.Click += async (sender, ev) =>
-						{
-							await LoadAndShowCalendarDataAndEvent(tabLayout, categoryId, listAdapter, refreshLayout, listView);
-						};
 						ToastUtils.ShowToastShort(_context, Resource.String.refresh_post_fail, true);
 					});
 			}
@@ -335,6 +334,10 @@ namespace TraderMobileDroid.Adapter
 			refreshLoadLayout.Load += async () =>
 			{
 				await LoadCalendarData(categoryId, data, from, CentralBankBinder, listAdapter, listView, refreshLoadLayout, 2);
+			};
+			view.FindViewById(Resource.Id.layout_fail).Click += async (sender, arg) =>
+			{
+				await LoadCalendarData(categoryId, data, from, CentralBankBinder, listAdapter, listView, refreshLoadLayout, 2, true);
 			};
 
 			refreshLoadLayout.Post(async () =>
@@ -397,6 +400,10 @@ namespace TraderMobileDroid.Adapter
 			refreshLoadLayout.Load += async () =>
 			{
 				await LoadCalendarData(categoryId, data, from, CountryDataBinder, listAdapter, listView, refreshLoadLayout, 3);
+			};
+			view.FindViewById(Resource.Id.layout_fail).Click += async (sender, arg) =>
+			{
+				await LoadCalendarData(categoryId, data, from, CountryDataBinder, listAdapter, listView, refreshLoadLayout, 3, true);
 			};
 
 			refreshLoadLayout.Post(async () =>
@@ -485,6 +492,13 @@ namespace TraderMobileDroid.Adapter
 					GetCalendarForPosition(countryList.CheckedItemPosition).CategoryId;
 
 				await LoadCalendarData(actualCategoryId, data, from, MultiCountryDataBinder, valueAdapter, countryValueList, refreshLoadLayout, 4);
+			};
+			view.FindViewById(Resource.Id.layout_fail).Click += async (sender, arg) =>
+			{
+				var actualCategoryId = (countryList.Adapter as CalendarCountryListAdapter).
+					GetCalendarForPosition(countryList.CheckedItemPosition).CategoryId;
+
+				await LoadCalendarData(actualCategoryId, data, from, MultiCountryDataBinder, valueAdapter, countryValueList, refreshLoadLayout, 4, true);
 			};
 
 			refreshLoadLayout.Post(async () =>
@@ -608,11 +622,8 @@ namespace TraderMobileDroid.Adapter
 					{
 						ToastUtils.ShowToastShort(_context, Resource.String.refresh_post_fail, true);
 
+						// Its Click handler, a reload, is added once when the page is built.
 						var failLayout = refreshLayout.FindViewById(Resource.Id.layout_fail);
-						failLayout.Click += async (sender, arg) =>
-						{
-							await LoadCalendarData(categoryId, data, from, binder, listAdapter, listView, refreshLayout, format, needSearchCache);
-						};
 						listView.EmptyView = failLayout;
 					});
 			}

@@ -74,11 +74,10 @@ namespace TraderMobileDroid.Adapter {
             }
             if(isSuccess == false) {
                 _currentRefreshLayout.IsLoadFailed = true;
-                // A new handler is added on each failure and none is removed, so repeated failures
-                // stack handlers and one tap runs several load-mores.
-                _currentRefreshLayout.LoadFailedView.Click += async (object sender, EventArgs ev) => {
-                    await PullLoadMore();
-                };
+                // Removed before it is added, so repeated failures keep one handler and one tap
+                // runs one load-more.
+                _currentRefreshLayout.LoadFailedView.Click -= LoadFailedView_Click;
+                _currentRefreshLayout.LoadFailedView.Click += LoadFailedView_Click;
                 ToastUtils.ShowToastShort(_context, Resource.String.common_net_error_tip, true);
             }
         }
@@ -208,6 +207,14 @@ namespace TraderMobileDroid.Adapter {
             await _newsViewModel.LoadMoreNewsBases(_newsViewModel.NewsMeta[_currentPosition].CategoryId, BaseConstants.NEWS_LOAD_COUNT, 15000);
         }
 
+        private async void LoadFailedView_Click(object sender, EventArgs ev) {
+            await PullLoadMore();
+        }
+
+        private async void FailedView_Click(object sender, EventArgs ev) {
+            await InitLoad();
+        }
+
         private async void RefreshLoadLayout_Refresh(object sender, EventArgs e) {
             await _newsViewModel.RefreshNewsBases(_newsViewModel.NewsMeta[_currentPosition].CategoryId, BaseConstants.NEWS_LOAD_COUNT, 15000);
         }
@@ -217,11 +224,10 @@ namespace TraderMobileDroid.Adapter {
             // so it shows only while the list has no rows.
             View currentFailedView = (((View)_currentListView.Parent) as ViewGroup).FindViewById(Resource.Id.vs_failedview);
             _currentListView.EmptyView = currentFailedView;
-            // Tapping retries the initial load; handlers accumulate on repeated failures in the
-            // same way as for load-more.
-            currentFailedView.Click += async (object sender, EventArgs ev) => {
-                await InitLoad();
-            };
+            // Tapping retries the initial load; one handler however often it fails, as for
+            // load-more.
+            currentFailedView.Click -= FailedView_Click;
+            currentFailedView.Click += FailedView_Click;
             ToastUtils.ShowToastShort(_context, Resource.String.common_net_error_tip, true);
         }
 

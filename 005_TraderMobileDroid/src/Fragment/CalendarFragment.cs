@@ -51,7 +51,7 @@ namespace TraderMobileDroid.Fragment
 			{
 				// A request failure shows a toast and returns, leaving the fragment not inited
 				// without throwing.
-				ToastUtils.ShowToastShort(Activity, Resource.String.NetworkRequestFailed, true);
+				Activity.RunOnUiThread(() => ToastUtils.ShowToastShort(Activity, Resource.String.NetworkRequestFailed, true));
 				return;
 			}
 			// Two cache levels: the strong LRU cache is backed by a weak one that holds entries

@@ -81,7 +81,7 @@ namespace TraderMobileDroid.Fragment
                 }
                 catch (Exception)
                 {
-                    ToastUtils.ShowToastShort(Activity, Resource.String.fail_login_please_retry, true);
+                    Activity.RunOnUiThread(() => ToastUtils.ShowToastShort(Activity, Resource.String.fail_login_please_retry, true));
                     return;
                 }
 

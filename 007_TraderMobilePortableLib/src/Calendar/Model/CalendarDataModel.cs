@@ -22,6 +22,11 @@ namespace TraderMobilePortableLib.Calendar.Model
     {
         private IApiRequest _request;
         private long _updateTimeStamp;
+        /// <summary>
+        /// "&lt;format&gt;-&lt;categoryId&gt;" of the page CalenarAndEvents belongs to; every page shares
+        /// this model.
+        /// </summary>
+        private string _listKey;
         private ICache<string, List<CalendarDataAndEvent>> _cache;
 
         public List<CalendarDataAndEvent> CalenarAndEvents { get; private set; }
@@ -50,12 +55,14 @@ namespace TraderMobilePortableLib.Calendar.Model
             // Replaces the current list even when the cache returns null, which drops any data
             // already held.
             CalenarAndEvents = _cache.Load(year + "-" + categoryId);
+            _listKey = format + "-" + categoryId;
             return CalenarAndEvents;
         }
 
         /// <summary>
-        /// Goes to the server only when the list is empty, CALENDAR_REFRESH_TIME has passed since
-        /// the last fetch, or the requested day differs from the day of the last entry.
+        /// Goes to the server only when the list is empty or another page's, CALENDAR_REFRESH_TIME
+        /// has passed since the last fetch, or the requested day differs from the day of the last
+        /// entry. An empty list or another page's is replaced, never paged on.
         /// </summary>
         public async Task GetCalendarAndEventFromServer(string categoryId, long time, int maxCount, int format, bool isRefresh)
         {
@@ -64,9 +71,10 @@ namespace TraderMobilePortableLib.Calendar.Model
 
             //是否需要从服务器刷新
             bool isRefreshEx = false;
-            if (CalenarAndEvents == null || CalenarAndEvents.Count == 0)
+            string listKey = format + "-" + categoryId;
+            if (CalenarAndEvents == null || CalenarAndEvents.Count == 0 || listKey != _listKey)
             {
-                isRefreshEx = true;
+                isRefreshEx = isRefresh = true;
             }
             else if (utcTimeStamp - _updateTimeStamp > Constants.CALENDAR_REFRESH_TIME)
             {
@@ -83,6 +91,7 @@ namespace TraderMobilePortableLib.Calendar.Model
                 // The timestamp is taken before the await, so the refresh interval runs from the
                 // start of the fetch.
                 _updateTimeStamp = utcTimeStamp;
+                _listKey = listKey;
             }
         }
 

@@ -35,7 +35,7 @@ namespace TraderMobilePortableLib.Navigation.Model
 
         public async Task<IList<CalendarDataAndEvent>> GetCalendarAsync(string categoryId, int count, DateTime date)
         {
-            // Only the given date's calendar is requested; the caller passes the current UTC date.
+            // Only the given date's calendar is requested; the caller passes the current local date.
             var calendarDataAndEvents = await _apiRequest.GetCalendarDataAndEventAsync(date.Year, date.Month, date.Day, categoryId, 15000);
             if(calendarDataAndEvents != null && calendarDataAndEvents.Count > count)
             {

@@ -1,0 +1,100 @@
+using System;
+using System.Linq;
+using System.Net.Http;
+using System.Text.RegularExpressions;
+using System.Threading.Tasks;
+using Xunit;
+
+namespace TraderMobile.Tests.Device
+{
+    /// <summary>
+    /// The home, news and calendar tabs on the device, against the sample data (the calendar's
+    /// day +3 has no events).
+    /// </summary>
+    [Collection("Device")]
+    public class HomeNewsCalendarTests
+    {
+        /// <summary>
+        /// What each "screen" command printed, in order.
+        /// </summary>
+        static string[] Screens(string output)
+        {
+            return output.Split("> screen").Skip(1).Select(s => s.IndexOf("\n> ") < 0 ? s : s.Substring(0, s.IndexOf("\n> "))).ToArray();
+        }
+
+        static string[] Titles(string screen, string id)
+        {
+            return Regex.Matches(screen, "TextView " + id + " \"([^\"]*)\"").Select(m => m.Groups[1].Value).ToArray();
+        }
+
+        [Fact]
+        public async Task HomeBannersNewsCalendarAndMoreLinks()
+        {
+            var output = Phone.Run("tap android:id/button2",
+                "screen", "tap view_pager", "screen",
+                "tap navigation", "tap view_pager 1", "tap account_blue", "back",
+                "tap navi_news_list 1", "screen", "back",
+                "tap news", "tap newsTabTv 2", "tap navigation", "tap navi_news_view_more", "screen",
+                "tap calendar", "tap FragmentCalendar_TabLayout 3", "tap navigation", "tap navi_calendar_view_more", "screen");
+            Assert.DoesNotContain("crash:", output);
+            var screens = Screens(output);
+            Assert.Contains("TextView navi_calendar_date \"" + DateTime.Now.ToString("MM-dd") + "\"", screens[0]);
+            Assert.Equal(new[] { "中国12月财新制造业PMI", "欧元区12月CPI年率初值", "美国上周初请失业金人数(万人)", "美国12月ISM制造业PMI" },
+                Titles(screens[0], "navi_calendar_item_title"));
+            Assert.Contains("RadioButton market \"行情\" [x]", screens[1]);
+            Assert.Contains("> tap account_blue\nstart: LoginActivity", output);
+
+            var url = Regex.Match(output, "> tap navi_news_list 1\nstart: NewsDetailActivity\nweb: (\\S+)").Groups[1].Value;
+            Assert.Contains("WebView news_web_view " + url, screens[2]);
+            Assert.Contains("欧洲央行暗示将继续降息", await new HttpClient().GetStringAsync(url));
+
+            Assert.Contains("RadioButton news \"资讯\" [x]", screens[3]);
+            Assert.Contains("#0 \"要闻\" selected", screens[3]);
+            Assert.Contains("RadioButton calendar \"日历\" [x]", screens[4]);
+            Assert.Contains("#0 \"财经日历\" selected", screens[4]);
+        }
+
+        [Fact]
+        public void NewsTabsLoadMoreRefreshAndDetail()
+        {
+            var output = Phone.Run("tap android:id/button2", "tap news", "screen",
+                "scroll lv_newsbases", "screen", "scroll lv_newsbases", "refresh lv_newsbases", "screen",
+                "tap newsTabTv 1", "screen", "tap lv_newsbases 0", "tap nav_up");
+            var screens = Screens(output);
+            Assert.Equal(new[] { "#0 \"要闻\" selected", "#1 \"外汇\"", "#2 \"黄金\"" },
+                screens[0].Split('\n').Select(l => l.Trim()).Where(l => l.StartsWith("#") && l.Contains('"')).ToArray());
+            var first = Titles(screens[0], "tv_news_title");
+            Assert.Equal(20, first.Length);
+            Assert.Equal("美联储维持利率不变", first[0]);
+            Assert.Equal(first.Concat(new[] { "美国消费者信心指数回落", "欧盟公布新一轮经济预测", "人民币中间价小幅调升", "铜价受需求预期提振", "市场静待非农数据" }),
+                Titles(screens[1], "tv_news_title"));
+            Assert.Contains("> scroll lv_newsbases\ntoast: 没有更多数据了", output);
+            Assert.Equal(first, Titles(screens[2], "tv_news_title"));
+            Assert.Equal(new[] { "欧元兑美元跌破1.04", "英镑走强受通胀数据支撑", "美元兑日元逼近158", "澳元承压于大宗商品走弱", "纽元反弹", "加元随油价回升" },
+                Titles(screens[3], "tv_news_title"));
+            Assert.Matches("> tap lv_newsbases 0\nstart: NewsDetailActivity\nweb: http://127.0.0.1:6007/mobile/news\\?id=\\S+\n> tap nav_up\nfinish: NewsDetailActivity", output);
+        }
+
+        [Fact]
+        public void CalendarDaysFiltersSortAndFourFormats()
+        {
+            var output = Phone.Run("tap android:id/button2", "tap calendar", "screen",
+                "tap calendar_importance_layout", "tap calendar_time_layout", "screen",
+                "tap calendar_all_layout", "tap calendar_tab 6", "screen",
+                "tap FragmentCalendar_TabLayout 1", "screen",
+                "tap FragmentCalendar_TabLayout 2", "refresh calendar_listview", "screen",
+                "tap FragmentCalendar_TabLayout 3", "tap country_list 2", "screen");
+            var screens = Screens(output);
+            Assert.Contains("TextView calendar_tab_day_of_week \"今天\"", screens[0]);
+            Assert.Equal(new[] { "中国12月财新制造业PMI", "欧元区12月CPI年率初值", "美国上周初请失业金人数(万人)", "美国12月ISM制造业PMI" },
+                Titles(screens[0], "title"));
+            Assert.Equal(new[] { "美国12月ISM制造业PMI", "欧元区12月CPI年率初值" }, Titles(screens[1], "title"));
+            Assert.Empty(Titles(screens[2], "title"));
+            Assert.Contains("TextView layout_empty \"暂无数据\"", screens[2]);
+            Assert.Equal(new[] { "美联储主席鲍威尔讲话", "日本央行利率决议", "美联储利率决议" }, Titles(screens[3], "central_bank_information"));
+            Assert.Equal(new[] { "22.7", "3.6", "22.7" }, Titles(screens[4], "actual_value"));
+            Assert.Equal(new[] { "美国非农就业人数(万人)" }, Titles(screens[4], "country_data_title").Distinct());
+            Assert.Equal(new[] { "欧元区ZEW经济景气指数" }, Titles(screens[5], "country_value_data_name"));
+        }
+    }
+}
