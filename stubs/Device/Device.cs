@@ -3,11 +3,12 @@
 // MainLauncher activity) and takes one command a line from standard input. Each command runs on
 // the UI thread; then posted and network work settles and what happened is printed: toasts,
 // dialogs, screens started and finished, other apps' requests. `screen` prints the top window,
-// one line per shown view (type, id, text, [x] checked, disabled, selected), rows of lists,
-// recyclers, pagers and tabs as "#N", indented under their view. Commands read from a pipe are
-// echoed as "> command" before their output.
+// one line per shown view (type, id, text, [x] checked, disabled, selected, a text colour set by
+// code), rows of lists, recyclers, pagers and tabs as "#N", indented under their view. Commands
+// read from a pipe are echoed as "> command" before their output.
 //   screen | tap ID [N] | type ID TEXT | back | refresh ID | scroll ID | drag ID FROM TO
 //   pick FILE | cancel | wait MS | quit        (pick/cancel: answer the gallery, camera or crop)
+//   download N FILE                            (the download manager finishes download #N with FILE)
 // Options: --data DIR, the app's data folder (default: a new temp folder per run).
 using System;
 using System.Collections.Generic;
@@ -71,6 +72,9 @@ static class Device
 		case "cancel":
 			var request = Host.Requests.LastOrDefault (r => r.WantsResult) ?? throw new ArgumentException ("no request to answer");
 			Host.Answer (request, w [0] == "pick", w [0] == "pick" ? line.Substring (5).Trim () : null);
+			return;
+		case "download":
+			Host.CompleteDownload (long.Parse (arg), rest);
 			return;
 		}
 		var view = Host.Find (arg ?? "") ?? throw new ArgumentException ("no view " + arg);
@@ -167,6 +171,8 @@ static class Device
 			s.Add ("selected");
 		if (v.Activated)
 			s.Add ("activated");
+		if (v is TextView coloured && coloured.TextColors.DefaultColor.ToArgb () != Android.Graphics.Color.Black.ToArgb ())
+			s.Add ("colour " + coloured.TextColors.DefaultColor);
 		return s.Count == 0 ? null : v.GetType ().Name + " " + string.Join (" ", s);
 	}
 

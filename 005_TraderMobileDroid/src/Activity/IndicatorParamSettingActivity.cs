@@ -59,6 +59,7 @@ namespace TraderMobileDroid.Activity
             _saveView.Click += (sender, evt) =>
             {
                 UpdateIndicatorParamValues();
+                SetResult(Result.Ok);
                 Finish();
             };
         }

@@ -80,10 +80,8 @@ namespace TraderMobileDroid.Activity
 
             _deleteSelectedSymbolsView.Click += (sender, e) =>
             {//选择删除产品
-                // This array also holds positions that were unchecked with a false value, so a
-                // non-empty result can still mean nothing is checked.
                 var positions = _listView.CheckedItemPositions;
-                if (positions == null || positions.Size() == 0)
+                if (positions == null || _listView.CheckedItemCount == 0)
                 {
                     TraderMobileDroid.Utils.ToastUtils.ShowToastShort(this, Resource.String.self_select_list_edit_no_select, true);
                     return;
@@ -120,6 +118,7 @@ namespace TraderMobileDroid.Activity
                     if (needUpdate)
                     {
                         _iProductMeta.RemoveSymbols(_categoryIndex, willRemoveList.ToArray());
+                        _selfSelectAdapter.NotifyDataSetChanged();
                         
                     }
                 });

@@ -119,7 +119,7 @@ namespace TraderMobileDroid.Adapter
             // binding never alters the view model.
             if (fromUser)
             {
-                _indicatorVm.UpdateIndicatorParameterValue(_groupPosition, _childPosition, progress);
+                _indicatorVm.UpdateIndicatorParameterValue(_groupPosition, _childPosition, progress + _indicatorVm.GetIndicatorParameterRange(_groupPosition, _childPosition)[0]);
             }
             // Example: with a range minimum of 2 and progress 5, the label shows 7.
             _value.Text = "" + (progress + _indicatorVm.GetIndicatorParameterRange(_groupPosition, _childPosition)[0]);

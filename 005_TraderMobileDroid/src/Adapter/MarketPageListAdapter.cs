@@ -97,9 +97,7 @@ namespace TraderMobileDroid.Adapter
 				holder.NewestPriceView.SetTextColor(color);
 				holder.OtherValueView.SetTextColor(color);
 
-				// The format is looked up by row position, which after sorting may no longer match
-				// the category index of this symbol.
-				var format = Fragment.MarketFragment.GetStringFormat(_productMeta, _categoryIndex, position);
+				var format = Fragment.MarketFragment.GetStringFormat(_productMeta, _categoryIndex, _productMeta.GetSymbolIndexByName(_categoryIndex, symbol));
 				
 				holder.NewestPriceView.Text = data.CurrentPrice.ToString(format);
 				var formatValue = Fragment.MarketFragment.ConvertDataToString(data, ValueType, format);

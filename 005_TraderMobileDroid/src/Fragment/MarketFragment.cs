@@ -223,7 +223,7 @@ namespace TraderMobileDroid.Fragment
             catch ( Exception ex)
             {
                 _logger.Error(ex, "Connect/Subscribe error, subscribe symbols: {0}", _subscribedSymbols);
-                ToastUtils.ShowToastShort( Activity, Resource.String.networkNotAvailable );
+                Activity.RunOnUiThread(() => ToastUtils.ShowToastShort( Activity, Resource.String.networkNotAvailable ));
             }
         }
 
@@ -289,7 +289,7 @@ namespace TraderMobileDroid.Fragment
                     return;
                 }
 
-                var market_page_symbol_list_view = pagerView.FindViewById<ListView>(Resource.Id.MarketPage_ListView_Symbols);
+                var market_page_symbol_list_view = pagerView.FindViewById<ListView>(Resource.Id.market_page_list);
                 int position = -1;
                 if (market_page_symbol_list_view.Adapter != null)
                 {
@@ -305,10 +305,10 @@ namespace TraderMobileDroid.Fragment
                 if (position >= firstVisibleItemsIndex && position <= lastVisibleItemsIndex)
                 {
                     var view = market_page_symbol_list_view.GetChildAt(position - firstVisibleItemsIndex);
-                    var otherValueView = view.FindViewById<TextView>(Resource.Id.MarketPage_SymbolsList_Item_OtherValue);
-                    var newestPriceView = view.FindViewById<TextView>(Resource.Id.MarketPage_SymbolsList_Item_NewestPrice);
+                    var otherValueView = view.FindViewById<TextView>(Resource.Id.market_page_list_item_others);
+                    var newestPriceView = view.FindViewById<TextView>(Resource.Id.market_page_list_item_price);
 
-                    var symbolStringFormat = GetStringFormat(_productMeta, _viewPager.CurrentItem, position);
+                    var symbolStringFormat = GetStringFormat(_productMeta, _viewPager.CurrentItem, _productMeta.GetSymbolIndexByName(_viewPager.CurrentItem, symbol));
                     var displayDataStr = ConvertDataToString(data, _viewPagerAdapter.GetSpinnerIndex(), symbolStringFormat);
 
                     otherValueView.Text = displayDataStr;

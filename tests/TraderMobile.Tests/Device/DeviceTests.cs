@@ -1,6 +1,9 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Text;
+using System.Text.RegularExpressions;
+using System.Threading;
 using TraderMobile.Tests.Server;
 using Xunit;
 
@@ -30,10 +33,7 @@ namespace TraderMobile.Tests.Device
     {
         public static string Run(params string[] commands)
         {
-            var start = new ProcessStartInfo("dotnet") { RedirectStandardInput = true, RedirectStandardOutput = true, UseShellExecute = false };
-            start.ArgumentList.Add(Path.Combine(AppContext.BaseDirectory, "Device.dll"));
-            start.Environment["TRADER_SERVER"] = "http://127.0.0.1";
-            using (var device = Process.Start(start))
+            using (var device = Process.Start(Start()))
             {
                 var output = device.StandardOutput.ReadToEndAsync();
                 foreach (var command in commands) device.StandardInput.WriteLine(command);
@@ -44,6 +44,18 @@ namespace TraderMobile.Tests.Device
         }
 
         /// <summary>
+        /// The device's process; args are its options (e.g. --data DIR).
+        /// </summary>
+        internal static ProcessStartInfo Start(params string[] args)
+        {
+            var start = new ProcessStartInfo("dotnet") { RedirectStandardInput = true, RedirectStandardOutput = true, UseShellExecute = false };
+            start.ArgumentList.Add(Path.Combine(AppContext.BaseDirectory, "Device.dll"));
+            foreach (var arg in args) start.ArgumentList.Add(arg);
+            start.Environment["TRADER_SERVER"] = "http://127.0.0.1";
+            return start;
+        }
+
+        /// <summary>
         /// What the last "screen" command printed.
         /// </summary>
         public static string LastScreen(string output)
@@ -51,6 +63,53 @@ namespace TraderMobile.Tests.Device
             var screen = output.Substring(output.LastIndexOf("> screen"));
             var next = screen.IndexOf("\n> ");
             return next < 0 ? screen : screen.Substring(0, next);
+        }
+    }
+
+    /// <summary>
+    /// The device kept running between commands, for a test that acts on the server (e.g. posts
+    /// a quote to its feed) while the app shows a screen.
+    /// </summary>
+    public sealed class PhoneSession : IDisposable
+    {
+        readonly Process _device;
+        readonly StringBuilder _output = new StringBuilder();
+        int _sent;
+
+        public PhoneSession(params string[] args)
+        {
+            _device = Process.Start(Phone.Start(args));
+            _device.OutputDataReceived += (s, e) =>
+            {
+                lock (_output)
+                {
+                    _output.Append(e.Data).Append('\n');
+                    Monitor.PulseAll(_output);
+                }
+            };
+            _device.BeginOutputReadLine();
+        }
+
+        /// <summary>
+        /// Runs the commands and returns all the device has printed so far.
+        /// </summary>
+        public string Send(params string[] commands)
+        {
+            foreach (var command in commands) _device.StandardInput.WriteLine(command);
+            _device.StandardInput.WriteLine("wait 0");
+            _sent++;
+            lock (_output)
+            {
+                while (Regex.Matches(_output.ToString(), "^> wait 0$", RegexOptions.Multiline).Count < _sent)
+                    Assert.True(Monitor.Wait(_output, 120000), "the device did not answer");
+                return _output.ToString();
+            }
+        }
+
+        public void Dispose()
+        {
+            _device.StandardInput.Close();
+            _device.WaitForExit(120000);
         }
     }
 
