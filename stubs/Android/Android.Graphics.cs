@@ -39,15 +39,8 @@ namespace Android.Graphics
 	public class Paint : Java.Lang.Object
 	{
 		public Paint () { }
-		public Paint (PaintFlags flags) { }
-		protected Paint (IntPtr javaReference, JniHandleOwnership transfer) : base (javaReference, transfer) { }
 		public Color Color { get; set; }
 		public float StrokeWidth { get; set; }
-		public float TextSize { get; set; }
-		public Style GetStyle () => style;
-		public void SetStyle (Style value) => style = value;
-		Style style = Style.Fill;
-		public float MeasureText (string text) => (text ?? "").Length * TextSize * 0.6f;
 
 		public sealed class Style : Java.Lang.Enum
 		{
@@ -55,11 +48,7 @@ namespace Android.Graphics
 			public static Style Fill { get; } = new Style ("FILL");
 			public static Style Stroke { get; } = new Style ("STROKE");
 		}
-
 	}
-
-	[Flags]
-	public enum PaintFlags { AntiAlias = 1 }
 
 	public class Canvas : Java.Lang.Object
 	{
@@ -69,56 +58,23 @@ namespace Android.Graphics
 
 	public sealed class Rect : Java.Lang.Object
 	{
-		public Rect () { }
-		public Rect (int left, int top, int right, int bottom) { Set (left, top, right, bottom); }
 		public int Left { get; set; }
 		public int Top { get; set; }
 		public int Right { get; set; }
 		public int Bottom { get; set; }
-		public int Width () => Right - Left;
-		public int Height () => Bottom - Top;
 		public void Set (int left, int top, int right, int bottom) { Left = left; Top = top; Right = right; Bottom = bottom; }
 	}
 
 	public class RectF : Java.Lang.Object
 	{
-		public RectF () { }
-		public RectF (float left, float top, float right, float bottom) { Set (left, top, right, bottom); }
 		public float Left { get; set; }
 		public float Top { get; set; }
 		public float Right { get; set; }
 		public float Bottom { get; set; }
-		public float Width () => Right - Left;
-		public float Height () => Bottom - Top;
-		public float CenterX () => (Left + Right) / 2;
-		public float CenterY () => (Top + Bottom) / 2;
-		public bool Contains (float x, float y) => x >= Left && x < Right && y >= Top && y < Bottom;
 		public void Set (float left, float top, float right, float bottom) { Left = left; Top = top; Right = right; Bottom = bottom; }
 	}
 
-	public class Point : Java.Lang.Object
-	{
-		public Point () { }
-		public Point (int x, int y) { X = x; Y = y; }
-		public int X { get; set; }
-		public int Y { get; set; }
-	}
-
-	public class PointF : Java.Lang.Object
-	{
-		public PointF () { }
-		public PointF (float x, float y) { X = x; Y = y; }
-		public float X { get; set; }
-		public float Y { get; set; }
-	}
-
-	public class Path : Java.Lang.Object
-	{
-		public void Reset () { }
-		public void MoveTo (float x, float y) { }
-		public void LineTo (float x, float y) { }
-		public void Close () { }
-	}
+	public class Point : Java.Lang.Object { }
 
 	/// <summary>A 3x3 matrix kept as its nine values (identity to start).</summary>
 	public class Matrix : Java.Lang.Object
@@ -126,25 +82,13 @@ namespace Android.Graphics
 		readonly float [] values = { 1, 0, 0, 0, 1, 0, 0, 0, 1 };
 		public void GetValues (float [] v) => Array.Copy (values, v, 9);
 		public void SetValues (float [] v) => Array.Copy (v, values, 9);
-		public void Reset () => SetValues (new float [] { 1, 0, 0, 0, 1, 0, 0, 0, 1 });
-		public void MapPoints (float [] pts)
-		{
-			for (int i = 0; i + 1 < pts.Length; i += 2) {
-				float x = pts [i], y = pts [i + 1];
-				pts [i] = values [0] * x + values [1] * y + values [2];
-				pts [i + 1] = values [3] * x + values [4] * y + values [5];
-			}
-		}
 	}
 
 	public class PathEffect : Java.Lang.Object { }
 
 	public class DashPathEffect : PathEffect
 	{
-		public DashPathEffect (float [] intervals, float phase) { Intervals = intervals; Phase = phase; }
-		protected DashPathEffect (IntPtr javaReference, JniHandleOwnership transfer) : base () { }
-		public float [] Intervals { get; }
-		public float Phase { get; }
+		protected DashPathEffect (IntPtr javaReference, JniHandleOwnership transfer) { }
 	}
 
 	/// <summary>A decoded image file: its path and size; Compress writes the file's bytes.</summary>
@@ -153,8 +97,6 @@ namespace Android.Graphics
 		internal Bitmap (string path) { Path = path; ByteCount = (int) new FileInfo (path).Length; }
 		public string Path { get; }
 		public int ByteCount { get; }
-		public bool IsRecycled { get; private set; }
-		public void Recycle () => IsRecycled = true;
 
 		public bool Compress (CompressFormat format, int quality, Stream stream)
 		{
@@ -178,11 +120,7 @@ namespace Android.Graphics
 
 namespace Android.Graphics.Drawables
 {
-	public abstract class Drawable : Java.Lang.Object
-	{
-		public int Level { get; set; }
-		public bool SetLevel (int level) { Level = level; return true; }
-	}
+	public abstract class Drawable : Java.Lang.Object { }
 
 	public class ColorDrawable : Drawable
 	{
@@ -191,17 +129,5 @@ namespace Android.Graphics.Drawables
 		public Color Color { get; set; }
 	}
 
-	public class BitmapDrawable : Drawable
-	{
-		public BitmapDrawable () { }
-		public BitmapDrawable (Bitmap bitmap) { Bitmap = bitmap; }
-		public Bitmap Bitmap { get; }
-	}
-
-	/// <summary>A drawable given by its resource id (SetImageResource, SetBackgroundResource).</summary>
-	public class ResourceDrawable : Drawable
-	{
-		internal ResourceDrawable (int id) { Id = id; }
-		public int Id { get; }
-	}
+	public class BitmapDrawable : Drawable { }
 }

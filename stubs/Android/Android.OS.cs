@@ -58,10 +58,6 @@ namespace Android.OS
 		public Handler (Looper looper) { }
 
 		public virtual void HandleMessage (Message msg) { }
-		public bool Post (Action action) { Ui.Post (action, 0, (this, action)); return true; }
-		public bool PostDelayed (Action action, long delayMillis) { Ui.Post (action, delayMillis, (this, action)); return true; }
-		public void RemoveCallbacks (Action action) => Ui.Remove (t => Equals (t, (this, action)));
-		public bool SendMessage (Message msg) => SendMessageDelayed (msg, 0);
 
 		public bool SendMessageDelayed (Message msg, long delayMillis)
 		{
@@ -71,7 +67,6 @@ namespace Android.OS
 		}
 
 		public bool HasMessages (int what) => Ui.Has (t => t is Message m && m.Target == this && m.What == what);
-		public void RemoveMessages (int what) => Ui.Remove (t => t is Message m && m.Target == this && m.What == what);
 	}
 
 	/// <summary>Ticks on the UI thread every interval until the time is up, in real time.</summary>

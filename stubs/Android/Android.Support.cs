@@ -413,11 +413,9 @@ namespace Android.Support.V7.Widget
 
 		public RecyclerView (Context context, IAttributeSet attrs) : base (context, attrs) { }
 
-		public LayoutManager GetLayoutManager () => layoutManager;
 		LayoutManager layoutManager;
 		public void SetLayoutManager (LayoutManager layout) { layoutManager = layout; Ui.RequestLayout (); }
 		public void AddItemDecoration (ItemDecoration decor) { decorations.Add (decor); Ui.RequestLayout (); }
-		public Adapter GetAdapter () => adapter;
 
 		public void SetAdapter (Adapter adapter)
 		{

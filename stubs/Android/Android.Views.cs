@@ -36,8 +36,6 @@ namespace Android.Views
 		IOnTouchListener onTouch;
 		internal ViewGroup parent;
 		internal bool attached;
-		/// <summary>The resource of the image or background shown (for the device's screen).</summary>
-		internal int ImageResource, BackgroundResource;
 
 		public View (Context context) { this.context = context; }
 		public View (Context context, IAttributeSet attrs) : this (context) { }
@@ -58,12 +56,6 @@ namespace Android.Views
 				Enabled = e == "true";
 			if (a ["tag"] is string tag)
 				Tag = Res.Text (tag);
-			if (a ["focusable"] is string f)
-				Focusable = f == "true";
-			if (a ["selected"] is string s)
-				Selected = s == "true";
-			if (a ["background"] is string bg && bg.StartsWith ("@drawable/"))
-				BackgroundResource = Res.Id ("drawable", bg.Substring (10));
 		}
 
 		public Context Context => context;
@@ -99,14 +91,12 @@ namespace Android.Views
 		public int Width => right - left;
 		public int Height => bottom - top;
 		public int MeasuredWidth { get; private set; }
-		public int MeasuredHeight { get; private set; }
 
 		public ViewTreeObserver ViewTreeObserver => observer ?? (observer = new ViewTreeObserver ());
 		internal ViewTreeObserver ViewTreeObserverIfAny => observer;
 
 		public void SetBackgroundResource (int resid)
 		{
-			BackgroundResource = resid;
 			Background = resid == 0 ? null : new ColorDrawable ();
 		}
 
@@ -148,7 +138,6 @@ namespace Android.Views
 		// layout and drawing
 		public void Invalidate () { }
 		public void PostInvalidate () { }
-		public void RequestLayout () => Ui.RequestLayout ();
 
 		internal void Layout (int l, int t, int r, int b)
 		{
@@ -163,7 +152,7 @@ namespace Android.Views
 
 		protected virtual void OnMeasure (int widthMeasureSpec, int heightMeasureSpec)
 			=> SetMeasuredDimension (MeasureSpec.GetSize (widthMeasureSpec), MeasureSpec.GetSize (heightMeasureSpec));
-		protected void SetMeasuredDimension (int measuredWidth, int measuredHeight) { MeasuredWidth = measuredWidth; MeasuredHeight = measuredHeight; }
+		protected void SetMeasuredDimension (int measuredWidth, int measuredHeight) => MeasuredWidth = measuredWidth;
 		protected virtual void OnSizeChanged (int w, int h, int oldw, int oldh) { }
 		protected virtual void OnLayout (bool changed, int left, int top, int right, int bottom) { }
 		protected virtual void OnDraw (Canvas canvas) { }

@@ -164,18 +164,12 @@ namespace Android.Widget
 		public ImageView (Context context) : base (context) { }
 		public ImageView (Context context, IAttributeSet attrs) : base (context, attrs) { }
 
-		internal override void Apply (AttributeSet a)
-		{
-			base.Apply (a);
-			if (a ["src"] is string src && src.StartsWith ("@drawable/"))
-				ImageResource = Res.Id ("drawable", src.Substring (10));
-		}
-
+		/// <summary>The image shown: a drawable's id, a bitmap or the URI the image loader was
+		/// asked to show here.</summary>
+		internal int ImageResource;
 		public Bitmap ImageBitmap { get; private set; }
-		/// <summary>The URI the image loader was asked to show here.</summary>
 		public string ImageUri { get; internal set; }
 		public int ImageLevel { get; private set; }
-		public ScaleType GetScaleType () => scaleType;
 		ScaleType scaleType = ScaleType.FitCenter;
 		public void SetImageResource (int resId) { ImageResource = resId; ImageBitmap = null; ImageUri = null; }
 		public void SetImageBitmap (Bitmap bm) { ImageBitmap = bm; ImageResource = 0; ImageUri = null; }
@@ -193,15 +187,6 @@ namespace Android.Widget
 	public class ProgressBar : View
 	{
 		public ProgressBar (Context context, IAttributeSet attrs) : base (context, attrs) { }
-
-		internal override void Apply (AttributeSet a)
-		{
-			base.Apply (a);
-			if (a.Has ("max"))
-				Max = int.Parse (a ["max"]);
-			if (a.Has ("progress"))
-				Progress = int.Parse (a ["progress"]);
-		}
 
 		public int Max { get; set; } = 100;
 		public virtual int Progress { get; set; }
@@ -583,7 +568,7 @@ namespace Android.Widget
 			get => Headers.Count + Footers.Count == 0 || adapter == null ? adapter : wrapper ?? (wrapper = new HeaderViewListAdapter (Headers, Footers, adapter));
 			set {
 				(adapter as BaseAdapter)?.Clients.Remove (this);
-				adapter = value is HeaderViewListAdapter h ? h.WrappedAdapter : value;
+				adapter = value;
 				wrapper = null;
 				(adapter as BaseAdapter)?.Clients.Add (this);
 				checkStates.Clear ();
@@ -591,7 +576,6 @@ namespace Android.Widget
 			}
 		}
 
-		internal IListAdapter RawAdapter => adapter;
 		internal override int ItemCount => adapter?.Count ?? 0;
 
 		public void Changed ()
@@ -745,7 +729,6 @@ namespace Android.Widget
 		}
 
 		public bool ExpandGroup (int groupPos) => Toggle (groupPos, true);
-		public bool CollapseGroup (int groupPos) => Toggle (groupPos, false);
 		public bool IsGroupExpanded (int groupPos) => connector.Expanded.Contains (groupPos);
 
 		bool Toggle (int group, bool expand)

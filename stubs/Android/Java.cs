@@ -70,8 +70,6 @@ namespace Java.Lang
 	{
 		protected Number (double value) : base (value) { }
 		public int IntValue () => (int) value;
-		public long LongValue () => (long) value;
-		public double DoubleValue () => value;
 	}
 
 	public sealed class Integer : Number
@@ -166,8 +164,6 @@ namespace Java.IO
 		public string AbsolutePath => System.IO.Path.GetFullPath (Path);
 		public bool IsDirectory => Directory.Exists (Path);
 		public bool IsFile => System.IO.File.Exists (Path);
-		public bool Exists () => IsDirectory || IsFile;
-		public bool Mkdirs () => Directory.CreateDirectory (Path) != null;
 		public long Length () => IsFile ? new FileInfo (Path).Length : 0;
 
 		public bool Delete ()

@@ -5,8 +5,10 @@
 //   Host.Start (dataDir);                  // App.OnCreate, then the MainLauncher activity
 //   Host.WaitForIdle ();                   // until the UI thread, requests and async handlers rest
 //   Host.Run (() => ...);                  // read or change views on the UI thread
-//   Host.Screens / Host.Find ("id") / Host.IdName (id)   // what is shown: activity, dialogs, popups
+//   Host.Screens / Host.IsOnScreen (view)  // windows shown (top activity, dialogs, popups) and their views
+//   Host.Find ("id") / Host.IdName (id)    // a shown view by its R.id name, and back
 //   Host.Tap (view, row) / Type (view, text) / Refresh (view) / ScrollToEnd (list) / Back ()
+//                                          // as a finger would: disabled, hidden or covered views take nothing
 //   Host.TakeEvents ()                     // "toast: ...", "start: X", "finish: X", "dialog: ...", "external: ..."
 //   Host.Requests / Host.Answer (request, ok, file)      // intents for other apps (gallery, camera, crop ...)
 //   Host.CompleteDownload (id, file)       // the download manager finishes a request
