@@ -166,7 +166,7 @@ namespace Android.Widget
 
 		/// <summary>The image shown: a drawable's id, a bitmap or the URI the image loader was
 		/// asked to show here.</summary>
-		internal int ImageResource;
+		public int ImageResource { get; private set; }
 		public Bitmap ImageBitmap { get; private set; }
 		public string ImageUri { get; internal set; }
 		public int ImageLevel { get; private set; }

@@ -3,9 +3,9 @@
 // MainLauncher activity) and takes one command a line from standard input. Each command runs on
 // the UI thread; then posted and network work settles and what happened is printed: toasts,
 // dialogs, screens started and finished, other apps' requests. `screen` prints the top window,
-// one line per shown view (type, id, text, [x] checked, disabled, selected, a text colour set by
-// code), rows of lists, recyclers, pagers and tabs as "#N", indented under their view. Commands
-// read from a pipe are echoed as "> command" before their output.
+// one line per shown view (type, id, text or image, [x] checked, disabled, selected, a text colour
+// set by code), rows of lists, recyclers, pagers and tabs as "#N", indented under their view.
+// Commands read from a pipe are echoed as "> command" before their output.
 //   screen | tap ID [N] | type ID TEXT | back | refresh ID | scroll ID | drag ID FROM TO
 //   pick FILE | cancel | wait MS | quit        (pick/cancel: answer the gallery, camera or crop)
 //   download N FILE                            (the download manager finishes download #N with FILE)
@@ -155,6 +155,9 @@ static class Device
 			break;
 		case ImageView image when image.ImageUri != null:
 			s.Add ("<" + image.ImageUri + ">");
+			break;
+		case ImageView image when image.ImageResource != 0:
+			s.Add ("@drawable/" + typeof (TraderMobileDroid.Resource.Drawable).GetFields ().FirstOrDefault (f => (int) f.GetValue (null) == image.ImageResource)?.Name);
 			break;
 		case EditText edit when edit.Text == "" && !string.IsNullOrEmpty (edit.Hint):
 			s.Add ("hint " + Quote (edit.Hint));

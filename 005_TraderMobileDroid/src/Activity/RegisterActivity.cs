@@ -44,6 +44,7 @@ namespace TraderMobileDroid.Activity
                 _loginViewModel = new UserLoginViewModel(await App.GetApiRequest(), operation, operation.GetDataFileDirectory() + "/accounts");
                 _loginViewModel.LoginSuccess += _loginViewModel_LoginSuccess;
                 _loginViewModel.LoginFailed += _loginViewModel_LoginFailed;
+                _loginViewModel.GetAccounts();
             }
         }
 

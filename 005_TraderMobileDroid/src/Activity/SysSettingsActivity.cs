@@ -42,11 +42,9 @@ namespace TraderMobileDroid.Activity
             // is hidden.
             if(await _authViewModel.CheckUserLoginAndValidateAsync())
             {
-                logoutView.Click += (sender, e) =>
+                logoutView.Click += async (sender, e) =>
                 {
-                    // Logout is not awaited, so the result is set and the screen closes before it
-                    // completes.
-                    _authViewModel?.LogoutAsync();
+                    await _authViewModel?.LogoutAsync();
                     ToastUtils.ShowToastShort(this, "退出登录", true);
                     SetResult(Result.Ok);
                     Finish();

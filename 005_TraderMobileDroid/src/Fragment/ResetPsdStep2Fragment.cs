@@ -126,6 +126,11 @@ namespace TraderMobileDroid.Fragment
             str_phone = str_phone.Insert(3, "****");
             _phoneUsedView.Text = str_phone;
             _verificatinoEdit.TextChanged += _verificatinoEdit_TextChanged;
+            _requestView.Click += (sender, e) =>
+            {
+                _requestView.Enabled = false;
+                _resetPsdViewMode.RequestVerifyCode(OwnerActivity.PhoneUsed);
+            };
 
             _nextView.Click += (sender, e) =>
             {

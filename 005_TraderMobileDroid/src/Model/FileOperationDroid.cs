@@ -88,7 +88,7 @@ namespace TraderMobileDroid.Model
 				cacheDir = _context.CacheDir?.Path;
 			}
 
-			return cacheDir;
+			return cacheDir == null ? null : cacheDir + Path.DirectorySeparatorChar;
 		}
 
 		public bool IsFileExists(string filepath)

@@ -90,12 +90,13 @@ namespace TraderMobile.Tests.Server
         }
 
         /// <summary>
-        /// The API client as App.OnCreate builds it, with its own token file, initialised.
+        /// The API client as App.OnCreate builds it, with its own token file (in files, or a new
+        /// temporary folder), initialised.
         /// </summary>
-        public ApiRequest NewClient()
+        public ApiRequest NewClient(IFileOperation files = null)
         {
             var api = new ApiRequest(Url(ApiPort, "/"), "/api/data/GetApiUrl", Url(TokenPort, "/token"),
-                new FileTokenManager(new TempFiles(), "tokenstore"), new HttpClientRequestBase(null));
+                new FileTokenManager(files ?? new TempFiles(), "tokenstore"), new HttpClientRequestBase(null));
             api.InitAsync().Wait();
             return api;
         }
@@ -103,9 +104,9 @@ namespace TraderMobile.Tests.Server
         /// <summary>
         /// Registers the phone with the code the server printed, and logs in.
         /// </summary>
-        public ApiRequest SignedInClient(string phone, string password = "secret1")
+        public ApiRequest SignedInClient(string phone, string password = "secret1", IFileOperation files = null)
         {
-            var api = NewClient();
+            var api = NewClient(files);
             api.RequestVerificationCodeForRegisterAsync(phone).Wait();
             api.RegisterByPhoneNumberAsync(phone, password, Code("register", phone)).Wait();
             api.LoginByPhoneNumberAsync(phone, password).Wait();
