@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Text;
 using System.Text.RegularExpressions;
 using System.Threading;
@@ -58,6 +59,14 @@ namespace TraderMobile.Tests.Device
         /// <summary>
         /// What the last "screen" command printed.
         /// </summary>
+        /// <summary>
+        /// What each "screen" command printed, in order.
+        /// </summary>
+        public static string[] Screens(string output)
+        {
+            return output.Split("> screen").Skip(1).Select(s => s.IndexOf("\n> ") < 0 ? s : s.Substring(0, s.IndexOf("\n> "))).ToArray();
+        }
+
         public static string LastScreen(string output)
         {
             var screen = output.Substring(output.LastIndexOf("> screen"));

@@ -14,14 +14,6 @@ namespace TraderMobile.Tests.Device
     [Collection("Device")]
     public class HomeNewsCalendarTests
     {
-        /// <summary>
-        /// What each "screen" command printed, in order.
-        /// </summary>
-        static string[] Screens(string output)
-        {
-            return output.Split("> screen").Skip(1).Select(s => s.IndexOf("\n> ") < 0 ? s : s.Substring(0, s.IndexOf("\n> "))).ToArray();
-        }
-
         static string[] Titles(string screen, string id)
         {
             return Regex.Matches(screen, "TextView " + id + " \"([^\"]*)\"").Select(m => m.Groups[1].Value).ToArray();
@@ -37,7 +29,7 @@ namespace TraderMobile.Tests.Device
                 "tap news", "tap newsTabTv 2", "tap navigation", "tap navi_news_view_more", "screen",
                 "tap calendar", "tap FragmentCalendar_TabLayout 3", "tap navigation", "tap navi_calendar_view_more", "screen");
             Assert.DoesNotContain("crash:", output);
-            var screens = Screens(output);
+            var screens = Phone.Screens(output);
             Assert.Contains("TextView navi_calendar_date \"" + DateTime.Now.ToString("MM-dd") + "\"", screens[0]);
             Assert.Equal(new[] { "中国12月财新制造业PMI", "欧元区12月CPI年率初值", "美国上周初请失业金人数(万人)", "美国12月ISM制造业PMI" },
                 Titles(screens[0], "navi_calendar_item_title"));
@@ -60,7 +52,7 @@ namespace TraderMobile.Tests.Device
             var output = Phone.Run("tap android:id/button2", "tap news", "screen",
                 "scroll lv_newsbases", "screen", "scroll lv_newsbases", "refresh lv_newsbases", "screen",
                 "tap newsTabTv 1", "screen", "tap lv_newsbases 0", "tap nav_up");
-            var screens = Screens(output);
+            var screens = Phone.Screens(output);
             Assert.Equal(new[] { "#0 \"要闻\" selected", "#1 \"外汇\"", "#2 \"黄金\"" },
                 screens[0].Split('\n').Select(l => l.Trim()).Where(l => l.StartsWith("#") && l.Contains('"')).ToArray());
             var first = Titles(screens[0], "tv_news_title");
@@ -84,7 +76,7 @@ namespace TraderMobile.Tests.Device
                 "tap FragmentCalendar_TabLayout 1", "screen",
                 "tap FragmentCalendar_TabLayout 2", "refresh calendar_listview", "screen",
                 "tap FragmentCalendar_TabLayout 3", "tap country_list 2", "screen");
-            var screens = Screens(output);
+            var screens = Phone.Screens(output);
             Assert.Contains("TextView calendar_tab_day_of_week \"今天\"", screens[0]);
             Assert.Equal(new[] { "中国12月财新制造业PMI", "欧元区12月CPI年率初值", "美国上周初请失业金人数(万人)", "美国12月ISM制造业PMI" },
                 Titles(screens[0], "title"));

@@ -57,11 +57,6 @@ namespace TraderMobile.Tests.Device
             return output;
         }
 
-        static string[] Screens(string output)
-        {
-            return output.Split("> screen").Skip(1).Select(s => s.IndexOf("\n> ") < 0 ? s : s.Substring(0, s.IndexOf("\n> "))).ToArray();
-        }
-
         [Fact]
         public async Task UserCentreShowsLoggedOutThenTheProfileAfterLogin()
         {
@@ -69,7 +64,7 @@ namespace TraderMobile.Tests.Device
             await api.UpdateNickNameAsync("小李");
             await api.UpdateUserGenderAsync(Gender.Female);
             await api.UpdateUserAvatarJPGAsync(new MemoryStream(Jpeg));
-            var screens = Screens(Run("screen", "tap usercenter_header_login", "type accountEdit 13700000001", "type psdEdit secret1", "tap loginText", "screen"));
+            var screens = Phone.Screens(Run("screen", "tap usercenter_header_login", "type accountEdit 13700000001", "type psdEdit secret1", "tap loginText", "screen"));
             Assert.Contains("ImageView usercenter_header_icon @drawable/defaultpic\n  LinearLayout usercenter_header_unlogin\n", screens[0]);
             Assert.DoesNotContain("usercenter_header_username", screens[0]);
             Assert.Contains("ImageView usercenter_header_icon <http://127.0.0.1:6007/avatar/13700000001-1.jpg>\n"
@@ -84,7 +79,7 @@ namespace TraderMobile.Tests.Device
             {
                 phone.Send(UserCentre.Concat(new[] { "tap usercenter_header_login", "type accountEdit 13700000002", "type psdEdit secret1", "tap loginText",
                     "tap usercenter_settings", "tap logoout", "tap usercenter_header_register", "type phoneEdit 13700000014", "type registerPsdEdit secret1", "tap requestText" }).ToArray());
-                var screens = Screens(phone.Send("type verificationEdit " + _server.Code("register", "13700000014"), "tap registerTxt", "tap usercenter_settings", "tap logoout",
+                var screens = Phone.Screens(phone.Send("type verificationEdit " + _server.Code("register", "13700000014"), "tap registerTxt", "tap usercenter_settings", "tap logoout",
                     "tap usercenter_header_login", "tap showMoreAccountCheckbox", "screen", "tap delete", "screen", "tap account", "screen"));
                 Assert.Contains("#0\n      TextView account \"13700000002\"\n      ImageView delete\n    #1\n      TextView account \"13700000014\"", screens[0]);
                 Assert.EndsWith("\npopup PopupWindow\n  ListView accountListView\n    #0\n      TextView account \"13700000014\"\n      ImageView delete", screens[1]);
@@ -98,7 +93,7 @@ namespace TraderMobile.Tests.Device
             _server.SignedInClient("13700000003");
             var output = Run("tap usercenter_header_login", "type accountEdit 1370000000", "type psdEdit wrong12", "screen",
                 "type accountEdit 13700000003", "type psdEdit wrong", "screen", "type psdEdit wrong12", "screen", "tap loginText");
-            var screens = Screens(output);
+            var screens = Phone.Screens(output);
             Assert.Contains("Button loginText \"登录\" disabled", screens[0]);
             Assert.Contains("Button loginText \"登录\" disabled", screens[1]);
             Assert.Contains("Button loginText \"登录\"\n", screens[2]);
@@ -112,7 +107,7 @@ namespace TraderMobile.Tests.Device
             {
                 phone.Send(UserCentre.Concat(new[] { "tap usercenter_header_register", "type phoneEdit 13700000004", "type registerPsdEdit secret1", "tap requestText", "screen" }).ToArray());
                 var output = phone.Send("type verificationEdit " + _server.Code("register", "13700000004"), "tap registerTxt", "screen");
-                var screens = Screens(output);
+                var screens = Phone.Screens(output);
                 Assert.Contains("> tap requestText\ntoast: 验证码已发送", output);
                 Assert.Matches("TextView requestText \"已发送 \\d+s\" disabled", screens[0]);
                 Assert.Contains("Button registerTxt \"注册\" disabled", screens[0]);
@@ -138,7 +133,7 @@ namespace TraderMobile.Tests.Device
                 phone.Send(UserCentre.Concat(new[] { "tap usercenter_header_login", "tap resetPasswordText", "type phoneEdit 13700000006", "tap next_view", "screen" }).ToArray());
                 var output = phone.Send("type verification_edit 1234", "tap next_view", "type verification_edit " + _server.Code("reset", "13700000006"),
                     "tap next_view", "type psd_edit newpass1", "tap confirm_view", "type accountEdit 13700000006", "type psdEdit newpass1", "tap loginText", "screen");
-                var screens = Screens(output);
+                var screens = Phone.Screens(output);
                 Assert.Contains("TextView phone_used \"137****0006\"", screens[0]);
                 Assert.Contains("> tap next_view\ntoast: 验证码无效\n", output);
                 Assert.Contains("> tap confirm_view\ndialog: 重置密码\ntoast: 重置密码成功\nfinish: ResetPsdActivity", output);
@@ -165,7 +160,7 @@ namespace TraderMobile.Tests.Device
                 "tap usercenter_gender", "screen", "tap female", "tap save",
                 "tap usercenter_avatar", "tap select_picture_from_gallery", "pick " + picture, "pick " + picture, "screen", "back", "screen");
             File.Delete(picture);
-            var screens = Screens(output);
+            var screens = Phone.Screens(output);
             Assert.Contains("TextView title_right_text \"保存\" disabled", screens[0]);
             Assert.Contains("TextView save \"保存\" disabled\n  TextView male \"男\" activated", screens[1]);
             Assert.Contains("external: Intent { act=com.android.camera.action.CROP dat=file://" + picture, output);
@@ -198,7 +193,7 @@ namespace TraderMobile.Tests.Device
         {
             var output = RunLoggedIn("13700000011", "tap usercenter_mercenter", "screen",
                 "type nameEdit 王小明", "tap exchangeListView 1", "tap exchangeListView 3", "tap commitView", "tap usercenter_mercenter", "screen");
-            var screens = Screens(output);
+            var screens = Phone.Screens(output);
             Assert.Contains("EditText mobileEdit \"13700000011\" disabled", screens[0]);
             Assert.Contains("> tap commitView\ntoast: 信息提交成功\nfinish: CheckOpenAccountActivity", output);
             _server.WaitForLine("open-account request from 13700000011: 王小明, 上海期货交易所,郑州商品交易所");
@@ -219,7 +214,7 @@ namespace TraderMobile.Tests.Device
         {
             var output = RunLoggedIn("13700000013", "back", "tap news", "tap navigation", "tap imageViewNaviAccount",
                 "tap usercenter_settings", "screen", "tap cacheLayout", "back", "tap usercenter_settings", "screen", "tap logoout", "screen");
-            var screens = Screens(output);
+            var screens = Phone.Screens(output);
             Assert.Matches("TextView cacheText \"[0-9.]+KB\"", screens[0]);
             Assert.Contains("TextView cacheText \"0B\"", screens[1]);
             Assert.Contains("> tap logoout\ntoast: 退出登录\nfinish: SysSettingsActivity", output);
@@ -230,7 +225,7 @@ namespace TraderMobile.Tests.Device
         public async Task AboutShowsTheVersionAndTheDutyPage()
         {
             var output = Run("tap usercenter_about", "screen", "tap about_duty", "screen", "tap duty_nav_close", "tap about_app_update_check");
-            var screens = Screens(output);
+            var screens = Phone.Screens(output);
             Assert.Contains("TextView about_version \"版本号：1.0\"", screens[0]);
             Assert.Contains("WebView duty_web_view http://127.0.0.1:6007/mobile/duty", screens[1]);
             Assert.Contains("免责声明", await new HttpClient().GetStringAsync("http://127.0.0.1:6007/mobile/duty"));
