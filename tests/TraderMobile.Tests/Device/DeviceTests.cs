@@ -57,9 +57,6 @@ namespace TraderMobile.Tests.Device
         }
 
         /// <summary>
-        /// What the last "screen" command printed.
-        /// </summary>
-        /// <summary>
         /// What each "screen" command printed, in order.
         /// </summary>
         public static string[] Screens(string output)

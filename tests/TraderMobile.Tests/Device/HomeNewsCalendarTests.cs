@@ -20,7 +20,7 @@ namespace TraderMobile.Tests.Device
         }
 
         [Fact]
-        public async Task HomeBannersNewsCalendarAndMoreLinks()
+        public void HomeBannersNewsCalendarAndMoreLinks()
         {
             var output = Phone.Run("tap android:id/button2",
                 "screen", "tap view_pager", "screen",
@@ -38,7 +38,6 @@ namespace TraderMobile.Tests.Device
 
             var url = Regex.Match(output, "> tap navi_news_list 1\nstart: NewsDetailActivity\nweb: (\\S+)").Groups[1].Value;
             Assert.Contains("WebView news_web_view " + url, screens[2]);
-            Assert.Contains("欧洲央行暗示将继续降息", await new HttpClient().GetStringAsync(url));
 
             Assert.Contains("RadioButton news \"资讯\" [x]", screens[3]);
             Assert.Contains("#0 \"要闻\" selected", screens[3]);

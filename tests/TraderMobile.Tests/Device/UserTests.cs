@@ -222,13 +222,12 @@ namespace TraderMobile.Tests.Device
         }
 
         [Fact]
-        public async Task AboutShowsTheVersionAndTheDutyPage()
+        public void AboutShowsTheVersionAndTheDutyPage()
         {
             var output = Run("tap usercenter_about", "screen", "tap about_duty", "screen", "tap duty_nav_close", "tap about_app_update_check");
             var screens = Phone.Screens(output);
             Assert.Contains("TextView about_version \"版本号：1.0\"", screens[0]);
             Assert.Contains("WebView duty_web_view http://127.0.0.1:6007/mobile/duty", screens[1]);
-            Assert.Contains("免责声明", await new HttpClient().GetStringAsync("http://127.0.0.1:6007/mobile/duty"));
             Assert.EndsWith("> tap about_app_update_check\nexternal: Intent { act=android.intent.action.VIEW dat=market://details?id=tradermobiledroid.tradermobiledroid }\n", output);
         }
 

@@ -12,7 +12,7 @@ namespace TraderMobile.Tests.Portable
         [Fact]
         public void FileCache_SavesLoadsAndEvictsTheOldestFile()
         {
-            using (var fileOp = new TempFileOperation())
+            using (var fileOp = new TempFiles())
             {
                 var cache = new FileCache<string, List<string>>(fileOp, "NewsBaseCache", 2);
                 cache.Save("a", new List<string> { "1" });
@@ -81,7 +81,7 @@ namespace TraderMobile.Tests.Portable
         [Fact]
         public void CombinedCache_ReadsTheFirstTierThenTheSecond()
         {
-            using (var fileOp = new TempFileOperation())
+            using (var fileOp = new TempFiles())
             {
                 var cache = new CombinedCache<string, List<string>>(new LruMemoryCache<string, List<string>>(1),
                     new FileCache<string, List<string>>(fileOp, "combined", 10));

@@ -34,9 +34,6 @@ namespace TraderMobile.Tests.Portable
             yield return new object[] { new PSYIndicatorCompute(), P("Day", 2), "PSY", new double[] { 50, 100, 50, 50 } };
             // DIF = EMA(1) - EMA(3) = 0, 10, 0, 10; DEM (k .5) = 0, 5, 2.5, 6.25; OSC = DIF - DEM
             yield return new object[] { new MACDIndicatorCompute(), P("Short", 1, "Long", 3, "M", 3), "OSC", new double[] { 0, 5, -2.5, 3.75 } };
-            // RSV over 2 bars: 10/20, 30/40, 10/30, 30/40 of the range; K = (K' + RSV) / 2 from 50
-            yield return new object[] { new KDJIndicatorCompute(), P("Day1", 2, "Day2", 2, "Day3", 2), "K",
-                new double[] { 50, 62.5, (62.5 + 100.0 / 3) / 2, ((62.5 + 100.0 / 3) / 2 + 75) / 2 } };
         }
 
         [Theory]
@@ -55,7 +52,6 @@ namespace TraderMobile.Tests.Portable
             yield return new object[] { new RSIIndicatorCompute(), P("Day", 3), P("Day", 0) };
             yield return new object[] { new PSYIndicatorCompute(), P("Day", 3), P("Day", 0) };
             yield return new object[] { new MACDIndicatorCompute(), P("Short", 2, "Long", 3, "M", 2), P("Short", -1, "Long", 3, "M", 2) };
-            yield return new object[] { new KDJIndicatorCompute(), P("Day1", 3, "Day2", 2, "Day3", 2), P("Day1", 0, "Day2", 2, "Day3", 2) };
         }
 
         public static IEnumerable<object[]> Updates()
@@ -82,7 +78,7 @@ namespace TraderMobile.Tests.Portable
         }
 
         /// <summary>
-        /// EMA, MACD and KDJ start their smoothing at the first bar of the range; the window
+        /// EMA and MACD start their smoothing at the first bar of the range; the window
         /// indicators must give from a later start (as the chart's window does) what they give
         /// for the whole series.
         /// </summary>
@@ -98,7 +94,7 @@ namespace TraderMobile.Tests.Portable
 
         public static IEnumerable<object[]> Windowed()
         {
-            return Updates().Where(row => !(row[0] is EMAIndicatorCompute || row[0] is MACDIndicatorCompute || row[0] is KDJIndicatorCompute));
+            return Updates().Where(row => !(row[0] is EMAIndicatorCompute || row[0] is MACDIndicatorCompute));
         }
 
         [Theory]

@@ -16,13 +16,13 @@ namespace TraderMobile.Tests.Portable
     /// </summary>
     public class IndicatorParamFileStoreTests
     {
-        static readonly TempFileOperation DataDir = new TempFileOperation();
+        static readonly TempFiles DataDir = new TempFiles();
         static readonly IndicatorParamFileStore Store = Open();
 
         static IndicatorParamFileStore Open([CallerFilePath] string here = "")
         {
             var asset = Path.Combine(Path.GetDirectoryName(here), "..", "..", "..", "005_TraderMobileDroid", "Assets", "indicator_args.json");
-            File.Copy(asset, DataDir.Root + "indicator_args.json");
+            File.Copy(asset, DataDir.GetDataFileDirectory() + "indicator_args.json");
             AppDomain.CurrentDomain.ProcessExit += (sender, e) => DataDir.Dispose();
             return IndicatorParamFileStore.GetInstance(DataDir);
         }
@@ -52,7 +52,7 @@ namespace TraderMobile.Tests.Portable
             Store.Update("MA", "Day", 0, 7);
             Store.Save();
 
-            var saved = JObject.Parse(File.ReadAllText(DataDir.Root + "indicator_args.json"));
+            var saved = JObject.Parse(File.ReadAllText(DataDir.GetDataFileDirectory() + "indicator_args.json"));
             Assert.Equal(7, (double)saved["MA"]["Current"][0]["Day"]);
         }
 

@@ -1,40 +1,17 @@
-// Test doubles for the portable tests: a file operation over a temp folder (in place of 005's
-// FileOperationDroid), a chart config (in place of ChartConfigDroid), an IApiRequest that answers
-// only the two reads these tests need from given data, and a tiny bar series.
+// Test doubles for the portable tests: a chart config (in place of ChartConfigDroid), an
+// IApiRequest that answers only the two reads these tests need from given data, and a tiny bar
+// series. The file operation is TempFiles, shared with the other tests.
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Reflection;
 using System.Threading.Tasks;
 using PortableCSharpLib.WebApi;
 using PortableTechnicalAnalysis;
-using PortableTechnicalAnalysis.Interface;
 using TraderMobilePortableLib.Interface;
 using Xunit;
 
 namespace TraderMobile.Tests.Portable
 {
-    class TempFileOperation : IFileOperation, IDisposable
-    {
-        public readonly string Root = Path.Combine(Path.GetTempPath(), "tm-" + Guid.NewGuid().ToString("N")) + Path.DirectorySeparatorChar;
-
-        public TempFileOperation() { Directory.CreateDirectory(Root); }
-
-        public long GetFileLastModifiedTimeUtc(string filepath) { return File.GetLastWriteTimeUtc(filepath).Ticks; }
-        public string ReadFile(string filepath) { return File.ReadAllText(filepath); }
-        public bool IsFileExists(string filepath) { return File.Exists(filepath); }
-        public int Writes;
-
-        public void WriteFile(string filepath, string content) { lock (this) { File.WriteAllText(filepath, content); Writes++; } }
-        public string GetDataFileDirectory() { return Root; }
-        public string GetCacheFileDirectory() { return Root; }
-        public char GetPathSeperator() { return Path.DirectorySeparatorChar; }
-        public void CreateDirectory(string path) { Directory.CreateDirectory(path); }
-        public IEnumerable<string> EnumerateFiles(string path) { return Directory.EnumerateFiles(path); }
-        public void DeleteFile(string path) { File.Delete(path); }
-        public void Dispose() { try { Directory.Delete(Root, true); } catch (IOException) { } }
-    }
-
     class TestChartConfig : IChartConfig
     {
         public int InitNumbersOnScreen { get; set; }

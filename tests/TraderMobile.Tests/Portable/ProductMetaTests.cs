@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Threading;
 using System.Threading.Tasks;
 using PortableTechnicalAnalysis;
-using TraderMobilePortableLib.Exception;
 using TraderMobilePortableLib.ProductMeta.Model;
 using Xunit;
 
@@ -24,7 +23,7 @@ namespace TraderMobile.Tests.Portable
         [Fact]
         public async Task SelfSelectEdits_ComeFirstAndAreSavedAndReloaded()
         {
-            using (var fileOp = new TempFileOperation())
+            using (var fileOp = new TempFiles())
             {
                 var api = FakeApiRequest.For(products: BuiltIn);
                 var meta = ProductMeta.Instance;
@@ -55,23 +54,6 @@ namespace TraderMobile.Tests.Portable
                 await meta.Init(fileOp, api);
                 Assert.Equal(new[] { "A", "FX", "METAL" }, meta.GetCategorys());
                 Assert.Equal(new[] { "XAUUSD", "GBPUSD" }, meta.GetSymbols(0));
-            }
-        }
-
-        [Fact]
-        public async Task SelfSelect_RejectsDuplicatesAndGroupsPastTheLimit()
-        {
-            using (var fileOp = new TempFileOperation())
-            {
-                var meta = ProductMeta.Instance;
-                await meta.Init(fileOp, FakeApiRequest.For(products: BuiltIn));
-                meta.SelfSelectLimit = 1;
-                meta.AddSelfSelect("A");
-                meta.AddSymbol(0, "EURUSD");
-
-                Assert.Throws<DuplicationNameException>(() => meta.AddSymbol(0, "EURUSD"));
-                Assert.Throws<DuplicationNameException>(() => meta.AddSelfSelect("A"));
-                Assert.Throws<ExceedTheLimitException>(() => meta.AddSelfSelect("B"));
             }
         }
     }

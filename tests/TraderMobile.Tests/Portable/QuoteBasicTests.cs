@@ -116,7 +116,7 @@ namespace TraderMobile.Tests.Portable
         [Fact]
         public async Task LiveTicks_ExtendTheBarsAndTheCachedIndicator()
         {
-            using (var fileOp = new TempFileOperation())
+            using (var fileOp = new TempFiles())
             {
                 var api = FakeApiRequest.For(bars: () => Bars.Of(10, 30, 20));
                 var config = new TestChartConfig { NeededNumbers = 10, MinNumbersInChart = 3, MaxNumbersInChart = 4 };

@@ -124,23 +124,4 @@ namespace TraderMobile.Tests.Server
     public class TraderServerCollection : ICollectionFixture<TraderServerProcess>
     {
     }
-
-    /// <summary>
-    /// The app's files in a temporary folder, as FileOperationDroid keeps them in the data folder.
-    /// </summary>
-    public class TempFiles : IFileOperation
-    {
-        readonly string _dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "trader-" + Guid.NewGuid().ToString("N"))).FullName + "/";
-
-        public long GetFileLastModifiedTimeUtc(string filepath) => File.GetLastWriteTimeUtc(filepath).Ticks;
-        public string ReadFile(string filepath) => File.Exists(filepath) ? File.ReadAllText(filepath) : "";
-        public bool IsFileExists(string filepath) => File.Exists(filepath);
-        public void WriteFile(string filepath, string content) => File.WriteAllText(filepath, content);
-        public string GetDataFileDirectory() => _dir;
-        public string GetCacheFileDirectory() => _dir;
-        public char GetPathSeperator() => '/';
-        public void CreateDirectory(string path) => Directory.CreateDirectory(path);
-        public IEnumerable<string> EnumerateFiles(string path) => Directory.EnumerateFiles(path);
-        public void DeleteFile(string path) => File.Delete(path);
-    }
 }
