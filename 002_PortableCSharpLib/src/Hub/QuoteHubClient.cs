@@ -45,8 +45,8 @@ namespace PortableCSharpLib.Hub
         }
 
         /// <summary>
-        /// Hides the base Subscribe; the class lists IQuoteHubClient, so calls through that
-        /// interface replay too.
+        /// Hides the base Subscribe; the class lists IQuoteHubClient, so calls through it and
+        /// through its base ISubscribeProxy reach this one and replay too.
         /// </summary>
         public new async Task Subscribe(string symbolStr, bool isSendWhenSameAsBefore = true)
         {

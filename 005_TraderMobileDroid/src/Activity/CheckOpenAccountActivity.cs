@@ -251,7 +251,7 @@ namespace TraderMobileDroid.Activity
 
                     _nameEdit.Text = _accountViewModel.AccountInfo.Name;
                 }
-                // Review status locks the form even when there are no saved exchanges.
+                // A request in progress locks the form even when there are no saved exchanges.
                 if (_accountViewModel.AccountInfo.Status == ContactStatus.InProgress)
                 {
                     DetermineWaitingState();
