@@ -16,7 +16,7 @@ namespace Android.Views
 	public enum ViewStates { Visible = 0, Invisible = 4, Gone = 8 }
 	public enum MeasureSpecMode { Unspecified = 0, Exactly = 1073741824, AtMost = -2147483648 }
 	[Flags] public enum GravityFlags { NoGravity = 0, Top = 48, Bottom = 80, Left = 3, Right = 5, CenterVertical = 16, CenterHorizontal = 1, Center = 17 }
-	public enum MotionEventActions { Down = 0, Up = 1, Move = 2, Cancel = 3 }
+	public enum MotionEventActions { Down = 0, Up = 1, Move = 2, Cancel = 3, PointerDown = 5, PointerUp = 6 }
 	[Flags] public enum SoftInput { AdjustNothing = 48, AdjustPan = 32, AdjustResize = 16 }
 	[Flags] public enum WindowManagerFlags { Fullscreen = 1024 }
 
@@ -330,16 +330,22 @@ namespace Android.Views
 	public sealed class MotionEvent : Java.Lang.Object
 	{
 		MotionEvent () { }
+		float [] xy;
 		public MotionEventActions Action { get; private set; }
-		public float RawX { get; private set; }
-		public float RawY { get; private set; }
+		public float RawX => xy [0];
+		public float RawY => xy [1];
+		public int PointerCount => xy.Length / 2;
 		public float GetX () => RawX;
 		public float GetY () => RawY;
+		public float GetX (int pointerIndex) => xy [2 * pointerIndex];
+		public float GetY (int pointerIndex) => xy [2 * pointerIndex + 1];
 		/// <summary>The view the touch is aimed at (the stand-in has no hit testing).</summary>
 		internal View Target;
 
-		public static MotionEvent Obtain (long downTime, long eventTime, MotionEventActions action, float x, float y, int metaState)
-			=> new MotionEvent { Action = action, RawX = x, RawY = y };
+		public static MotionEvent Obtain (long downTime, long eventTime, MotionEventActions action, float x, float y, int metaState) => Obtain (action, x, y);
+
+		/// <summary>One event of the fingers at x0, y0, x1, y1, …</summary>
+		internal static MotionEvent Obtain (MotionEventActions action, params float [] xy) => new MotionEvent { Action = action, xy = xy };
 	}
 
 	public sealed class ViewTreeObserver : Java.Lang.Object
@@ -380,6 +386,8 @@ namespace Android.Views
 	{
 		public static ViewConfiguration Get (Context context) => new ViewConfiguration ();
 		public int ScaledTouchSlop => (int) (8 * Phone.Density);
+		public static int LongPressTimeout => 500;
+		public static int DoubleTapTimeout => 300;
 	}
 
 	/// <summary>An activity's or dialog's window: its flags, attributes and root view.</summary>

@@ -9,6 +9,10 @@
 //   screen | tap ID [N] | type ID TEXT | back | refresh ID | scroll ID | drag ID FROM TO
 //   pick FILE | cancel | wait MS | quit        (pick/cancel: answer the gallery, camera or crop)
 //   download N FILE                            (the download manager finishes download #N with FILE)
+//   press ID N | release ID | pan ID DX | pinch ID FACTOR | doubletap ID
+//                                              (a finger on a chart: held at entry N, let go; drag DX
+//                                               pixels; two fingers spread by FACTOR; two quick taps;
+//                                               `screen` shows a chart's zoom, entries in view, highlight)
 // Options: --data DIR, the app's data folder (default: a new temp folder per run).
 using System;
 using System.Collections.Generic;
@@ -22,6 +26,7 @@ using Android.Views;
 using Android.Webkit;
 using Android.Widget;
 using Com.Github.Mikephil.Charting.Charts;
+using Com.Github.Mikephil.Charting.Components;
 using Com.Selvanor.Android.Dslv;
 
 static class Device
@@ -98,11 +103,56 @@ static class Device
 			if (taken = listener != null)
 				Host.Run (() => listener.Drop (n [0], n [1]));
 			break;
+		case "press":
+		case "release":
+		case "pan":
+		case "pinch":
+		case "doubletap":
+			taken = TouchChart (w [0], view as BarLineChartBase ?? throw new ArgumentException (arg + " is not a chart"), rest);
+			break;
 		default:
 			throw new ArgumentException ("unknown command " + w [0]);
 		}
 		if (!taken)
 			Console.WriteLine ("nothing takes the " + w [0]);
+	}
+
+	static float [] finger;
+
+	/// <summary>A finger or two on a chart, as a user touches it: held on entry N (the long-press
+	/// time passes) until released, dragged dx pixels across the middle, two fingers a quarter of
+	/// the width apart moved to factor times that, or two quick taps in the middle.</summary>
+	static bool TouchChart (string command, BarLineChartBase chart, string rest)
+	{
+		float x = Host.Run (() => chart.Width) / 2f, y = Host.Run (() => chart.Height) / 2f, d = x / 4;
+		switch (command) {
+		case "press":
+			var pts = new [] { int.Parse (rest ?? throw new ArgumentException ("press ID N")), 0f };
+			if (Host.Run (() => chart.Data) == null)
+				throw new ArgumentException ("the chart shows no entries");
+			Host.Run (() => chart.GetTransformer (YAxis.AxisDependency.Left).PointValuesToPixel (pts));
+			if (pts [0] < 0 || pts [0] > 2 * x)
+				throw new ArgumentException ("entry " + rest + " is not in view");
+			finger = new [] { pts [0], y };
+			if (!Host.Touch (chart, MotionEventActions.Down, finger))
+				return false;
+			Thread.Sleep (ViewConfiguration.LongPressTimeout + 100);
+			return true;
+		case "release":
+			return Host.Touch (chart, MotionEventActions.Up, finger ?? new [] { x, y });
+		case "pan":
+			float dx = float.Parse (rest ?? throw new ArgumentException ("pan ID DX"));
+			return Host.Touch (chart, MotionEventActions.Down, x, y) && Host.Touch (chart, MotionEventActions.Move, x + dx, y)
+				&& Host.Touch (chart, MotionEventActions.Up, x + dx, y);
+		case "pinch":
+			float f = float.Parse (rest ?? throw new ArgumentException ("pinch ID FACTOR"));
+			return Host.Touch (chart, MotionEventActions.Down, x - d, y) && Host.Touch (chart, MotionEventActions.PointerDown, x - d, y, x + d, y)
+				&& Host.Touch (chart, MotionEventActions.Move, x - d * f, y, x + d * f, y) && Host.Touch (chart, MotionEventActions.PointerUp, x - d * f, y, x + d * f, y)
+				&& Host.Touch (chart, MotionEventActions.Up, x - d * f, y);
+		default:
+			return Host.Touch (chart, MotionEventActions.Down, x, y) && Host.Touch (chart, MotionEventActions.Up, x, y)
+				&& Host.Touch (chart, MotionEventActions.Down, x, y) && Host.Touch (chart, MotionEventActions.Up, x, y);
+		}
 	}
 
 	static void Screen ()
@@ -145,7 +195,7 @@ static class Device
 			s.Add (id);
 		switch (v) {
 		case Chart chart:
-			s.Add ("[" + chart + "]");
+			s.Add ("[" + chart + "]" + ChartView (chart));
 			break;
 		case WebView web:
 			s.Add (web.Url ?? "");
@@ -178,6 +228,23 @@ static class Device
 			s.Add ("colour " + coloured.TextColors.DefaultColor);
 		return s.Count == 0 ? null : v.GetType ().Name + " " + string.Join (" ", s);
 	}
+
+	/// <summary>What a user sees of a chart with data: its zoom (x and y), the entries in view,
+	/// the highlighted one and the marker's text over it.</summary>
+	static string ChartView (Chart chart)
+	{
+		if (!(chart is BarLineChartBase c) || c.Data == null)
+			return "";
+		var v = new float [9];
+		c.ViewPortHandler.MatrixTouch.GetValues (v);
+		var s = $" zoom {v [0]:0.##}x{v [4]:0.##} entries {c.LowestVisibleXIndex}-{c.HighestVisibleXIndex}";
+		if (c.Highlighted != null)
+			s += " highlight " + c.Highlighted.XIndex + (c.MarkerView == null ? "" : " marker " + Quote (string.Join (" ", Texts (c.MarkerView))));
+		return s;
+	}
+
+	static IEnumerable<string> Texts (View v) => v is TextView t ? new [] { t.Text }
+		: v is ViewGroup g ? Enumerable.Range (0, g.ChildCount).SelectMany (i => Texts (g.GetChildAt (i))) : Enumerable.Empty<string> ();
 
 	static string Quote (string text) => "\"" + text?.Replace ("\n", "\\n") + "\"";
 }

@@ -130,27 +130,64 @@ namespace Com.Github.Mikephil.Charting.Charts
 		}
 
 		MotionEvent down;
-		float downX;
+		float downX, spacing;
+		float [] saved;
+		long lastTap;
 		ChartTouchListener.ChartGesture gesture;
 		Action longPress;
 
+		/// <summary>The first x index whose place lies in the content area, and the last.</summary>
+		public int LowestVisibleXIndex => (int) Math.Max (0, Math.Ceiling (VisibleX (ViewPortHandler.Offsets.Left)));
+		public int HighestVisibleXIndex => (int) Math.Min (Data.XValCount - 1, VisibleX (Width - ViewPortHandler.Offsets.Right));
+
+		float VisibleX (float pixel)
+		{
+			var pts = new [] { pixel, 0f };
+			GetTransformer (YAxis.AxisDependency.Left).PixelsToValue (pts);
+			return pts [0];
+		}
+
 		/// <summary>Touches make the library's gestures for the gesture listener: a touch held for
 		/// the long-press time is a long press, one that moves drags the view port along x, a short
-		/// one is a single tap.</summary>
+		/// one is a single tap, and a second one soon after a double tap (zooms in 1.4 times about
+		/// it); a second finger that moves away or closer zooms x by the change of their distance.
+		/// The view port changes before the listener is told.</summary>
 		public override bool OnTouchEvent (MotionEvent e)
 		{
 			var l = OnChartGestureListener;
 			if (e.Action == MotionEventActions.Down) {
+				bool doubleTap = gesture == ChartTouchListener.ChartGesture.SingleTap && Environment.TickCount64 - lastTap < ViewConfiguration.DoubleTapTimeout;
 				down = e;
 				downX = ViewPortHandler.Values [2];
 				l?.OnChartGestureStart (e, gesture = ChartTouchListener.ChartGesture.None);
-				PostDelayed (longPress = () => { gesture = ChartTouchListener.ChartGesture.LongPress; l?.OnChartLongPressed (down); }, 500);
+				if (doubleTap) {
+					gesture = ChartTouchListener.ChartGesture.DoubleTap;
+					Zoom (1.4f, 1.4f, e.GetX (), e.GetY ());
+					ScrollTo (ViewPortHandler.Values [2]);
+					l?.OnChartDoubleTapped (e);
+				} else
+					PostDelayed (longPress = () => { gesture = ChartTouchListener.ChartGesture.LongPress; l?.OnChartLongPressed (down); }, ViewConfiguration.LongPressTimeout);
 				return true;
 			}
 			if (down == null)
 				return false;
 			float dx = e.GetX () - down.GetX (), dy = e.GetY () - down.GetY ();
-			if (e.Action == MotionEventActions.Move && (gesture == ChartTouchListener.ChartGesture.Drag || gesture == ChartTouchListener.ChartGesture.None && Math.Abs (dx) > ViewConfiguration.Get (Context).ScaledTouchSlop)) {
+			if (e.Action == MotionEventActions.PointerDown && e.PointerCount == 2) {
+				RemoveCallbacks (longPress);
+				gesture = ChartTouchListener.ChartGesture.XZoom;
+				spacing = Math.Abs (e.GetX (1) - e.GetX (0));
+				saved = ViewPortHandler.Values;
+			} else if (e.Action == MotionEventActions.PointerUp)
+				saved = null;
+			else if (e.Action == MotionEventActions.Move && gesture == ChartTouchListener.ChartGesture.XZoom) {
+				if (saved == null || e.PointerCount < 2)
+					return true;
+				float scale = Math.Max (1, saved [0] * Math.Abs (e.GetX (1) - e.GetX (0)) / spacing) / saved [0];
+				ViewPortHandler.MatrixTouch.SetValues (saved);
+				Zoom (scale, 1, (e.GetX (0) + e.GetX (1)) / 2, 0);
+				ScrollTo (ViewPortHandler.Values [2]);
+				l?.OnChartScale (e, scale, 1);
+			} else if (e.Action == MotionEventActions.Move && (gesture == ChartTouchListener.ChartGesture.Drag || gesture == ChartTouchListener.ChartGesture.None && Math.Abs (dx) > ViewConfiguration.Get (Context).ScaledTouchSlop)) {
 				RemoveCallbacks (longPress);
 				gesture = ChartTouchListener.ChartGesture.Drag;
 				ScrollTo (downX + dx);
@@ -159,6 +196,7 @@ namespace Com.Github.Mikephil.Charting.Charts
 				RemoveCallbacks (longPress);
 				if (gesture == ChartTouchListener.ChartGesture.None && e.Action == MotionEventActions.Up) {
 					gesture = ChartTouchListener.ChartGesture.SingleTap;
+					lastTap = Environment.TickCount64;
 					l?.OnChartSingleTapped (e);
 				}
 				l?.OnChartGestureEnd (e, gesture);
@@ -251,6 +289,8 @@ namespace Com.Github.Mikephil.Charting.Listener
 			public static ChartGesture Drag { get; } = new ChartGesture ();
 			public static ChartGesture SingleTap { get; } = new ChartGesture ();
 			public static ChartGesture LongPress { get; } = new ChartGesture ();
+			public static ChartGesture XZoom { get; } = new ChartGesture ();
+			public static ChartGesture DoubleTap { get; } = new ChartGesture ();
 		}
 	}
 

@@ -9,6 +9,7 @@
 //   Host.Find ("id") / Host.IdName (id)    // a shown view by its R.id name, and back
 //   Host.Tap (view, row) / Type (view, text) / Refresh (view) / ScrollToEnd (list) / Back ()
 //                                          // as a finger would: disabled, hidden or covered views take nothing
+//   Host.Touch (view, action, x0, y0, ...) // one touch event of one or more fingers on a view (charts)
 //   Host.TakeEvents ()                     // "toast: ...", "start: X", "finish: X", "dialog: ...", "external: ..."
 //   Host.Requests / Host.Answer (request, ok, file)      // intents for other apps (gallery, camera, crop ...)
 //   Host.CompleteDownload (id, file)       // the download manager finishes a request
@@ -307,6 +308,17 @@ namespace Android.StandIn
 				root.DispatchTouchEvent (e);
 			}
 			list.ScrolledToEnd ();
+		});
+
+		/// <summary>One touch event of fingers on a view, at x0, y0, x1, y1, … inside it: it goes
+		/// through the view's window to the view. False when the view is hidden or covered or nothing
+		/// takes the touch.</summary>
+		public static bool Touch (View view, MotionEventActions action, params float [] xy) => Run (() => {
+			if (!IsOnScreen (view) || !OnTop (view))
+				return false;
+			var e = MotionEvent.Obtain (action, xy);
+			e.Target = view;
+			return view.RootView ().DispatchTouchEvent (e);
 		});
 
 		/// <summary>The back key: a popup or cancelable dialog closes, else the activity's

@@ -137,6 +137,29 @@ namespace TraderMobile.Tests.Device
         }
 
         [Fact]
+        public void LongPressOnCandleShowsItsValuesUntilReleased()
+        {
+            var screens = Phone.Screens(Phone.Run(Commands(ToMarket, new[] { "tap market_page_list 0", "tap chartTypeSettingView", "tap chartList 1",
+                "press sourceChart 38", "screen", "release sourceChart", "screen" })));
+            // EURUSD's 60 s bar 38: open 1.0337, high 1.0342, low 1.0336, close 1.034; its time on the marker and in the block
+            Assert.Matches("zoom 7x1 entries 36-42 highlight 38 marker \"(\\d\\d-\\d\\d \\d\\d:\\d\\d)\"\\s+LinearLayout highlightInfoBlock\\s+"
+                + "TextView openPrice \"1.0337\" colour #ff2e9e48\\s+TextView closePrice \"1.034\" colour #ff2e9e48\\s+TextView topPrice \"1.0342\" colour #ff2e9e48\\s+"
+                + "TextView bottomPrice \"1.0336\" colour #ff2e9e48\\s+TextView floatRange \"0.03%\" colour #ff2e9e48\\s+TextView timeStamp \"\\1\"", screens[0]);
+            Assert.DoesNotContain("highlightInfoBlock", screens[1]);
+            Assert.DoesNotContain("highlight ", screens[1]);
+        }
+
+        [Fact]
+        public void PanPinchAndDoubleTapOnEitherChartMoveTheOther()
+        {
+            var screens = Phone.Screens(Phone.Run(Commands(ToMarket, new[] { "tap market_page_list 0",
+                "pan sourceChart 540", "screen", "pinch indicatorChart 0.5", "screen", "doubletap sourceChart", "screen" })));
+            var views = new[] { "zoom 7x1 entries 33-39", "zoom 3.5x1 entries 30-42", "zoom 4.9x1.4 entries 32-40" };
+            for (int i = 0; i < 3; i++)
+                Assert.Matches($"(?m)sourceChart \\[[^\\]]+\\] {views[i]}\\n(.+\\n)+  CombinedChart indicatorChart \\[[^\\]]+\\] {views[i]}$", screens[i]);
+        }
+
+        [Fact]
         public void OverlayIndicatorsRemovedAddedAndChangedInEditScreen()
         {
             var screens = Phone.Run(Commands(ToMarket, new[] { "tap market_page_list 0", "tap sourceChartSetting", "tap tv_add_delete", "type skbar_value 10", "tap nav_up", "screen",
