@@ -309,7 +309,7 @@ namespace TraderMobileDroid.Fragment
                     var newestPriceView = view.FindViewById<TextView>(Resource.Id.market_page_list_item_price);
 
                     var symbolStringFormat = GetStringFormat(_productMeta, _viewPager.CurrentItem, _productMeta.GetSymbolIndexByName(_viewPager.CurrentItem, symbol));
-                    var displayDataStr = ConvertDataToString(data, _viewPagerAdapter.GetSpinnerIndex(), symbolStringFormat);
+                    var displayDataStr = ConvertDataToString(data, ((MarketPageListAdapter)market_page_symbol_list_view.Adapter).ValueType, symbolStringFormat);
 
                     otherValueView.Text = displayDataStr;
 

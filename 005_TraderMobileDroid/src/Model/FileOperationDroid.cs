@@ -71,8 +71,7 @@ namespace TraderMobileDroid.Model
 
 		public long GetFileLastModifiedTimeUtc(string filepath)
 		{
-			// Millisecond is only the 0 to 999 part of the time, not a full timestamp.
-			return File.GetLastWriteTimeUtc(filepath).Millisecond;
+			return File.GetLastWriteTimeUtc(filepath).Ticks;
 		}
 
 		public string GetCacheFileDirectory()

@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Linq;
 using System.Net.Http;
 using System.Text.RegularExpressions;
@@ -49,9 +50,22 @@ namespace TraderMobile.Tests.Device
         [Fact]
         public void NewsTabsLoadMoreRefreshAndDetail()
         {
-            var output = Phone.Run("tap android:id/button2", "tap news", "screen",
-                "scroll lv_newsbases", "screen", "scroll lv_newsbases", "refresh lv_newsbases", "screen",
-                "tap newsTabTv 1", "screen", "tap lv_newsbases 0", "tap nav_up");
+            // the news file cache already full (10 files), its files older by second but not by millisecond
+            var data = Path.Combine(Path.GetTempPath(), "news-" + Guid.NewGuid().ToString("N"));
+            var cache = Directory.CreateDirectory(Path.Combine(data, "external/cache/NewsBaseCache")).FullName;
+            for (int i = 0; i < 10; i++)
+            {
+                File.WriteAllText(Path.Combine(cache, "stale" + i), "[]");
+                File.SetLastWriteTimeUtc(Path.Combine(cache, "stale" + i), new DateTime(2024, 1, 1).AddMilliseconds(i * 900 + 999));
+            }
+            string output;
+            using (var phone = new PhoneSession("--data", data))
+                output = phone.Send("tap android:id/button2", "tap news", "screen",
+                    "scroll lv_newsbases", "screen", "scroll lv_newsbases", "refresh lv_newsbases", "screen",
+                    "tap newsTabTv 1", "screen", "tap lv_newsbases 0", "tap nav_up");
+            Assert.False(File.Exists(Path.Combine(cache, "stale0")));
+            Assert.True(File.Exists(Path.Combine(cache, "stale9")));
+            Directory.Delete(data, true);
             var screens = Phone.Screens(output);
             Assert.Equal(new[] { "#0 \"要闻\" selected", "#1 \"外汇\"", "#2 \"黄金\"" },
                 screens[0].Split('\n').Select(l => l.Trim()).Where(l => l.StartsWith("#") && l.Contains('"')).ToArray());

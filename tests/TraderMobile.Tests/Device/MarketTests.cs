@@ -35,7 +35,8 @@ namespace TraderMobile.Tests.Device
         {
             using (var phone = new PhoneSession())
             {
-                var screen = Phone.LastScreen(phone.Send(Commands(ToMarket, new[] { "tap MarketPage_TabLayout 2", "screen" })));
+                // 今开 picked on 外汇 stays there: 能源 keeps its own 涨跌
+                var screen = Phone.LastScreen(phone.Send(Commands(ToMarket, new[] { "tap market_page_list_spinner", "tap market_page_list 3", "tap MarketPage_TabLayout 2", "screen" })));
                 Assert.Matches("#0 \"外汇\"\\s+#1 \"贵金属\"\\s+#2 \"能源\" selected", screen);
                 Assert.Equal(new[] { "美原油", "布伦特原油" }, Names(screen, "market_page_list_item_name"));
                 Assert.Equal(new[] { "--.--", "--.--" }, Names(screen, "market_page_list_item_price"));
@@ -122,17 +123,20 @@ namespace TraderMobile.Tests.Device
         {
             using (var phone = new PhoneSession())
             {
-                Assert.Contains("sourceChart [line 40, ", Phone.LastScreen(phone.Send(Commands(ToMarket, new[] { "tap MarketPage_TabLayout 1", "tap market_page_list 0", "screen" }))));
+                Assert.Contains("sourceChart [line 40, ", Phone.LastScreen(phone.Send(Commands(ToMarket, new[] { "tap MarketPage_TabLayout 1", "tap market_page_list 0", "tap timeTypeTabs 5", "screen" }))));
                 PostQuote("XAUUSD", "2650.5", "2640.1");
-                var output = phone.Send("wait 1000", "screen", "tap timeTypeTabs 5", "screen", "tap quoteInfoView", "screen");
+                var day = Phone.LastScreen(phone.Send("wait 1000", "screen"));
+                Assert.Contains("currentPriceView \"2650.5\" colour #ff2e9e48", day);
+                Assert.Contains("percentFloatView \"+0.39%\" colour #ff2e9e48", day);
+                // the day tab shows fetched bars alone; on the minute tab a tick makes a new bar
+                Assert.Contains("sourceChart [line 40, ", day);
+                phone.Send("tap timeTypeTabs 0");
+                PostQuote("XAUUSD", "2651.5", "2640.1");
+                var output = phone.Send("wait 1000", "screen", "tap quoteInfoView", "screen");
                 Assert.DoesNotContain("crash:", output);
-                var screens = output.Substring(output.IndexOf("> wait 1000")).Split("> screen");
-                Assert.Contains("currentPriceView \"2650.5\" colour #ff2e9e48", screens[1]);
-                Assert.Contains("percentFloatView \"+0.39%\" colour #ff2e9e48", screens[1]);
-                // a new bar for the current minute, and for today on the day tab
-                Assert.Contains("sourceChart [line 41, ", screens[1]);
-                Assert.Contains("sourceChart [line 41, ", screens[2]);
-                Assert.Contains("TextView prev_close_value \"2640.1\"", screens[3]);
+                var screens = Phone.Screens(output.Substring(output.LastIndexOf("> wait 1000")));
+                Assert.Contains("sourceChart [line 41, ", screens[0]);
+                Assert.Contains("TextView prev_close_value \"2640.1\"", screens[1]);
             }
         }
 
