@@ -56,9 +56,8 @@ namespace TraderMobileDroid.Activity
             //缓存
             FindViewById(Resource.Id.cacheLayout).Click += (sender, e) =>
             {
-                // The label keeps the old size after clearing because it is set only once in
-                // OnCreate.
                 DataCleanHelper.DeleteFolderFile(FileOperationDroid.Instance(this).GetCacheFileDirectory(), false);
+                _cacheSizeView.Text = DataCleanHelper.GetFormatSize(DataCleanHelper.GetFolderSize(FileOperationDroid.Instance(this).GetCacheFileDirectory()));
             };
         }
     }

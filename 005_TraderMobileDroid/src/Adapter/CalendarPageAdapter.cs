@@ -131,9 +131,7 @@ namespace TraderMobileDroid.Adapter
 
 				dateText.Text = time.ToString("MM-dd");
 				dayWeekText.Text = "周" + "日一二三四五六".Substring((int)time.DayOfWeek, 1);
-				// Only the day of the week is compared, so if the range spans more than seven days
-				// another tab with the same weekday is also labelled as today.
-				if (time.DayOfWeek == DateTime.Now.DayOfWeek)
+				if (time == DateTime.Today)
 				{
 					dayWeekText.Text = "今天";
 				}
@@ -197,6 +195,9 @@ namespace TraderMobileDroid.Adapter
 				var dateText = e.Tab.CustomView.FindViewById(Resource.Id.calendar_tab_date);
 				var dayWeekText = e.Tab.CustomView.FindViewById(Resource.Id.calendar_tab_day_of_week);
 				dateText.Selected = dayWeekText.Selected = true;
+				// The previous day's rows go before loading, so a failed load leaves the new day empty.
+				listAdapter.AllCalendars = new List<CalendarDataAndEvent>();
+				listAdapter.NotifyDataSetChanged();
 				// 临时更改 Refresh状态，否则无法继续滚动
 				refreshLayout.Refreshing = true;
 				await LoadAndShowCalendarDataAndEvent(tabLayout, categoryId, listAdapter, refreshLayout, listView);

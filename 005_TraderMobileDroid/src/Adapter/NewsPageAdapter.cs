@@ -62,6 +62,16 @@ namespace TraderMobileDroid.Adapter {
             _newsViewModel.NewsBasesLoadMoreFinished += _newsViewModel_NewsBasesLoadMoreFinished;
         }
 
+        /// <summary>
+        /// The view model outlives the pager; its fragment calls this when the view goes.
+        /// </summary>
+        public void Unsubscribe() {
+            _newsViewModel.PropertyChanged -= _newsViewModel_PropertyChanged;
+            _newsViewModel.NewsBasesInitFinished -= _newsViewModel_NewsBasesInitFinished;
+            _newsViewModel.NewsBasesRefreshFinished -= _newsViewModel_NewsBasesRefreshFinished;
+            _newsViewModel.NewsBasesLoadMoreFinished -= _newsViewModel_NewsBasesLoadMoreFinished;
+        }
+
         void _newsViewModel_NewsBasesLoadMoreFinished(bool isSuccess, bool hasMore) {
             if(_isSetPrimaryItem == false) {
                 return;

@@ -104,6 +104,7 @@ namespace TraderMobileDroid.Fragment
         {
             // Views are dropped here because the fragment can outlive its view; they are found
             // again in the next InitView.
+            (_viewPager?.Adapter as NewsPageAdapter)?.Unsubscribe();
             _tabLayout = null;
             _viewPager = null;
             _expandView = null;

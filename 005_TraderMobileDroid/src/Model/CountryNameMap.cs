@@ -16,7 +16,7 @@ namespace TraderMobileDroid.Model
 			{"japan", "日本"},
 			{"singapore", "新加坡"},
 			{"southkorea", "韩国"},
-			{"india", "印度"},
+			{"indea", "印度"},
 			{"thailand", "泰国"},
 			{"indonesia", "印尼"},
 			{"iran", "伊朗"},

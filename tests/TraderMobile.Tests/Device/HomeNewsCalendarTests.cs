@@ -50,8 +50,9 @@ namespace TraderMobile.Tests.Device
         public void NewsTabsLoadMoreRefreshAndDetail()
         {
             var output = Phone.Run("tap android:id/button2", "tap news", "screen",
-                "scroll lv_newsbases", "screen", "scroll lv_newsbases", "refresh lv_newsbases", "screen",
-                "tap newsTabTv 1", "screen", "tap lv_newsbases 0", "tap nav_up");
+                "scroll lv_newsbases", "screen", "scroll lv_newsbases", "screen", "refresh lv_newsbases", "screen", "scroll lv_newsbases",
+                "tap newsTabTv 1", "screen", "tap lv_newsbases 0", "tap nav_up",
+                "tap navigation", "tap news", "scroll lv_newsbases", "scroll lv_newsbases");
             var screens = Phone.Screens(output);
             Assert.Equal(new[] { "#0 \"要闻\" selected", "#1 \"外汇\"", "#2 \"黄金\"" },
                 screens[0].Split('\n').Select(l => l.Trim()).Where(l => l.StartsWith("#") && l.Contains('"')).ToArray());
@@ -61,10 +62,13 @@ namespace TraderMobile.Tests.Device
             Assert.Equal(first.Concat(new[] { "美国消费者信心指数回落", "欧盟公布新一轮经济预测", "人民币中间价小幅调升", "铜价受需求预期提振", "市场静待非农数据" }),
                 Titles(screens[1], "tv_news_title"));
             Assert.Contains("> scroll lv_newsbases\ntoast: 没有更多数据了", output);
-            Assert.Equal(first, Titles(screens[2], "tv_news_title"));
+            Assert.Contains("#25 TextView \"没有更多数据了\"", screens[2]);
+            Assert.Equal(first, Titles(screens[3], "tv_news_title"));
             Assert.Equal(new[] { "欧元兑美元跌破1.04", "英镑走强受通胀数据支撑", "美元兑日元逼近158", "澳元承压于大宗商品走弱", "纽元反弹", "加元随油价回升" },
-                Titles(screens[3], "tv_news_title"));
+                Titles(screens[4], "tv_news_title"));
             Assert.Matches("> tap lv_newsbases 0\nstart: NewsDetailActivity\nweb: http://127.0.0.1:6007/mobile/news\\?id=\\S+\n> tap nav_up\nfinish: NewsDetailActivity", output);
+            // One toast: the first view's pager no longer hears the view model.
+            Assert.EndsWith("> scroll lv_newsbases\ntoast: 没有更多数据了\n", output);
         }
 
         [Fact]

@@ -213,12 +213,13 @@ namespace TraderMobile.Tests.Device
         public void SettingsShowAndClearTheCacheAndLogOut()
         {
             var output = RunLoggedIn("13700000013", "back", "tap news", "tap navigation", "tap imageViewNaviAccount",
-                "tap usercenter_settings", "screen", "tap cacheLayout", "back", "tap usercenter_settings", "screen", "tap logoout", "screen");
+                "tap usercenter_settings", "screen", "tap cacheLayout", "screen", "back", "tap usercenter_settings", "screen", "tap logoout", "screen");
             var screens = Phone.Screens(output);
             Assert.Matches("TextView cacheText \"[0-9.]+KB\"", screens[0]);
             Assert.Contains("TextView cacheText \"0B\"", screens[1]);
+            Assert.Contains("TextView cacheText \"0B\"", screens[2]);
             Assert.Contains("> tap logoout\ntoast: 退出登录\nfinish: SysSettingsActivity", output);
-            Assert.Contains("TextView usercenter_header_login \"登录\"", screens[2]);
+            Assert.Contains("TextView usercenter_header_login \"登录\"", screens[3]);
         }
 
         [Fact]

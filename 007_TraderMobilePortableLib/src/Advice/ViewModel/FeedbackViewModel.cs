@@ -32,7 +32,7 @@ namespace TraderMobilePortableLib.Advice.ViewModel
             }
             catch (HttpRequestException)
             {
-                OnCommitFeedbackFailed?.Invoke("网路连接异常");
+                OnCommitFeedbackFailed?.Invoke("网络连接异常");
             }
             catch (TimeoutException)
             {

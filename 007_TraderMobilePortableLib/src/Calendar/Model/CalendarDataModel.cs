@@ -24,12 +24,17 @@ namespace TraderMobilePortableLib.Calendar.Model
         private long _updateTimeStamp;
         /// <summary>
         /// "&lt;format&gt;-&lt;categoryId&gt;" of the page CalenarAndEvents belongs to; every page shares
-        /// this model.
+        /// this model and keeps its own list in _lists.
         /// </summary>
         private string _listKey;
+        private Dictionary<string, List<CalendarDataAndEvent>> _lists = new Dictionary<string, List<CalendarDataAndEvent>>();
         private ICache<string, List<CalendarDataAndEvent>> _cache;
 
-        public List<CalendarDataAndEvent> CalenarAndEvents { get; private set; }
+        public List<CalendarDataAndEvent> CalenarAndEvents
+        {
+            get { return _listKey != null && _lists.TryGetValue(_listKey, out var list) ? list : null; }
+            private set { _lists[_listKey] = value; }
+        }
         public CalandarMetaData CalandarMetaData { get; private set; }
 
         public event CalendarMetaDataReceivedEventHandler OnCalendarMetaDataReceived;
@@ -52,17 +57,17 @@ namespace TraderMobilePortableLib.Calendar.Model
                 year = format.ToString();
             }
 
-            // Replaces the current list even when the cache returns null, which drops any data
+            // Replaces the page's list even when the cache returns null, which drops any data
             // already held.
-            CalenarAndEvents = _cache.Load(year + "-" + categoryId);
             _listKey = format + "-" + categoryId;
+            CalenarAndEvents = _cache.Load(year + "-" + categoryId);
             return CalenarAndEvents;
         }
 
         /// <summary>
-        /// Goes to the server only when the list is empty or another page's, CALENDAR_REFRESH_TIME
-        /// has passed since the last fetch, or the requested day differs from the day of the last
-        /// entry. An empty list or another page's is replaced, never paged on.
+        /// Goes to the server only when the page's list is empty, CALENDAR_REFRESH_TIME has passed
+        /// since the last fetch, or the requested day differs from the day of the last entry. An
+        /// empty list is replaced, never paged on.
         /// </summary>
         public async Task GetCalendarAndEventFromServer(string categoryId, long time, int maxCount, int format, bool isRefresh)
         {
@@ -71,8 +76,8 @@ namespace TraderMobilePortableLib.Calendar.Model
 
             //是否需要从服务器刷新
             bool isRefreshEx = false;
-            string listKey = format + "-" + categoryId;
-            if (CalenarAndEvents == null || CalenarAndEvents.Count == 0 || listKey != _listKey)
+            string listKey = _listKey = format + "-" + categoryId;
+            if (CalenarAndEvents == null || CalenarAndEvents.Count == 0)
             {
                 isRefreshEx = isRefresh = true;
             }
@@ -151,8 +156,9 @@ namespace TraderMobilePortableLib.Calendar.Model
                 calendarAndEvents = await _request.GetLatestCalendarDataReserveOrderAsync(categoryId, maxCount, 0, time, 10000);
             }
 
-            // Paging appends to the list in memory without saving; only a refresh replaces the
-            // list and writes it to the cache.
+            // Paging appends to the page's list in memory without saving; only a refresh replaces
+            // the list and writes it to the cache. Another page may have loaded during the await.
+            _listKey = format + "-" + categoryId;
             if (!isRefresh)
             {
                 CalenarAndEvents.AddRange(calendarAndEvents);

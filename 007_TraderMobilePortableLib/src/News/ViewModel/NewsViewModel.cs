@@ -102,9 +102,9 @@ namespace TraderMobilePortableLib.News.ViewModel
                 OnLoadMoreNewsBasesFinished(false, false);
                 return;
             }
-            // An empty result means success with no more items; a null result counts as more
-            // available.
-            if (NewsBases != null && NewsBases.Count == 0)
+            // A result no longer than the cached list means success with no more items; a null
+            // result counts as more available.
+            if (NewsBases != null && NewsBases.Count <= (newsBasesInCache?.Count ?? 0))
             {
                 OnLoadMoreNewsBasesFinished(true, false);
             }

@@ -45,7 +45,7 @@ namespace TraderMobilePortableLib.User.ViewModel
             }
             catch (HttpRequestException exp)
             {
-                OnGetUserProfileFailed?.Invoke("网路连接异常");
+                OnGetUserProfileFailed?.Invoke("网络连接异常");
             }
             catch (TimeoutException ex)
             {
@@ -75,7 +75,7 @@ namespace TraderMobilePortableLib.User.ViewModel
             }
             catch (HttpRequestException exp)
             {
-                OnUpdateNickNameFailed?.Invoke("网路连接异常");
+                OnUpdateNickNameFailed?.Invoke("网络连接异常");
             }
             catch (TimeoutException ex)
             {
@@ -100,7 +100,7 @@ namespace TraderMobilePortableLib.User.ViewModel
             }
             catch (HttpRequestException exp)
             {
-                OnUpdateUserGenderFailed?.Invoke("网路连接异常");
+                OnUpdateUserGenderFailed?.Invoke("网络连接异常");
             }
             catch (TimeoutException ex)
             {
@@ -126,7 +126,7 @@ namespace TraderMobilePortableLib.User.ViewModel
             }
             catch (HttpRequestException exp)
             {
-                OnUpdateUserAvatarFailed?.Invoke("网路连接异常");
+                OnUpdateUserAvatarFailed?.Invoke("网络连接异常");
             }
             catch (TimeoutException ex)
             {
