@@ -25,6 +25,7 @@ namespace TraderMobilePortableLib.Model
         private IDictionary<string, IDictionary<string, IIndicatorCompute>> _indicatorComputes;
         private IDictionary<string, IDictionary<string, int>> _indicatorRemovedCount;
         private readonly int MEMORY_CACHE_SIZE = 10;
+        private readonly int FILE_CACHE_SIZE = 10;
         private readonly string QUOTEBASIC_CACHE_DIRECTORY = "quotebasic_cache";
         private object _syncIndicator = new object();
         private AutoResetEvent _syncQuoteBasic = new AutoResetEvent(true);
@@ -42,7 +43,7 @@ namespace TraderMobilePortableLib.Model
         {
             var baseMemory = new LruWeakMemoryCache<string, IQuoteBasic>(Int32.MaxValue);
             var memoryCache = new LruMemoryCache<string, IQuoteBasic>(MEMORY_CACHE_SIZE, baseMemory);
-            var diskCache = new FileCache<string, IQuoteBasic>(fileOp, QUOTEBASIC_CACHE_DIRECTORY);
+            var diskCache = new FileCache<string, IQuoteBasic>(fileOp, QUOTEBASIC_CACHE_DIRECTORY, FILE_CACHE_SIZE, typeof(QuoteBasic));
 
             var indBaseMemory = new LruWeakMemoryCache<string, IDictionary<string, IList<double>>>(Int32.MaxValue);
             var indMemory = new LruMemoryCache<string, IDictionary<string, IList<double>>>(MEMORY_CACHE_SIZE, indBaseMemory);
@@ -157,6 +158,8 @@ namespace TraderMobilePortableLib.Model
                     {
                         _quoteBasic = newData;
                     }
+                    // New bars rebuild the display window, so they are shown.
+                    if (newData.Count > 0) _quoteBasicOnGet = null;
                 }
 
                 // Detaching first keeps the handler attached once even when the same cached object
@@ -179,10 +182,12 @@ namespace TraderMobilePortableLib.Model
 
         private void PrepareQuoteBasicOnGet()
         {
-            // The display window is rebuilt only on a symbol or interval switch; otherwise the
-            // existing one keeps growing from the capture.
+            // The display window is rebuilt only on a symbol or interval switch or after new bars
+            // from the server; otherwise the existing one keeps growing from the capture.
             if ((_quoteBasicOnGet == null || _quoteBasic.Symbol != _quoteBasicOnGet.Symbol || _quoteBasic.Interval != _quoteBasicOnGet.Interval) && _quoteBasic.Count > 0)
             {
+                // Indicator values cached for the old window do not line up with the new one.
+                _indicatorComputeCache?.Clear();
                 // Take the last MinNumbersInChart bars; Math.Max keeps both ends at 0 or above
                 // when there are fewer bars.
                 _quoteBasicOnGet = _quoteBasic.Extract(Math.Max(0, _quoteBasic.Count - _chartConfig.MinNumbersInChart), Math.Max(0, _quoteBasic.Count - 1));

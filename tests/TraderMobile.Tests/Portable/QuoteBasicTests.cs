@@ -139,6 +139,54 @@ namespace TraderMobile.Tests.Portable
                 ext.AppendRealtimeData("EURUSD", 245, 50);    // the bar at 240; the window drops bar 0
                 // (10+30)/2 and the rest over 3 bars, ending (20+40+50)/3
                 Bars.AssertClose(new double[] { 20, 20, 30, 110.0 / 3 }, ext.ComputeIndicator("main", "MA0", day3)["MA"]);
+
+                // 5 min and back: the window is rebuilt from the last 3 bars, not updated from the
+                // 4 values cached before
+                await ext.GetQuoteBasic("EURUSD", 300);
+                await ext.GetQuoteBasic("EURUSD", 60);
+                ext.AddIndicator("main", "MA0", new MAIndicatorCompute());
+                Bars.AssertClose(new double[] { 20, 30, 110.0 / 3 }, ext.ComputeIndicator("main", "MA0", day3)["MA"]);
+            }
+        }
+
+        [Fact]
+        public async Task BarsTheServerGainedReachTheWindowAndTheIndicator()
+        {
+            using (var fileOp = new TempFileOperation())
+            {
+                IQuoteBasic served = Bars.Of(10, 20, 30, 40);
+                var ext = new QuoteBasicExt(fileOp, FakeApiRequest.For(bars: () => served), new TestChartConfig { NeededNumbers = 10, MinNumbersInChart = 3, MaxNumbersInChart = 4 });
+                var day2 = new Dictionary<string, double> { { "Day", 2 } };
+                Assert.Equal(new double[] { 20, 30, 40 }, (await ext.GetQuoteBasic("EURUSD", 60)).Close);
+                ext.AddIndicator("main", "MA0", new MAIndicatorCompute());
+                Bars.AssertClose(new double[] { 15, 25, 35 }, ext.ComputeIndicator("main", "MA0", day2)["MA"]);
+
+                served = Bars.Of(10, 20, 30, 40, 50, 60).Extract(4, 5);    // the server gained 240 and 300
+                Assert.Equal(new double[] { 40, 50, 60 }, (await ext.GetQuoteBasic("EURUSD", 60)).Close);
+                Bars.AssertClose(new double[] { 35, 45, 55 }, ext.ComputeIndicator("main", "MA0", day2)["MA"]);
+            }
+        }
+
+        /// <summary>
+        /// Two series saved when one detail screen stops load back in the next run, which adds only
+        /// what the server gained.
+        /// </summary>
+        [Fact]
+        public async Task SavedSeriesLoadBackInTheNextRun()
+        {
+            using (var fileOp = new TempFileOperation())
+            {
+                IQuoteBasic served = Bars.Of(10, 20, 30, 40);
+                var config = new TestChartConfig { NeededNumbers = 10, MinNumbersInChart = 10, MaxNumbersInChart = 10 };
+                var first = new QuoteBasicExt(fileOp, FakeApiRequest.For(bars: () => served), config);
+                await first.GetQuoteBasic("EURUSD", 60);
+                await first.GetQuoteBasic("EURUSD", 120);
+                first.Save();
+
+                served = Bars.Of(10, 20, 30, 40, 50).Extract(4, 4);        // only the bar at 240 is new
+                var next = new QuoteBasicExt(fileOp, FakeApiRequest.For(bars: () => served), config);
+                Assert.Equal(new double[] { 10, 20, 30, 40, 50 }, (await next.GetQuoteBasic("EURUSD", 60)).Close);
+                Assert.Equal(new double[] { 20, 40, 50 }, (await next.GetQuoteBasic("EURUSD", 120)).Close);
             }
         }
     }

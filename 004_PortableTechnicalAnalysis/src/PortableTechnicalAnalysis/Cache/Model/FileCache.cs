@@ -17,9 +17,14 @@ namespace PortableTechnicalAnalysis.Cache.Model
         IFileOperation _iFileOp;
 
         private string _path;
+        private Type _valueType;
 
-        public FileCache(IFileOperation fileOp, string directory, int limitSize = 0) {
+        /// <summary>
+        /// valueType is the concrete type that Load reads when TValue is an interface.
+        /// </summary>
+        public FileCache(IFileOperation fileOp, string directory, int limitSize = 0, Type valueType = null) {
             _iFileOp = fileOp;
+            _valueType = valueType ?? typeof(TValue);
             // GetCacheFileDirectory is joined to directory with no separator in between, so it has
             // to end with one itself.
             _path = _iFileOp.GetCacheFileDirectory() + directory + _iFileOp.GetPathSeperator().ToString();
@@ -109,7 +114,7 @@ namespace PortableTechnicalAnalysis.Cache.Model
                 try
                 {
                     var str = _iFileOp.ReadFile(path);
-                    return JsonConvert.DeserializeObject<TValue>(str);
+                    return (TValue)JsonConvert.DeserializeObject(str, _valueType);
                 }
                 catch (Exception e)
                 {
