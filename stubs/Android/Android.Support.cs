@@ -282,13 +282,15 @@ namespace Android.Support.V4.View
 	}
 
 	/// <summary>Keeps the pages next to the current one instantiated, as Android's default
-	/// offscreen limit of one does.</summary>
+	/// offscreen limit of one does. As on a phone, pages are built from the first layout after the
+	/// pager is attached or given an adapter; before it a new current item is only noted.</summary>
 	public class ViewPager : ViewGroup
 	{
 		PagerAdapter adapter;
 		readonly List<(int position, Java.Lang.Object item)> items = new List<(int, Java.Lang.Object)> ();
 		readonly List<IOnPageChangeListener> listeners = new List<IOnPageChangeListener> ();
 		int current;
+		bool laidOut;
 
 		public ViewPager (Context context) : base (context) { }
 		public ViewPager (Context context, IAttributeSet attrs) : base (context, attrs) { }
@@ -307,6 +309,7 @@ namespace Android.Support.V4.View
 				}
 				adapter = value;
 				current = 0;
+				laidOut = false;
 				adapter?.Observers.Add (DataSetChanged);
 				Ui.RequestLayout ();
 				AdapterChanged?.Invoke ();
@@ -325,7 +328,10 @@ namespace Android.Support.V4.View
 			item = System.Math.Max (0, System.Math.Min (adapter.Count - 1, item));
 			bool changed = item != current;
 			current = item;
-			Populate ();
+			if (laidOut)
+				Populate ();
+			else
+				Ui.RequestLayout ();
 			if (changed)
 				foreach (var l in listeners.ToList ())
 					l.OnPageSelected (item);
@@ -348,7 +354,17 @@ namespace Android.Support.V4.View
 			AdapterChanged?.Invoke ();
 		}
 
-		internal override void LayoutChildren () => Populate ();
+		internal override void LayoutChildren ()
+		{
+			Populate ();
+			laidOut = true;
+		}
+
+		internal override void DispatchAttached (bool value)
+		{
+			laidOut &= !value;
+			base.DispatchAttached (value);
+		}
 
 		void Populate ()
 		{

@@ -39,6 +39,8 @@ static class Device
 				Console.WriteLine ("> " + line);
 			try {
 				Command (line);
+			} catch (Exception e) when (Host.ThrownByApp (e)) {
+				Console.WriteLine ("crash: " + e);
 			} catch (Exception e) {
 				Console.WriteLine ("error: " + e.Message);
 			}

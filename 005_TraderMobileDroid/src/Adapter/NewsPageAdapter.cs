@@ -79,6 +79,9 @@ namespace TraderMobileDroid.Adapter {
                 _currentRefreshLayout.LoadFailedView.Click -= LoadFailedView_Click;
                 _currentRefreshLayout.LoadFailedView.Click += LoadFailedView_Click;
                 ToastUtils.ShowToastShort(_context, Resource.String.common_net_error_tip, true);
+            } else {
+                // A load that succeeds (such as a retry from the failure footer) drops that footer.
+                _currentRefreshLayout.IsLoadFailed = false;
             }
         }
 

@@ -10,6 +10,7 @@
 //   Host.Tap (view, row) / Type (view, text) / Refresh (view) / ScrollToEnd (list) / Back ()
 //                                          // as a finger would: disabled, hidden or covered views take nothing
 //   Host.TakeEvents ()                     // "toast: ...", "start: X", "finish: X", "dialog: ...", "external: ..."
+//   Host.ThrownByApp (exception)           // a call's exception came out of the app (a crash)
 //   Host.Requests / Host.Answer (request, ok, file)      // intents for other apps (gallery, camera, crop ...)
 //   Host.CompleteDownload (id, file)       // the download manager finishes a request
 //   Host.GetJavaProperty (obj, "DropListener")           // a value a binding stored through JNIEnv
@@ -182,17 +183,17 @@ namespace Android.StandIn
 			return null;
 		});
 
-		/// <summary>A tap: on a view (its click, a link in its text, a check box's toggle), or on row,
-		/// tab or page N of a list, recycler, tab layout, pager or radio group. False when the view
-		/// is disabled or nothing takes the tap.</summary>
+		/// <summary>A tap: on a view (its click, a link in its text, a check box's toggle), on row,
+		/// tab or page N of a list, recycler, tab layout, pager or radio group, or for a view inside
+		/// a list's rows, on the view with its id in row N. False when the view is disabled or
+		/// nothing takes the tap.</summary>
 		public static bool Tap (View view, int? n = null) => Run (() => {
 			if (!view.Enabled || !IsOnScreen (view) || !OnTop (view))
 				return false;
 			if (n is int i)
 				switch (view) {
 				case AbsListView list:
-					var row = list.GetChildAt (i);
-					return row != null && list.PerformItemClick (row, i, list.Adapter?.GetItemId (i) ?? -1);
+					return list.GetChildAt (i) is View row && Press (row);
 				case RecyclerView recycler:
 					return recycler.Row (i) is View item && (Press (item) || Click (item));
 				case TabLayout tabs:
@@ -201,6 +202,9 @@ namespace Android.StandIn
 				case ViewPager pager:
 					pager.SetCurrentItem (i, true);
 					return true;
+				case View inner when RowsAround (inner) is ViewGroup rows:
+					var same = (rows is RecyclerView r ? r.Row (i) : rows.GetChildAt (i)) is View other ? Layout.Tree (other).FirstOrDefault (v => v.Id == inner.Id) : null;
+					return same != null && same.Enabled && IsOnScreen (same) && Press (same);
 				case ViewGroup group:
 					return group.GetChildAt (i) is View child && Press (child);
 				}
@@ -213,8 +217,17 @@ namespace Android.StandIn
 			return Press (view);
 		});
 
-		/// <summary>The touch goes to the view or the nearest parent that takes clicks, or to the
-		/// list row it is in.</summary>
+		/// <summary>The list or recycler whose rows hold the view.</summary>
+		static ViewGroup RowsAround (View view)
+		{
+			for (var v = view.Parent as View; v != null; v = v.Parent as View)
+				if (v is AbsListView || v is RecyclerView)
+					return (ViewGroup) v;
+			return null;
+		}
+
+		/// <summary>The touch goes to the view or the nearest parent that takes clicks (a list's
+		/// row or footer that listens for clicks takes it itself), or to the list row it is in.</summary>
 		static bool Press (View view)
 		{
 			for (var v = view; v != null; v = v.Parent as View) {
@@ -343,6 +356,11 @@ namespace Android.StandIn
 			request.Done = true;
 			Broadcast (new Intent (DownloadManager.ActionDownloadComplete).PutExtra (DownloadManager.ExtraDownloadId, id));
 		});
+
+		/// <summary>Whether an exception came out of the app's own code (a crash), not the device's
+		/// or the stand-in's refusal.</summary>
+		public static bool ThrownByApp (Exception e)
+			=> new System.Diagnostics.StackTrace (e).GetFrames ().Any (f => f.GetMethod ()?.DeclaringType?.Assembly == Application?.GetType ().Assembly);
 
 		/// <summary>A value a generated binding stored on a Java object (a set... call or a field).</summary>
 		public static object GetJavaProperty (IJavaObject obj, string name)

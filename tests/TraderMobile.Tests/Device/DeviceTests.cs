@@ -134,7 +134,7 @@ namespace TraderMobile.Tests.Device
             Assert.Contains("activity MainActivity", screen);
             Assert.Contains("RadioButton navigation \"首页\" [x]", screen);
             Assert.Contains("BannerView navi_fragment_banner_view", screen);
-            Assert.Contains("TextView tv_news_title \"美联储维持利率不变\"", screen);
+            Assert.Contains("TextView tv_news_title \"油价受库存下降支撑\"", screen);
             Assert.Contains("TextView navi_calendar_item_title \"美国12月ISM制造业PMI\"", screen);
         }
     }

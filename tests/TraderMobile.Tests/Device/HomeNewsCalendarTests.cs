@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Linq;
 using System.Net.Http;
 using System.Text.RegularExpressions;
@@ -14,6 +15,13 @@ namespace TraderMobile.Tests.Device
     [Collection("Device")]
     public class HomeNewsCalendarTests
     {
+        readonly DefaultPortsServer _server;
+
+        public HomeNewsCalendarTests(DefaultPortsServer server)
+        {
+            _server = server;
+        }
+
         static string[] Titles(string screen, string id)
         {
             return Regex.Matches(screen, "TextView " + id + " \"([^\"]*)\"").Select(m => m.Groups[1].Value).ToArray();
@@ -38,10 +46,10 @@ namespace TraderMobile.Tests.Device
 
             var url = Regex.Match(output, "> tap navi_news_list 1\nstart: NewsDetailActivity\nweb: (\\S+)").Groups[1].Value;
             Assert.Contains("WebView news_web_view " + url, screens[2]);
-            Assert.Contains("欧洲央行暗示将继续降息", await new HttpClient().GetStringAsync(url));
+            Assert.Contains("OPEC产量小幅回落", await new HttpClient().GetStringAsync(url));
 
             Assert.Contains("RadioButton news \"资讯\" [x]", screens[3]);
-            Assert.Contains("#0 \"要闻\" selected", screens[3]);
+            Assert.Contains("#3 \"原油\" selected", screens[3]);
             Assert.Contains("RadioButton calendar \"日历\" [x]", screens[4]);
             Assert.Contains("#0 \"财经日历\" selected", screens[4]);
         }
@@ -53,7 +61,7 @@ namespace TraderMobile.Tests.Device
                 "scroll lv_newsbases", "screen", "scroll lv_newsbases", "refresh lv_newsbases", "screen",
                 "tap newsTabTv 1", "screen", "tap lv_newsbases 0", "tap nav_up");
             var screens = Phone.Screens(output);
-            Assert.Equal(new[] { "#0 \"要闻\" selected", "#1 \"外汇\"", "#2 \"黄金\"" },
+            Assert.Equal(new[] { "#0 \"要闻\" selected", "#1 \"外汇\"", "#2 \"黄金\"", "#3 \"原油\"" },
                 screens[0].Split('\n').Select(l => l.Trim()).Where(l => l.StartsWith("#") && l.Contains('"')).ToArray());
             var first = Titles(screens[0], "tv_news_title");
             Assert.Equal(20, first.Length);
@@ -65,6 +73,39 @@ namespace TraderMobile.Tests.Device
             Assert.Equal(new[] { "欧元兑美元跌破1.04", "英镑走强受通胀数据支撑", "美元兑日元逼近158", "澳元承压于大宗商品走弱", "纽元反弹", "加元随油价回升" },
                 Titles(screens[3], "tv_news_title"));
             Assert.Matches("> tap lv_newsbases 0\nstart: NewsDetailActivity\nweb: http://127.0.0.1:6007/mobile/news\\?id=\\S+\n> tap nav_up\nfinish: NewsDetailActivity", output);
+        }
+
+        [Fact]
+        public void HomeMoreOpensItsCategoryAloneAndFailedLoadMoreRetriesFromFooter()
+        {
+            var data = Path.Combine(Path.GetTempPath(), "trader-" + Guid.NewGuid().ToString("N"));
+            using (var phone = new PhoneSession("--data", data))
+            {
+                var screen = Phone.LastScreen(phone.Send("tap android:id/button2", "tap navi_news_view_more", "screen"));
+                Assert.Contains("#3 \"原油\" selected", screen);
+                Assert.Equal(new[] { "油价受库存下降支撑", "OPEC产量小幅回落", "天然气价格走高", "布油跌破75美元", "美国原油库存意外增加" }, Titles(screen, "tv_news_title"));
+                // each news list the app asked for is in its cache: the first tab's was not
+                Assert.Equal(new[] { "oil" }, Directory.GetFiles(Path.Combine(data, "external/cache/NewsBaseCache")).Select(Path.GetFileName));
+
+                phone.Send("tap newsTabTv 0");
+                _server.Stop();
+                string output;
+                try
+                {
+                    output = phone.Send("scroll lv_newsbases", "screen");
+                }
+                finally
+                {
+                    _server.Start();
+                }
+                Assert.Contains("> scroll lv_newsbases\ntoast: 网络异常，请检查网络", output);
+                Assert.Contains("#20 TextView \"加载失败，点击重试\"", Phone.LastScreen(output));
+                output = phone.Send("tap lv_newsbases 20", "screen");
+                Assert.DoesNotContain("crash:", output);
+                screen = Phone.LastScreen(output);
+                Assert.Equal(25, Titles(screen, "tv_news_title").Length);
+                Assert.DoesNotContain("加载失败", screen);
+            }
         }
 
         [Fact]

@@ -59,6 +59,7 @@ namespace TraderMobile.Tests.Device
             var output = Phone.Run(Commands(ToMarket, NewGroupWithEurusd, new[] {
                 "tap MarketPage_TabLayout 1", "tap market_page_list 2", "tap selfSelectOp", "tap selfSelectListView 0", "tap okView", "back",
                 "tap MarketPage_TabLayout 0", "screen", "tap market_page_list_selfselect_edit", "drag self_select_edit_list 1 0", "screen",
+                "tap item_self_selection_symbol_promotion_image 1", "tap nav_up", "screen", "tap market_page_list_selfselect_edit",
                 "tap self_select_edit_list 1", "tap self_select_delete_symbol", "tap android:id/button1", "screen", "tap nav_up", "screen" }));
             Assert.Contains("toast: 创建自选分类成功", output);
             Assert.Contains("toast: 自选添加成功", output);
@@ -66,8 +67,10 @@ namespace TraderMobile.Tests.Device
             Assert.Matches("#0 \"我的\" selected\\s+#1 \"外汇\"", screens[1]);
             Assert.Equal(new[] { "欧元美元", "美元日元" }, Names(screens[1], "market_page_list_item_name"));
             Assert.Equal(new[] { "美元日元", "欧元美元" }, Names(screens[2], "item_self_selection_symbol_name"));
-            Assert.Equal(new[] { "美元日元" }, Names(screens[3], "item_self_selection_symbol_name"));
-            Assert.Equal(new[] { "美元日元" }, Names(screens[4], "market_page_list_item_name"));
+            // row 1's move-to-top icon, kept after the edit screen closes
+            Assert.Equal(new[] { "欧元美元", "美元日元" }, Names(screens[3], "market_page_list_item_name"));
+            Assert.Equal(new[] { "欧元美元" }, Names(screens[4], "item_self_selection_symbol_name"));
+            Assert.Equal(new[] { "欧元美元" }, Names(screens[5], "market_page_list_item_name"));
         }
 
         [Fact]

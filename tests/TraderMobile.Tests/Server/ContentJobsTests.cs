@@ -57,7 +57,7 @@ namespace TraderMobile.Tests.Server
             var news = new NewsViewModel(new NewsDataModel(_server.NewClient(),
                 new LruMemoryCache<string, IList<NewsBase>>(10, new LruWeakMemoryCache<string, IList<NewsBase>>(100))));
             await news.InitNewsMeta();
-            Assert.Equal(new[] { "hot", "forex", "gold" }, news.NewsMeta.Select(m => m.CategoryId));
+            Assert.Equal(new[] { "hot", "forex", "gold", "oil" }, news.NewsMeta.Select(m => m.CategoryId));
 
             await news.InitNewsBases("hot", 20);
             Assert.Equal(20, news.NewsBases.Count);
@@ -107,7 +107,7 @@ namespace TraderMobile.Tests.Server
             await navi.InitNaviDataSetAsync();
             Assert.True(loaded);
             NaviDataSet data = navi.NaviData;
-            Assert.Equal("hot", data.NewsCategoryId);
+            Assert.Equal("oil", data.NewsCategoryId);
             Assert.Equal(2, data.Banner.Count);
             Assert.Equal(5, data.NewsBase.Count);
             Assert.Equal(4, data.Calendar.Count);

@@ -20,7 +20,8 @@ namespace TraderMobile.Tests.Server
     /// </summary>
     public class TraderServerProcess : IDisposable
     {
-        readonly Process _process;
+        readonly ProcessStartInfo _start;
+        Process _process;
         readonly List<string> _lines = new List<string>();
         public readonly int TokenPort, ApiPort, HubPort, WebPort;
 
@@ -44,11 +45,20 @@ namespace TraderMobile.Tests.Server
 
             var root = AppContext.BaseDirectory;
             while (!File.Exists(Path.Combine(root, "TraderMobile.sln"))) root = Path.GetDirectoryName(root.TrimEnd('/'));
-            var start = new ProcessStartInfo("dotnet") { RedirectStandardOutput = true, UseShellExecute = false };
+            _start = new ProcessStartInfo("dotnet") { RedirectStandardOutput = true, UseShellExecute = false };
             foreach (var arg in new[] { Path.Combine(AppContext.BaseDirectory, "TraderServer.dll"), Path.Combine(root, "stubs/TraderServer/sample-data.json"),
                 "--ports", string.Join(",", ports), "--token-seconds", tokenSeconds.ToString() })
-                start.ArgumentList.Add(arg);
-            _process = Process.Start(start);
+                _start.ArgumentList.Add(arg);
+            Start();
+        }
+
+        /// <summary>
+        /// Starts the server again after Stop (its users, codes and tokens are gone).
+        /// </summary>
+        internal void Start()
+        {
+            lock (_lines) _lines.Clear();
+            _process = Process.Start(_start);
             _process.OutputDataReceived += (s, e) =>
             {
                 lock (_lines)
@@ -113,10 +123,15 @@ namespace TraderMobile.Tests.Server
             return api;
         }
 
-        public void Dispose()
+        internal void Stop()
         {
             _process.Kill();
             _process.WaitForExit();
+        }
+
+        public void Dispose()
+        {
+            Stop();
         }
     }
 
