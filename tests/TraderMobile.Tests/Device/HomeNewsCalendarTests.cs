@@ -15,6 +15,13 @@ namespace TraderMobile.Tests.Device
     [Collection("Device")]
     public class HomeNewsCalendarTests
     {
+        readonly DefaultPortsServer _server;
+
+        public HomeNewsCalendarTests(DefaultPortsServer server)
+        {
+            _server = server;
+        }
+
         static string[] Titles(string screen, string id)
         {
             return Regex.Matches(screen, "TextView " + id + " \"([^\"]*)\"").Select(m => m.Groups[1].Value).ToArray();
@@ -41,7 +48,7 @@ namespace TraderMobile.Tests.Device
             Assert.Contains("WebView news_web_view " + url, screens[2]);
 
             Assert.Contains("RadioButton news \"资讯\" [x]", screens[3]);
-            Assert.Contains("#0 \"要闻\" selected", screens[3]);
+            Assert.Contains("#3 \"原油\" selected", screens[3]);
             Assert.Contains("RadioButton calendar \"日历\" [x]", screens[4]);
             Assert.Contains("#0 \"财经日历\" selected", screens[4]);
         }
@@ -67,7 +74,7 @@ namespace TraderMobile.Tests.Device
             Assert.True(File.Exists(Path.Combine(cache, "stale9")));
             Directory.Delete(data, true);
             var screens = Phone.Screens(output);
-            Assert.Equal(new[] { "#0 \"要闻\" selected", "#1 \"外汇\"", "#2 \"黄金\"" },
+            Assert.Equal(new[] { "#0 \"要闻\" selected", "#1 \"外汇\"", "#2 \"黄金\"", "#3 \"原油\"" },
                 screens[0].Split('\n').Select(l => l.Trim()).Where(l => l.StartsWith("#") && l.Contains('"')).ToArray());
             var first = Titles(screens[0], "tv_news_title");
             Assert.Equal(20, first.Length);
@@ -82,6 +89,39 @@ namespace TraderMobile.Tests.Device
             Assert.Matches("> tap lv_newsbases 0\nstart: NewsDetailActivity\nweb: http://127.0.0.1:6007/mobile/news\\?id=\\S+\n> tap nav_up\nfinish: NewsDetailActivity", output);
             // One toast: the first view's pager no longer hears the view model.
             Assert.EndsWith("> scroll lv_newsbases\ntoast: 没有更多数据了\n> wait 0\n", output);
+        }
+
+        [Fact]
+        public void HomeMoreOpensItsCategoryAloneAndFailedLoadMoreRetriesFromFooter()
+        {
+            var data = Path.Combine(Path.GetTempPath(), "trader-" + Guid.NewGuid().ToString("N"));
+            using (var phone = new PhoneSession("--data", data))
+            {
+                var screen = Phone.LastScreen(phone.Send("tap android:id/button2", "tap navi_news_view_more", "screen"));
+                Assert.Contains("#3 \"原油\" selected", screen);
+                Assert.Equal(new[] { "油价受库存下降支撑", "OPEC产量小幅回落", "天然气价格走高", "布油跌破75美元", "美国原油库存意外增加" }, Titles(screen, "tv_news_title"));
+                // each news list the app asked for is in its cache: the first tab's was not
+                Assert.Equal(new[] { "oil" }, Directory.GetFiles(Path.Combine(data, "external/cache/NewsBaseCache")).Select(Path.GetFileName));
+
+                phone.Send("tap newsTabTv 0");
+                _server.Stop();
+                string output;
+                try
+                {
+                    output = phone.Send("scroll lv_newsbases", "screen");
+                }
+                finally
+                {
+                    _server.Start();
+                }
+                Assert.Contains("> scroll lv_newsbases\ntoast: 网络异常，请检查网络", output);
+                Assert.Contains("#20 TextView \"加载失败，点击重试\"", Phone.LastScreen(output));
+                output = phone.Send("tap lv_newsbases 20", "screen");
+                Assert.DoesNotContain("crash:", output);
+                screen = Phone.LastScreen(output);
+                Assert.Equal(25, Titles(screen, "tv_news_title").Length);
+                Assert.DoesNotContain("加载失败", screen);
+            }
         }
 
         [Fact]
