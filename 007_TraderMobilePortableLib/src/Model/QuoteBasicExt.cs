@@ -198,6 +198,8 @@ namespace TraderMobilePortableLib.Model
                 _logger.Warn("quote basic count ({0}) <= 0", _quoteBasic.Count);
             }
 
+            // The capture goes into _quoteBasic too, so the indicators see the bars shown.
+            _quoteBasic.Append(_quoteCapture);
             _quoteBasicOnGet.Append(_quoteCapture);
 
             // 这里对quote capture数量控制，以适应于图表展示时跳转到特定的位置；

@@ -136,13 +136,18 @@ namespace TraderMobile.Tests.Portable
                 // ... (30+20+40)/3
                 Bars.AssertClose(new double[] { 10, 20, 20, 30 }, ext.ComputeIndicator("main", "MA0", day3)["MA"]);
 
-                ext.AppendRealtimeData("EURUSD", 245, 50);    // the bar at 240; the window drops bar 0
+                ext.AppendRealtimeData("EURUSD", 305, 50);    // the bar at 300; the window drops bar 0
                 // (10+30)/2 and the rest over 3 bars, ending (20+40+50)/3
                 Bars.AssertClose(new double[] { 20, 20, 30, 110.0 / 3 }, ext.ComputeIndicator("main", "MA0", day3)["MA"]);
 
-                // 5 min and back: the window is rebuilt from the last 3 bars, not updated from the
+                // 5 min: the ticks fold into the bar at 0 and open the bar at 300, in the window and
+                // in the indicator alike
+                Assert.Equal(new double[] { 40, 50 }, (await ext.GetQuoteBasic("EURUSD", 300)).Close);
+                ext.AddIndicator("main", "MA0", new MAIndicatorCompute());
+                Bars.AssertClose(new double[] { 40, 45 }, ext.ComputeIndicator("main", "MA0", day3)["MA"]);
+
+                // and back: the window is rebuilt from the last 3 bars, not updated from the
                 // 4 values cached before
-                await ext.GetQuoteBasic("EURUSD", 300);
                 await ext.GetQuoteBasic("EURUSD", 60);
                 ext.AddIndicator("main", "MA0", new MAIndicatorCompute());
                 Bars.AssertClose(new double[] { 20, 30, 110.0 / 3 }, ext.ComputeIndicator("main", "MA0", day3)["MA"]);
