@@ -17,11 +17,11 @@ using Java.Lang;
 
 namespace Android.App
 {
-	public enum Result { Canceled = 0, Ok = -1, FirstUser = 1 }
-	public enum StartCommandResult { StickyCompatibility = 0, Sticky = 1, NotSticky = 2, RedeliverIntent = 3 }
-	[Flags] public enum StartCommandFlags { Redelivery = 1, Retry = 2 }
-	public enum DialogFragmentStyle { Normal = 0, NoTitle = 1, NoFrame = 2, NoInput = 3 }
-	public enum DownloadVisibility { Visible = 0, VisibleNotifyCompleted = 1, Hidden = 2 }
+	public enum Result { Canceled = 0, Ok = -1 }
+	public enum StartCommandResult { Sticky = 1 }
+	[Flags] public enum StartCommandFlags { }
+	public enum DialogFragmentStyle { NoTitle = 1 }
+	public enum DownloadVisibility { Visible = 0 }
 
 	[AttributeUsage (AttributeTargets.Class)]
 	public sealed class ActivityAttribute : Attribute
@@ -154,7 +154,6 @@ namespace Android.App
 
 		public void SetCancelable (bool flag) => Cancelable = flag;
 		public void SetCanceledOnTouchOutside (bool cancel) => CanceledOnTouchOutside = cancel;
-		public View FindViewById (int id) => Window.DecorView.FindViewById (id);
 
 		public void SetContentView (View view)
 		{

@@ -17,7 +17,7 @@ using Android.Util;
 
 namespace Android.Content
 {
-	[Flags] public enum ActivityFlags { NewTask = 268435456, ClearTop = 67108864 }
+	[Flags] public enum ActivityFlags { NewTask = 268435456 }
 	public enum FileCreationMode { Private = 0 }
 
 	[AttributeUsage (AttributeTargets.Class)]
@@ -70,7 +70,6 @@ namespace Android.Content
 		public ComponentName StartService (Intent service) => Host.StartService (service);
 		public Intent RegisterReceiver (BroadcastReceiver receiver, IntentFilter filter) { Host.Register (this, receiver, filter); return null; }
 		public void UnregisterReceiver (BroadcastReceiver receiver) => Host.Unregister (receiver);
-		public void SendBroadcast (Intent intent) => Host.Broadcast (intent);
 	}
 
 	public class ContextWrapper : Context
@@ -257,7 +256,7 @@ namespace Android.Content.PM
 
 namespace Android.Content.Res
 {
-	public enum Orientation { Undefined = 0, Portrait = 1, Landscape = 2 }
+	public enum Orientation { Portrait = 1, Landscape = 2 }
 
 	public sealed class AssetManager : Java.Lang.Object
 	{

@@ -58,12 +58,10 @@ namespace Android.Database
 {
 	public interface ICursor : IJavaObject
 	{
-		int Count { get; }
 		int GetColumnIndex (string columnName);
 		int GetColumnIndexOrThrow (string columnName);
 		string GetString (int columnIndex);
 		bool MoveToFirst ();
-		bool MoveToNext ();
 	}
 
 	class MatrixCursor : Java.Lang.Object, ICursor
@@ -73,12 +71,10 @@ namespace Android.Database
 		int position = -1;
 
 		internal MatrixCursor (string [] columns, IEnumerable<object []> rows) { this.columns = columns; this.rows = rows.ToList (); }
-		public int Count => rows.Count;
 		public int GetColumnIndex (string columnName) => Array.IndexOf (columns, columnName);
 		public int GetColumnIndexOrThrow (string columnName) => GetColumnIndex (columnName) is int i && i >= 0 ? i : throw new IllegalArgumentException ($"column '{columnName}' does not exist");
 		public string GetString (int columnIndex) => position >= 0 && position < rows.Count ? rows [position] [columnIndex]?.ToString () : throw new IndexOutOfBoundsException ($"Index {position} requested, with a size of {rows.Count}");
 		public bool MoveToFirst () => (position = 0) < rows.Count;
-		public bool MoveToNext () => ++position < rows.Count;
 	}
 }
 
@@ -108,7 +104,7 @@ namespace Android.Provider
 
 namespace Android.Text
 {
-	[Flags] public enum InputTypes { ClassText = 1, TextVariationPassword = 128, TextVariationVisiblePassword = 144 }
+	[Flags] public enum InputTypes { TextVariationPassword = 128, TextVariationVisiblePassword = 144 }
 	public enum SpanTypes { ExclusiveExclusive = 33 }
 
 	public interface ISpanned : ICharSequence { }
@@ -135,8 +131,6 @@ namespace Android.Text
 				throw new IndexOutOfBoundsException ($"setSpan ({start} ... {end}) ends beyond length {text.Length}");
 			Spans.Add ((what, start, end));
 		}
-		public int Length () => text.Length;
-		public char CharAt (int index) => text [index];
 		public override string ToString () => text;
 	}
 
@@ -206,8 +200,6 @@ namespace Android.Util
 {
 	public interface IAttributeSet : IJavaObject
 	{
-		int AttributeCount { get; }
-		string GetAttributeValue (string namespaceUri, string name);
 	}
 
 	public class DisplayMetrics : Java.Lang.Object

@@ -8,7 +8,7 @@ using Android.StandIn;
 
 namespace Android.OS
 {
-	public enum BuildVersionCodes { Lollipop = 21, M = 23, N = 24, O = 26, OMr1 = 27 }
+	public enum BuildVersionCodes { OMr1 = 27 }
 
 	public class Build : Java.Lang.Object
 	{

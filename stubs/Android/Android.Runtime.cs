@@ -18,7 +18,7 @@ namespace Android.Runtime
 		IntPtr Handle { get; }
 	}
 
-	public enum JniHandleOwnership { DoNotTransfer = 0, TransferLocalRef = 1, DoNotRegister = 16, TransferGlobalRef = 2 }
+	public enum JniHandleOwnership { DoNotTransfer = 0, TransferLocalRef = 1 }
 
 	[AttributeUsage (AttributeTargets.All, AllowMultiple = false)]
 	public sealed class RegisterAttribute : Attribute
@@ -414,12 +414,6 @@ namespace Android.Runtime
 		public static IntPtr StartCreateInstance (string jniClassName, string jniCtorSignature) => JavaPeers.NewObject (jniClassName);
 		public static IntPtr StartCreateInstance (IntPtr jclass, IntPtr constructorId, params JValue [] constructorParameters) => JavaPeers.NewObject (NameOfClass (jclass));
 		public static IntPtr StartCreateInstance (IntPtr jclass, IntPtr constructorId, JValue* constructorParameters) => JavaPeers.NewObject (NameOfClass (jclass));
-		public static IntPtr NewObject (IntPtr jclass, IntPtr jmethod, JValue* parms)
-		{
-			var h = JavaPeers.NewObject (NameOfClass (jclass));
-			JavaPeers.Construct (h, JavaPeers.MemberOf (jmethod).Signature, parms);
-			return h;
-		}
 
 		public static void FinishCreateInstance (IntPtr instance, string jniCtorSignature, params JValue [] constructorParameters)
 		{
@@ -558,12 +552,6 @@ namespace Java.Interop
 		public string [] TypeParameters { get; }
 	}
 
-	[AttributeUsage (AttributeTargets.Method)]
-	public sealed class ExportAttribute : Attribute
-	{
-		public ExportAttribute (string name) { Name = name; }
-		public string Name { get; }
-	}
 
 	/// <summary>Event add/remove on top of a listener implementor, as the generated bindings use it.</summary>
 	public static class EventHelper

@@ -388,8 +388,6 @@ namespace Android.Support.V4.View
 
 		public interface IOnPageChangeListener : IJavaObject
 		{
-			void OnPageScrollStateChanged (int state);
-			void OnPageScrolled (int position, float positionOffset, int positionOffsetPixels);
 			void OnPageSelected (int position);
 		}
 	}
@@ -668,8 +666,6 @@ namespace Android.Support.Design.Widget
 		{
 			readonly TabLayout tabs;
 			public PageListener (TabLayout tabs) { this.tabs = tabs; }
-			public void OnPageScrollStateChanged (int state) { }
-			public void OnPageScrolled (int position, float positionOffset, int positionOffsetPixels) { }
 			public void OnPageSelected (int position) => tabs.Select (tabs.GetTabAt (position));
 		}
 

@@ -14,10 +14,10 @@ using Android.Util;
 namespace Android.Views
 {
 	public enum ViewStates { Visible = 0, Invisible = 4, Gone = 8 }
-	public enum MeasureSpecMode { Unspecified = 0, Exactly = 1073741824, AtMost = -2147483648 }
-	[Flags] public enum GravityFlags { NoGravity = 0, Top = 48, Bottom = 80, Left = 3, Right = 5, CenterVertical = 16, CenterHorizontal = 1, Center = 17 }
+	public enum MeasureSpecMode { Exactly = 1073741824, AtMost = -2147483648 }
+	[Flags] public enum GravityFlags { Top = 48, Bottom = 80, Left = 3, CenterHorizontal = 1 }
 	public enum MotionEventActions { Down = 0, Up = 1, Move = 2, Cancel = 3, PointerDown = 5, PointerUp = 6 }
-	[Flags] public enum SoftInput { AdjustNothing = 48, AdjustPan = 32, AdjustResize = 16 }
+	[Flags] public enum SoftInput { AdjustNothing = 48 }
 	[Flags] public enum WindowManagerFlags { Fullscreen = 1024 }
 
 	public interface IViewParent : IJavaObject
@@ -155,7 +155,6 @@ namespace Android.Views
 		protected void SetMeasuredDimension (int measuredWidth, int measuredHeight) => MeasuredWidth = measuredWidth;
 		protected virtual void OnSizeChanged (int w, int h, int oldw, int oldh) { }
 		protected virtual void OnLayout (bool changed, int left, int top, int right, int bottom) { }
-		protected virtual void OnDraw (Canvas canvas) { }
 		protected virtual void OnAttachedToWindow () { }
 		protected virtual void OnDetachedFromWindow () { }
 
@@ -338,7 +337,6 @@ namespace Android.Views
 		public float GetX () => RawX;
 		public float GetY () => RawY;
 		public float GetX (int pointerIndex) => xy [2 * pointerIndex];
-		public float GetY (int pointerIndex) => xy [2 * pointerIndex + 1];
 		/// <summary>The view the touch is aimed at (the stand-in has no hit testing).</summary>
 		internal View Target;
 
@@ -435,7 +433,6 @@ namespace Android.Views
 		public interface IOnGestureListener : IJavaObject
 		{
 			bool OnDown (MotionEvent e);
-			bool OnFling (MotionEvent e1, MotionEvent e2, float velocityX, float velocityY);
 			void OnLongPress (MotionEvent e);
 			bool OnScroll (MotionEvent e1, MotionEvent e2, float distanceX, float distanceY);
 			void OnShowPress (MotionEvent e);

@@ -22,7 +22,7 @@ namespace Android.Widget
 {
 	public enum Orientation { Horizontal = 0, Vertical = 1 }
 	public enum ChoiceMode { None = 0, Single = 1, Multiple = 2 }
-	public enum ScrollState { Idle = 0, TouchScroll = 1, Fling = 2 }
+	public enum ScrollState { Idle = 0 }
 	public enum ToastLength { Short = 0, Long = 1 }
 
 	public class TextView : View
@@ -473,10 +473,8 @@ namespace Android.Widget
 		Java.Lang.Object GetChild (int groupPosition, int childPosition);
 		long GetGroupId (int groupPosition);
 		long GetChildId (int groupPosition, int childPosition);
-		bool HasStableIds { get; }
 		View GetGroupView (int groupPosition, bool isExpanded, View convertView, ViewGroup parent);
 		View GetChildView (int groupPosition, int childPosition, bool isLastChild, View convertView, ViewGroup parent);
-		bool IsChildSelectable (int groupPosition, int childPosition);
 	}
 
 	public abstract class BaseExpandableListAdapter : Java.Lang.Object, IExpandableListAdapter

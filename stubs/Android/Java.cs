@@ -86,8 +86,6 @@ namespace Java.Lang
 
 	public interface ICharSequence : IJavaObject
 	{
-		int Length ();
-		char CharAt (int index);
 		string ToString ();
 	}
 
@@ -95,21 +93,12 @@ namespace Java.Lang
 	{
 		public String () : base ("") { }
 		public String (string value) : base (value ?? "") { }
-		public int Length () => value.Length;
-		public char CharAt (int index) => value [index];
 		public override string ToString () => value;
 	}
 
 	public interface IRunnable : IJavaObject
 	{
 		void Run ();
-	}
-
-	public sealed class Runnable : Object, IRunnable
-	{
-		readonly Action action;
-		public Runnable (Action action) { this.action = action; }
-		public void Run () => action ();
 	}
 
 	/// <summary>A Java enum constant: its text is its name.</summary>
@@ -126,7 +115,6 @@ namespace Java.Lang
 	{
 		public Throwable () { }
 		public Throwable (string message) : base (message) { }
-		public Throwable (string message, System.Exception inner) : base (message, inner) { }
 		public IntPtr Handle => IntPtr.Zero;
 		public void PrintStackTrace () => Console.Error.WriteLine (this);
 		public void Dispose () { }
@@ -134,19 +122,16 @@ namespace Java.Lang
 
 	public class Exception : Throwable
 	{
-		public Exception () { }
 		public Exception (string message) : base (message) { }
 	}
 
 	public class RuntimeException : Exception
 	{
-		public RuntimeException () { }
 		public RuntimeException (string message) : base (message) { }
 	}
 
 	public class IllegalArgumentException : RuntimeException
 	{
-		public IllegalArgumentException () { }
 		public IllegalArgumentException (string message) : base (message) { }
 	}
 }
@@ -159,7 +144,6 @@ namespace Java.IO
 	public class File : Java.Lang.Object
 	{
 		public File (string path) { Path = path; }
-		public File (File parent, string child) { Path = System.IO.Path.Combine (parent.Path, child); }
 		public string Path { get; }
 		public string AbsolutePath => System.IO.Path.GetFullPath (Path);
 		public bool IsDirectory => Directory.Exists (Path);
@@ -188,7 +172,7 @@ namespace Java.IO
 
 namespace Java.Math
 {
-	public enum RoundOptions { Up = 0, Down = 1, Ceiling = 2, Floor = 3, HalfUp = 4, HalfDown = 5, HalfEven = 6, Unnecessary = 7 }
+	public enum RoundOptions { Down = 1, Ceiling = 2, Floor = 3, HalfUp = 4, HalfEven = 6 }
 
 	public class BigDecimal : Java.Lang.Number
 	{

@@ -297,7 +297,6 @@ namespace Com.Github.Mikephil.Charting.Listener
 	public interface IOnChartGestureListener : IJavaObject
 	{
 		void OnChartDoubleTapped (MotionEvent me);
-		void OnChartFling (MotionEvent me1, MotionEvent me2, float velocityX, float velocityY);
 		void OnChartGestureEnd (MotionEvent me, ChartTouchListener.ChartGesture lastPerformedGesture);
 		void OnChartGestureStart (MotionEvent me, ChartTouchListener.ChartGesture lastPerformedGesture);
 		void OnChartLongPressed (MotionEvent me);

@@ -10,10 +10,7 @@ using Com.Github.Mikephil.Charting.Data;
 
 namespace Com.Github.Mikephil.Charting.Formatter
 {
-	public interface IYAxisValueFormatter : IJavaObject
-	{
-		string GetFormattedValue (float value, YAxis yAxis);
-	}
+	public interface IYAxisValueFormatter : IJavaObject { }
 
 	public interface IFillFormatter : IJavaObject { }
 }
@@ -99,7 +96,6 @@ namespace Com.Github.Mikephil.Charting.Components
 		{
 			LegendDirection () { }
 			public static LegendDirection LeftToRight { get; } = new LegendDirection ();
-			public static LegendDirection RightToLeft { get; } = new LegendDirection ();
 		}
 	}
 

@@ -243,7 +243,6 @@ namespace Com.Github.Mikephil.Charting.Data
 		IEnumerable<IDataSet> Filled => DataSets.Cast<IDataSet> ().Where (s => s.EntryCount > 0);
 		public float YMin => Filled.Select (s => s.YMin).DefaultIfEmpty ().Min ();
 		public float YMax => Filled.Select (s => s.YMax).DefaultIfEmpty ().Max ();
-		public int YValCount => Filled.Sum (s => s.EntryCount);
 		public void AddDataSet (Java.Lang.Object d) { if (d != null) DataSets.Add (d); }
 		public Java.Lang.Object GetDataSetByIndex (int index) => index >= 0 && index < DataSetCount ? DataSets [index] : null;
 		public Entry GetEntryForHighlight (Highlight.Highlight h) => (GetDataSetByIndex (h.DataSetIndex) as IDataSet)?.GetEntryForXIndex (h.XIndex) as Entry;

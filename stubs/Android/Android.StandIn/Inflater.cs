@@ -29,8 +29,6 @@ namespace Android.StandIn
 
 		internal string this [string name] => values.TryGetValue (name, out var v) ? v : null;
 		internal bool Has (string name) => values.ContainsKey (name);
-		public int AttributeCount => values.Count;
-		public string GetAttributeValue (string ns, string name) => this [name];
 	}
 
 	static class Inflater
