@@ -127,23 +127,49 @@ namespace TraderMobile.Tests.Device
         [Fact]
         public void CalendarDaysFiltersSortAndFourFormats()
         {
-            var output = Phone.Run("tap android:id/button2", "tap calendar", "screen",
-                "tap calendar_importance_layout", "tap calendar_time_layout", "screen",
-                "tap calendar_all_layout", "tap calendar_tab 6", "screen",
-                "tap FragmentCalendar_TabLayout 1", "screen",
-                "tap FragmentCalendar_TabLayout 2", "refresh calendar_listview", "screen",
-                "tap FragmentCalendar_TabLayout 3", "tap country_list 2", "screen");
+            string output;
+            using (var phone = new PhoneSession())
+            {
+                phone.Send("tap android:id/button2", "tap calendar", "screen",
+                    "tap calendar_importance_layout", "tap calendar_time_layout", "screen", "tap calendar_all_layout");
+                // the next day picked while the server is down, then loaded from its fail view
+                _server.Stop();
+                try
+                {
+                    phone.Send("tap calendar_tab 8", "screen");
+                }
+                finally
+                {
+                    _server.Start();
+                }
+                output = phone.Send("tap layout_fail", "screen", "tap calendar_tab 10", "screen",
+                    "tap FragmentCalendar_TabLayout 1", "screen", "scroll calendar_listview", "screen",
+                    "tap FragmentCalendar_TabLayout 2", "refresh calendar_listview", "screen",
+                    "tap FragmentCalendar_TabLayout 1", "scroll calendar_listview", "screen",
+                    "tap FragmentCalendar_TabLayout 3", "tap country_list 2", "screen");
+            }
             var screens = Phone.Screens(output);
-            Assert.Contains("TextView calendar_tab_day_of_week \"今天\"", screens[0]);
+            Assert.Matches("#7 selected\\s+TextView calendar_tab_date \"" + DateTime.Now.ToString("MM-dd") + "\"\\s+TextView calendar_tab_day_of_week \"今天\"", screens[0]);
+            Assert.Single(Regex.Matches(screens[0], "\"今天\""));
             Assert.Equal(new[] { "中国12月财新制造业PMI", "欧元区12月CPI年率初值", "美国上周初请失业金人数(万人)", "美国12月ISM制造业PMI" },
                 Titles(screens[0], "title"));
             Assert.Equal(new[] { "美国12月ISM制造业PMI", "欧元区12月CPI年率初值" }, Titles(screens[1], "title"));
             Assert.Empty(Titles(screens[2], "title"));
-            Assert.Contains("TextView layout_empty \"暂无数据\"", screens[2]);
-            Assert.Equal(new[] { "美联储主席鲍威尔讲话", "日本央行利率决议", "美联储利率决议" }, Titles(screens[3], "central_bank_information"));
-            Assert.Equal(new[] { "22.7", "3.6", "22.7" }, Titles(screens[4], "actual_value"));
-            Assert.Equal(new[] { "美国非农就业人数(万人)" }, Titles(screens[4], "country_data_title").Distinct());
-            Assert.Equal(new[] { "欧元区ZEW经济景气指数" }, Titles(screens[5], "country_value_data_name"));
+            Assert.Contains("TextView layout_fail \"加载失败，点击重试\"", screens[2]);
+            Assert.Equal(new[] { "美国12月失业率", "美国12月非农就业人数(万人)" }.OrderBy(t => t), Titles(screens[3], "title").OrderBy(t => t));
+            Assert.Empty(Titles(screens[4], "title"));
+            Assert.Contains("TextView layout_empty \"暂无数据\"", screens[4]);
+            var banks = Titles(screens[5], "central_bank_information");
+            Assert.Equal(20, banks.Length);
+            Assert.Equal(new[] { "美联储主席鲍威尔讲话", "日本央行利率决议", "美联储利率决议" }, banks.Take(3));
+            Assert.Matches("central_bank_country_name \"印度\"\\s+TextView central_bank_information \"印度央行利率决议\"", screens[5]);
+            var more = banks.Concat(new[] { "英国央行利率决议", "澳洲联储利率决议", "日本央行利率决议", "加拿大央行利率决议", "韩国央行利率决议", "新西兰联储利率决议" });
+            Assert.Equal(more, Titles(screens[6], "central_bank_information"));
+            Assert.Equal(new[] { "22.7", "3.6", "22.7" }, Titles(screens[7], "actual_value"));
+            Assert.Equal(new[] { "美国非农就业人数(万人)" }, Titles(screens[7], "country_data_title").Distinct());
+            // 央行动态 again after the pages beside it loaded their own lists
+            Assert.Equal(more, Titles(screens[8], "central_bank_information"));
+            Assert.Equal(new[] { "欧元区ZEW经济景气指数" }, Titles(screens[9], "country_value_data_name"));
         }
     }
 }
