@@ -76,7 +76,7 @@ namespace TraderMobilePortableLib.Calendar.Model
 
             //是否需要从服务器刷新
             bool isRefreshEx = false;
-            string listKey = _listKey = format + "-" + categoryId;
+            _listKey = format + "-" + categoryId;
             if (CalenarAndEvents == null || CalenarAndEvents.Count == 0)
             {
                 isRefreshEx = isRefresh = true;
@@ -96,7 +96,6 @@ namespace TraderMobilePortableLib.Calendar.Model
                 // The timestamp is taken before the await, so the refresh interval runs from the
                 // start of the fetch.
                 _updateTimeStamp = utcTimeStamp;
-                _listKey = listKey;
             }
         }
 
