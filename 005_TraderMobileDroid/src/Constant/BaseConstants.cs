@@ -15,7 +15,7 @@ namespace TraderMobileDroid.Constant
         public static readonly int CHANGE_SHOW_TIME = 1000;
         public static readonly int NEWS_LOAD_COUNT = 20;
         public static readonly int LAUNCHER_UI_SHOW_TIME = 400; //启动界面播放的最短时间
-        public static readonly int SHOW_REAL_DATA_LIMIT = 24 * 60 * 60; //秒：日K、周K、月K不追加实时数据
+        public static readonly int SHOW_REAL_DATA_LIMIT = 10 * 60; //秒：15分及以上的K线不追加实时数据
         public static readonly int RESTART_APP_DELAY = 500;
         public static readonly int NEWSBASE_FILE_CACHE_LIMIT = 10;
         public static readonly int NEWSBASE_WEAK_MEMORY_CACHE_LIMIT = 100;

@@ -112,6 +112,20 @@ namespace TraderMobile.Tests.Device
             }
         }
 
+        /// <summary>
+        /// The screen once it matches every pattern: for what comes from the server in its own
+        /// time (a live quote), asked for again until it shows, for 30 s at most.
+        /// </summary>
+        public string ScreenShowing(params string[] patterns)
+        {
+            var end = DateTime.UtcNow.AddSeconds(30);
+            var screen = Phone.LastScreen(Send("screen"));
+            while (!patterns.All(p => Regex.IsMatch(screen, p)) && DateTime.UtcNow < end)
+                screen = Phone.LastScreen(Send("wait 200", "screen"));
+            foreach (var pattern in patterns) Assert.Matches(pattern, screen);
+            return screen;
+        }
+
         public void Dispose()
         {
             _device.StandardInput.Close();

@@ -43,11 +43,9 @@ namespace TraderMobile.Tests.Device
 
                 PostQuote("USOIL", "71.35", "70.10");
                 PostQuote("UKOIL", "74.80", "75.60");
-                var output = phone.Send("wait 1000", "screen");
-                Assert.DoesNotContain("crash:", output);
-                screen = Phone.LastScreen(output);
-                Assert.Matches("美原油\"\\s+TextView market_page_list_item_price \"71.35\" colour #ff2e9e48\\s+TextView market_page_list_item_others \"1.25\" colour #ff2e9e48", screen);
-                Assert.Matches("布伦特原油\"\\s+TextView market_page_list_item_price \"74.80\" colour #ffe53935\\s+TextView market_page_list_item_others \"-0.80\" colour #ffe53935", screen);
+                phone.ScreenShowing("美原油\"\\s+TextView market_page_list_item_price \"71.35\" colour #ff2e9e48\\s+TextView market_page_list_item_others \"1.25\" colour #ff2e9e48",
+                    "布伦特原油\"\\s+TextView market_page_list_item_price \"74.80\" colour #ffe53935\\s+TextView market_page_list_item_others \"-0.80\" colour #ffe53935");
+                Assert.DoesNotContain("crash:", phone.Send());
 
                 Assert.Equal(new[] { "布伦特原油", "美原油" }, Names(Phone.LastScreen(phone.Send("tap market_page_list_sort", "screen")), "market_page_list_item_name"));
                 Assert.Equal(new[] { "美原油", "布伦特原油" }, Names(Phone.LastScreen(phone.Send("tap market_page_list_sort", "screen")), "market_page_list_item_name"));
@@ -126,20 +124,20 @@ namespace TraderMobile.Tests.Device
         {
             using (var phone = new PhoneSession())
             {
-                Assert.Contains("sourceChart [line 40, ", Phone.LastScreen(phone.Send(Commands(ToMarket, new[] { "tap MarketPage_TabLayout 1", "tap market_page_list 0", "tap timeTypeTabs 5", "screen" }))));
+                // XAUUSD's 60 s bars folded: 3 of 15 min, 8 of 5 min, the last one before today
+                Assert.Contains("sourceChart [line 3, ", Phone.LastScreen(phone.Send(Commands(ToMarket, new[] { "tap MarketPage_TabLayout 1", "tap market_page_list 0", "tap timeTypeTabs 2", "screen" }))));
                 PostQuote("XAUUSD", "2650.5", "2640.1");
-                var day = Phone.LastScreen(phone.Send("wait 1000", "screen"));
-                Assert.Contains("currentPriceView \"2650.5\" colour #ff2e9e48", day);
-                Assert.Contains("percentFloatView \"+0.39%\" colour #ff2e9e48", day);
-                // the day tab shows fetched bars alone; on the minute tab a tick makes a new bar
-                Assert.Contains("sourceChart [line 40, ", day);
-                phone.Send("tap timeTypeTabs 0");
+                phone.ScreenShowing("currentPriceView \"2650.5\" colour #ff2e9e48", "percentFloatView \"\\+0.39%\" colour #ff2e9e48");
+                // 15 min bars come from fetched history alone: the tick's redraw, had it been
+                // appended, would have settled before this screen
+                Assert.Contains("sourceChart [line 3, ", Phone.LastScreen(phone.Send("screen")));
+                Assert.Contains("sourceChart [line 8, ", Phone.LastScreen(phone.Send("tap timeTypeTabs 1", "screen")));
                 PostQuote("XAUUSD", "2651.5", "2640.1");
-                var output = phone.Send("wait 1000", "screen", "tap quoteInfoView", "screen");
+                // on 5 min the tick makes a new bar
+                phone.ScreenShowing("sourceChart \\[line 9, ");
+                var output = phone.Send("tap quoteInfoView", "screen");
                 Assert.DoesNotContain("crash:", output);
-                var screens = Phone.Screens(output.Substring(output.LastIndexOf("> wait 1000")));
-                Assert.Contains("sourceChart [line 41, ", screens[0]);
-                Assert.Contains("TextView prev_close_value \"2640.1\"", screens[1]);
+                Assert.Contains("TextView prev_close_value \"2640.1\"", Phone.LastScreen(output));
             }
         }
 
