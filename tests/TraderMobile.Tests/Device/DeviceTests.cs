@@ -66,9 +66,7 @@ namespace TraderMobile.Tests.Device
 
         public static string LastScreen(string output)
         {
-            var screen = output.Substring(output.LastIndexOf("> screen"));
-            var next = screen.IndexOf("\n> ");
-            return next < 0 ? screen : screen.Substring(0, next);
+            return Screens(output).Last();
         }
     }
 
