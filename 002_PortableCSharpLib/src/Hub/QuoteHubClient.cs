@@ -30,13 +30,16 @@ namespace PortableCSharpLib.Hub
         protected override void OnReceiveBasicProductInfo(string symbol, BasicProductInfo data)
         {
             //cache data
-            if (_cache.ContainsKey(symbol))
+            lock (_cache)
             {
-                _cache[symbol] = data;
-            }
-            else
-            {
-                _cache.Add(symbol, data);
+                if (_cache.ContainsKey(symbol))
+                {
+                    _cache[symbol] = data;
+                }
+                else
+                {
+                    _cache.Add(symbol, data);
+                }
             }
 
             // The cache must be written before the event fires, or a listener that subscribes from
@@ -62,11 +65,14 @@ namespace PortableCSharpLib.Hub
             {
                 foreach (var symbol in symbols)
                 {
-                    if (_cache.ContainsKey(symbol))
+                    BasicProductInfo cached;
+                    bool found;
+                    lock (_cache) found = _cache.TryGetValue(symbol, out cached);
+                    if (found)
                     {
                         // Calls the base directly so a replayed quote is raised again but not
                         // re-cached.
-                        base.OnReceiveBasicProductInfo(symbol, _cache[symbol]);
+                        base.OnReceiveBasicProductInfo(symbol, cached);
                     }
                 }
             }
@@ -81,9 +87,12 @@ namespace PortableCSharpLib.Hub
             {
                 foreach (var symbol in symbols)
                 {
-                    if (_cache.ContainsKey(symbol))
+                    BasicProductInfo cached;
+                    bool found;
+                    lock (_cache) found = _cache.TryGetValue(symbol, out cached);
+                    if (found)
                     {
-                        base.OnReceiveBasicProductInfo(symbol, _cache[symbol]);
+                        base.OnReceiveBasicProductInfo(symbol, cached);
                     }
                 }
             }
