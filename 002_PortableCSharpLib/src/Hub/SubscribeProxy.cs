@@ -18,6 +18,7 @@ namespace PortableCSharpLib.Hub
     public class SubscribeProxy : ISubscribeProxy
     {
         private readonly SemaphoreSlim _syncSem = new SemaphoreSlim(1, 1);
+        private readonly object _dataLock = new object();
 
         #region Properties
 
@@ -97,26 +98,30 @@ namespace PortableCSharpLib.Hub
                     HubProxy.On<string, string>("OnNewBasicProductInfoStr", (symbol, data) =>
                     {
                         BasicProductInfo t = null;
-                        // "*" means the server has no new values; the last quote is re-sent with
-                        // Time bumped by one so listeners see a fresh tick.
-                        if (data != null && data == "*")//no change
+                        lock (_dataLock)
                         {
-                            // If no earlier quote exists for this symbol, t stays null and nothing
-                            // is raised.
-                            if (_lastestData.TryGetValue(symbol, out t))
-                                t.Time += 1;
-                        }
-                        else
-                        {
-                            t = BasicProductInfo.FromString(data);
+                            if (_lastestData == null) return;
+                            // "*" means the server has no new values; the last quote is re-sent with
+                            // Time bumped by one so listeners see a fresh tick.
+                            if (data != null && data == "*")//no change
+                            {
+                                // If no earlier quote exists for this symbol, t stays null and nothing
+                                // is raised.
+                                if (_lastestData.TryGetValue(symbol, out t))
+                                    t.Time += 1;
+                            }
+                            else
+                            {
+                                t = BasicProductInfo.FromString(data);
+                            }
+
+                            // The stored object is the same one handed to listeners, so a later
+                            // "*" bump also changes what they hold.
+                            if (t != null) _lastestData[symbol] = t;
                         }
 
                         if (t != null)
                         {
-                            // The stored object is the same one handed to listeners, so a later
-                            // "*" bump also changes what they hold.
-                            _lastestData[symbol] = t;
-
                             OnReceiveBasicProductInfo(symbol, t);
                         }
                     });
@@ -125,7 +130,7 @@ namespace PortableCSharpLib.Hub
                 // Both sets are reset on every start, so after a reconnect nothing counts as
                 // subscribed and every symbol is sent again.
                 _subsribedSymbols = new HashSet<string>();
-                _lastestData = new Dictionary<string, BasicProductInfo>();
+                lock (_dataLock) _lastestData = new Dictionary<string, BasicProductInfo>();
                 await Connection.Start(_httpClient);
             }
             finally
@@ -287,7 +292,7 @@ namespace PortableCSharpLib.Hub
                 {
                     // Cached quotes are dropped after the call so a late "*" cannot resurrect an
                     // unsubscribed symbol.
-                    _lastestData.Remove(symbol);
+                    lock (_dataLock) _lastestData.Remove(symbol);
                 }
             }
         }
@@ -300,9 +305,8 @@ namespace PortableCSharpLib.Hub
                 // Stop is given the timeout in milliseconds; the connection object is kept so
                 // ConnectAsync can restart it.
                 if (Connection != null) Connection.Stop(TimeSpan.FromMilliseconds(timeout));
-                // Nulling these means a "*" update arriving after Disconnect would fail on
-                // _lastestData.
-                _lastestData = null;
+                // Nulling these means updates arriving after Disconnect are ignored.
+                lock (_dataLock) _lastestData = null;
                 _subsribedSymbols = null;
             }
             finally
