@@ -29,7 +29,7 @@ namespace TraderMobileDroid.Activity
         
         /// <summary>
         /// The views are bound before the await. The view model is only created after the API
-        /// request resolves, so a Save tap before that point would hit a null view model.
+        /// request resolves, so a Save tap before that point is ignored.
         /// </summary>
         protected async override void OnCreate(Bundle savedInstanceState)
         {
@@ -76,7 +76,7 @@ namespace TraderMobileDroid.Activity
             _saveView.Click += (sender, e) => {
                 // A non-null dialog means a submit is in progress, which blocks repeat
                 // submissions.
-                if (_progressDialog == null)
+                if (_progressDialog == null && _feedbackViewModel != null)
                 {
                     _progressDialog = ProgressDialog.Show(this, null, "提交反馈");
                     _feedbackViewModel.CommitFeedbackAsync(_contentView.Text, _contactInfoView.Text);
