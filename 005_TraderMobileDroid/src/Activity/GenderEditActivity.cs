@@ -110,7 +110,7 @@ namespace TraderMobileDroid.Activity
             _saveView.Click += (sender, e) =>
             {
                 // A non-null dialog means an update is in progress, so repeat taps are ignored.
-                if (_progressDialog == null)
+                if (_progressDialog == null && _userViewModel != null)
                 {
                     _progressDialog = ProgressDialog.Show(this, null, "更新性别");
                     // The Activated state of the male view decides the value sent.
