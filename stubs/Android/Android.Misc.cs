@@ -104,7 +104,7 @@ namespace Android.Provider
 
 namespace Android.Text
 {
-	[Flags] public enum InputTypes { TextVariationPassword = 128, TextVariationVisiblePassword = 144 }
+	[Flags] public enum InputTypes { ClassText = 1, TextVariationPassword = 128, TextVariationVisiblePassword = 144 }
 	public enum SpanTypes { ExclusiveExclusive = 33 }
 
 	public interface ISpanned : ICharSequence { }
