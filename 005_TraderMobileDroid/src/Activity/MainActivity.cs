@@ -71,6 +71,19 @@ namespace TraderMobileDroid.Activity
                         // without creating it again.
                         ftm.Detach(_currentFragment);
                     }
+                    else
+                    {
+                        // After a restore the manager may still hold earlier tab fragments; detach
+                        // them so only the selected one is shown.
+                        foreach (var tag in _fragmentTags.Values)
+                        {
+                            var restored = SupportFragmentManager.FindFragmentByTag(tag);
+                            if (restored != null)
+                            {
+                                ftm.Detach(restored);
+                            }
+                        }
+                    }
 
                     if (_fragments.ContainsKey(arg.CheckedId))
                     {
@@ -84,7 +97,15 @@ namespace TraderMobileDroid.Activity
                     }
                     else
                     {
-                        _currentFragment = CreateFragmentByTabId(arg.CheckedId);
+                        _currentFragment = SupportFragmentManager.FindFragmentByTag(_currentFragmentTag);
+                        if (_currentFragment != null)
+                        {
+                            exsit = true;
+                        }
+                        else
+                        {
+                            _currentFragment = CreateFragmentByTabId(arg.CheckedId);
+                        }
                         _fragments.Add(arg.CheckedId, _currentFragment);
                     }
 
