@@ -679,32 +679,40 @@ namespace TraderMobileDroid.Activity
         {
             await System.Threading.Tasks.Task.Run(async () =>
             {
-                var data = await GetQuoteBasic();
-                // When there is no data, the charts are cleared only while the loading spinner is
-                // showing. An empty background refresh leaves the current chart in place rather
-                // than blanking it. _hasQuoteBasicValue is set to false, which makes
-                // ComputeAndUpdateIndicatorChart skip its work.
-                if (data == null || data.Count == 0)
+                await _sourceRefreshLock.WaitAsync();
+                try
                 {
-                    _hasQuoteBasicValue = false;
-                    if (_sourceChartProgress.Visibility == ViewStates.Visible)
+                    var data = await GetQuoteBasic();
+                    // When there is no data, the charts are cleared only while the loading spinner is
+                    // showing. An empty background refresh leaves the current chart in place rather
+                    // than blanking it. _hasQuoteBasicValue is set to false, which makes
+                    // ComputeAndUpdateIndicatorChart skip its work.
+                    if (data == null || data.Count == 0)
                     {
-                        UpdateChartOnUiThread(_sourceChart, null);
-                        UpdateChartOnUiThread(_indicatorChart, null);
+                        _hasQuoteBasicValue = false;
+                        if (_sourceChartProgress.Visibility == ViewStates.Visible)
+                        {
+                            UpdateChartOnUiThread(_sourceChart, null);
+                            UpdateChartOnUiThread(_indicatorChart, null);
+                        }
+                        return;
                     }
-                    return;
+                    this._curQuoteBasic = data;
+                    _hasQuoteBasicValue = true;
+                    // The overlay indicator cache for the price chart is cleared before recomputing.
+                    // Without this, the overlays would be built from the previous interval's series or
+                    // the previous parameters.
+                    _quoteBasicExt.ClearIndicator(INTERVAL_CHART);
+                    var sourceChartData = _chartDataHelper.GetSourceChartDataByChartType(_curQuoteBasic, _chartTypeInt);
+                    var sourceOverlayIndicatorChartData = _chartDataHelper.GetOverlayIndicatorChartData(_overlayIndicators, INTERVAL_CHART);
+                    var combinedChartData = ChartDataViewModel.MergeCombinedData(sourceChartData, sourceOverlayIndicatorChartData);
+                    UpdateChartLegend(_sourceChart, _overlayIndicators.ToArray());
+                    UpdateChartOnUiThread(_sourceChart, combinedChartData);
                 }
-                this._curQuoteBasic = data;
-                _hasQuoteBasicValue = true;
-                // The overlay indicator cache for the price chart is cleared before recomputing.
-                // Without this, the overlays would be built from the previous interval's series or
-                // the previous parameters.
-                _quoteBasicExt.ClearIndicator(INTERVAL_CHART);
-                var sourceChartData = _chartDataHelper.GetSourceChartDataByChartType(_curQuoteBasic, _chartTypeInt);
-                var sourceOverlayIndicatorChartData = _chartDataHelper.GetOverlayIndicatorChartData(_overlayIndicators, INTERVAL_CHART);
-                var combinedChartData = ChartDataViewModel.MergeCombinedData(sourceChartData, sourceOverlayIndicatorChartData);
-                UpdateChartLegend(_sourceChart, _overlayIndicators.ToArray());
-                UpdateChartOnUiThread(_sourceChart, combinedChartData);
+                finally
+                {
+                    _sourceRefreshLock.Release();
+                }
             });
         }
 
@@ -1150,5 +1158,6 @@ namespace TraderMobileDroid.Activity
         private int _chartTypeInt;
         private BasicProductInfo _curBasicProductInfo;
         private IQuoteBasic _curQuoteBasic;
+        private readonly System.Threading.SemaphoreSlim _sourceRefreshLock = new System.Threading.SemaphoreSlim(1, 1);
     }
 }
