@@ -58,8 +58,7 @@ namespace TraderMobileDroid.Activity
             if (_userViewModel == null)
             {
                 // The view model is created only after the await, so BindViewAndEvent has already
-                // hooked clicks; a tap before this completes reaches handlers whose view models
-                // may still be null.
+                // hooked clicks; a tap before this completes is ignored by those handlers.
                 IApiRequest _apiRequset = await App.GetApiRequest();
                 _userViewModel = new UserViewModel(_apiRequset);
             }
@@ -94,7 +93,7 @@ namespace TraderMobileDroid.Activity
             //头像，个人设置
             _avatarView.Click += async (sender, e) =>
             {
-                if (await _authViewModel.CheckUserLoginAndValidateAsync())
+                if (_authViewModel != null && await _authViewModel.CheckUserLoginAndValidateAsync())
                 {
                     Intent intent = new Intent(this, typeof(UserProfileActivity));
                     // Request code 1 routes the result to OnActivityResult, which refreshes login
@@ -150,6 +149,8 @@ namespace TraderMobileDroid.Activity
             if ((sender as View).Id == Resource.Id.usercenter_mercenter)
             {
                 //我的佣金
+                if (_authViewModel == null)
+                    return;
                 if (await _authViewModel.CheckUserLoginAndValidateAsync())
                 {
                     // The null-conditional passes null when the profile has not been loaded yet,
@@ -465,11 +466,14 @@ namespace TraderMobileDroid.Activity
                     avatarSelectDialog.Show(SupportFragmentManager, "AvatarSelectorDialog");
                     break;
                 case Resource.Id.usercenter_nickname:
-                    // Assumes the profile is loaded; a tap before GetUserProfileAsync completes
-                    // dereferences a null UserProfile.
+                    // A tap before GetUserProfileAsync completes is ignored.
+                    if (_userViewModel?.UserProfile == null)
+                        break;
                     UserNameEditActivity.LaunchActivityForResult(this, _userViewModel.UserProfile.NickName, REQUEST_EDIT);
                     break;
                 case Resource.Id.usercenter_gender:
+                    if (_userViewModel?.UserProfile == null)
+                        break;
                     GenderEditActivity.LaunchActivityForResult(this, _userViewModel.UserProfile.Gender, REQUEST_EDIT);
                     break;
                 default:
@@ -529,7 +533,7 @@ namespace TraderMobileDroid.Activity
             StartActivityForResult(intent, REQUEST_CROP);
         }
 
-         private void HandleCropedAvatar(Android.Net.Uri uri)
+         private async void HandleCropedAvatar(Android.Net.Uri uri)
         {
             Android.Graphics.Bitmap avatarBitmap = null;
             try
@@ -540,11 +544,9 @@ namespace TraderMobileDroid.Activity
                 Android.Database.ICursor cursor = ManagedQuery(uri, proj, null, null, null);
 
                 int columnIndex = cursor.GetColumnIndexOrThrow(MediaStore.Images.Media.InterfaceConsts.Data);
-                // The result of MoveToFirst is not checked; with no rows, GetString throws, and
-                // only IllegalArgumentException is caught.
-                cursor.MoveToFirst();
-
-                avatarBitmap = Android.Graphics.BitmapFactory.DecodeFile(cursor.GetString(columnIndex));
+                // With no rows, nothing is read and avatarBitmap stays null.
+                if (cursor.MoveToFirst())
+                    avatarBitmap = Android.Graphics.BitmapFactory.DecodeFile(cursor.GetString(columnIndex));
             }
             catch (Java.Lang.IllegalArgumentException)
             {
@@ -565,9 +567,8 @@ namespace TraderMobileDroid.Activity
                 avatarBitmap.Compress(Android.Graphics.Bitmap.CompressFormat.Jpeg, 100, outStream);
                 outStream.Seek(0, System.IO.SeekOrigin.Begin);
 
-                _userViewModel.UpdateUserAvatarJPGAsync(outStream);
-                // The upload call is not awaited, so the stream is closed while the upload may
-                // still be reading it.
+                await _userViewModel.UpdateUserAvatarJPGAsync(outStream);
+                // The stream is closed once the upload has finished with it.
                 outStream.Close();
             }
         }
