@@ -30,6 +30,8 @@ namespace TraderMobileDroid.Adapter
 		/// entry with the object it is handed.
 		/// </summary>
 		private Dictionary<Java.Lang.Object, ListView> _existListView = new Dictionary<Java.Lang.Object, ListView>();
+		private Dictionary<Java.Lang.Object, MarketPageListAdapter> _selfSelectAdapters = new Dictionary<Java.Lang.Object, MarketPageListAdapter>();
+		private bool _selfSelectSubscribed;
 		/// <summary>
 		/// Quotes that arrive while no page is primary are kept here, the latest per symbol, and
 		/// replayed once a page becomes current.
@@ -115,16 +117,27 @@ namespace TraderMobileDroid.Adapter
 				{
 					editView.Visibility = ViewStates.Visible;
 				}
-				// These handlers are never removed, so a destroyed self-select page is still
-				// notified on later changes.
-				_iProductMeta.OnSelfSelectChanged += (object sender) =>
+				// The handlers are added once per pager adapter; each self-select page is notified
+				// while it is registered here and leaves in DestroyItem.
+				_selfSelectAdapters[view] = listAdapter;
+				if (!_selfSelectSubscribed)
 				{
-					listAdapter.NotifyDataSetChanged();
-				};
-				_iProductMeta.OnSymbolChanged += (sendeer, category) =>
-				{
-					listAdapter.NotifyDataSetChanged();
-				};
+					_selfSelectSubscribed = true;
+					_iProductMeta.OnSelfSelectChanged += (object sender) =>
+					{
+						foreach (var adp in new List<MarketPageListAdapter>(_selfSelectAdapters.Values))
+						{
+							adp.NotifyDataSetChanged();
+						}
+					};
+					_iProductMeta.OnSymbolChanged += (sendeer, category) =>
+					{
+						foreach (var adp in new List<MarketPageListAdapter>(_selfSelectAdapters.Values))
+						{
+							adp.NotifyDataSetChanged();
+						}
+					};
+				}
 			}
 			else
 			{
@@ -143,6 +156,7 @@ namespace TraderMobileDroid.Adapter
 		public override void DestroyItem(ViewGroup container, int position, Java.Lang.Object objectValue)
 		{
 			_existListView.Remove(objectValue);
+			_selfSelectAdapters.Remove(objectValue);
 			container.RemoveView((View)objectValue);
 		}
 
