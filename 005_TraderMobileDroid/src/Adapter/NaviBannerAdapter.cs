@@ -17,7 +17,7 @@ namespace TraderMobileDroid.Adapter
     {
         private Context _context;
 
-        private IList<View> _bannerItemView = new List<View>(); // 缓存试图
+        private IList<View> _bannerItemView = new List<View> { null, null }; // 缓存试图
         private IList<Banner> _list;
 
         private OnBannerItemClicked _onBannerClicked;
@@ -81,10 +81,10 @@ namespace TraderMobileDroid.Adapter
             {
                 // 现货、期货的banner
                 case 0:
-                    if (_bannerItemView.Count < 1)
+                    if (_bannerItemView[0] == null)
                     {
                         view = LayoutInflater.From(_context).Inflate(Resource.Layout.fragment_navi_banner_product, container, false);
-                        _bannerItemView.Add(view);
+                        _bannerItemView[0] = view;
                         view.Click += (object sender, EventArgs arg) => {
                             _onBannerClicked?.Invoke(position, view);
                         };
@@ -92,10 +92,10 @@ namespace TraderMobileDroid.Adapter
                     break;
                 // 开户的banner
                 case 1:
-                    if (_bannerItemView.Count < 2)
+                    if (_bannerItemView[1] == null)
                     {
                         view = LayoutInflater.From(_context).Inflate(Resource.Layout.fragment_navi_banner_open_account, container, false);
-                        _bannerItemView.Add(view);
+                        _bannerItemView[1] = view;
                         var accountRed = view.FindViewById<ImageView>(Resource.Id.account_red);
                         accountRed.Click += (object sender, EventArgs arg) => {
                             _onBannerClicked?.Invoke(position, accountRed);
