@@ -421,6 +421,7 @@ namespace Android.Support.V7.Widget
 
 	public class RecyclerView : ViewGroup
 	{
+		public const int NoPosition = -1;
 		Adapter adapter;
 		readonly List<ViewHolder> holders = new List<ViewHolder> ();
 		readonly List<ItemDecoration> decorations = new List<ItemDecoration> ();
@@ -466,6 +467,7 @@ namespace Android.Support.V7.Widget
 				if (i >= holders.Count || holders [i] == null) {
 					var holder = adapter.OnCreateViewHolder (this, type);
 					holder.ItemViewType = type;
+					holder.Owner = this;
 					if (i < holders.Count) holders [i] = holder; else holders.Add (holder);
 				}
 				var h = holders [i];
@@ -533,9 +535,11 @@ namespace Android.Support.V7.Widget
 		public abstract class ViewHolder : Java.Lang.Object
 		{
 			internal bool Bound;
+			internal RecyclerView Owner;
 			protected ViewHolder (View itemView) { ItemView = itemView ?? throw new IllegalArgumentException ("itemView may not be null"); }
 			public View ItemView { get; }
 			public int ItemViewType { get; internal set; }
+			public int AdapterPosition => Owner == null ? NoPosition : Owner.holders.IndexOf (this);
 		}
 
 		public abstract class LayoutManager : Java.Lang.Object { }

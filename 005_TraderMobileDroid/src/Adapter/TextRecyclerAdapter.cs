@@ -70,19 +70,20 @@ namespace TraderMobileDroid.Adapter
                 thisHolder.TitleView.SetTextColor(new Color(42, 42, 42));
             }
 
-            // This handler is added on every bind. A recycled holder therefore collects one
-            // handler per bind, and each handler raises ItemClick with the position it captured.
-            thisHolder.TitleView.Click += (sender, e) => {
-                if (ItemClick != null)
-                {
-                    ItemClick(thisHolder.TitleView, new TextGridEventArgs(position));
-                }
-            };
         }
         
         public override RecyclerView.ViewHolder OnCreateViewHolder(ViewGroup parent, int viewType)
         {
-            return new ThisViewHolder(LayoutInflater.From(_context).Inflate(Resource.Layout.item_pager_kline_tab, parent, false));
+            ThisViewHolder thisHolder = new ThisViewHolder(LayoutInflater.From(_context).Inflate(Resource.Layout.item_pager_kline_tab, parent, false));
+            // This handler is added once per holder and raises ItemClick with the holder's current position.
+            thisHolder.TitleView.Click += (sender, e) => {
+                int position = thisHolder.AdapterPosition;
+                if (ItemClick != null && position != RecyclerView.NoPosition)
+                {
+                    ItemClick(thisHolder.TitleView, new TextGridEventArgs(position));
+                }
+            };
+            return thisHolder;
         }
 
         class ThisViewHolder : RecyclerView.ViewHolder
