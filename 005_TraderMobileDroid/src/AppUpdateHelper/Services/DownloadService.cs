@@ -25,7 +25,8 @@ namespace TraderMobileDroid.AppUpdateHelper.Services
         {
             _receiver = new DownloadCompleteReceiver();
             this.RegisterReceiver(_receiver, new IntentFilter(DownloadManager.ActionDownloadComplete));
-            StartDownloadTask(intent.GetStringExtra("url"));
+            if (intent != null)
+                StartDownloadTask(intent.GetStringExtra("url"));
             return StartCommandResult.Sticky;
         }
 
