@@ -37,7 +37,7 @@ namespace TraderMobileDroid.AppUpdateHelper
                 var packInfo = _context.PackageManager.GetPackageInfo(_context.PackageName, 0);
                 // 发送更新api请求
                 _versionInfo = await _apiRequest.CheckVersionUpdateAsync(packInfo.VersionName, "Android", 10000);
-                if (_versionInfo != null && _versionInfo.Version.CompareTo(packInfo.VersionName) > 0)
+                if (_versionInfo != null && CompareVersion(_versionInfo.Version, packInfo.VersionName) > 0)
                 {
                     ShowAppUpdateDialog(_versionInfo.Description);
                 }
@@ -46,6 +46,16 @@ namespace TraderMobileDroid.AppUpdateHelper
             {
                 _logger.Error(ex.ToString());
             }
+        }
+
+        private static int CompareVersion(string a, string b)
+        {
+            Version va, vb;
+            if (Version.TryParse(a, out va) && Version.TryParse(b, out vb))
+            {
+                return va.CompareTo(vb);
+            }
+            return a.CompareTo(b);
         }
 
         /// <summary>
