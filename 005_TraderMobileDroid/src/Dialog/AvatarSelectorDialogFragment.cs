@@ -35,7 +35,7 @@ namespace TraderMobileDroid.Dialog
             var lp = Dialog.Window.Attributes;
             lp.Width = ViewGroup.LayoutParams.MatchParent;
             lp.Height = ViewGroup.LayoutParams.WrapContent;
-            lp.HorizontalMargin = this.Activity.Resources.DisplayMetrics.Density * 10f;
+            lp.HorizontalMargin = this.Activity.Resources.DisplayMetrics.Density * 10f / this.Activity.Resources.DisplayMetrics.WidthPixels;
             Dialog.Window.Attributes = lp;
             Dialog.Window.SetGravity(GravityFlags.Bottom);
         }
