@@ -129,6 +129,10 @@ namespace TraderMobileDroid.Fragment
         {
             // Views are dropped so a hub callback after the view is gone finds null rather than a
             // detached view.
+            _productMeta.OnSelfSelectChanged -= ProductMeta_OnSelfSelectChanged;
+            _productMeta.OnSymbolChanged -= _productMeta_OnSymbolChanged;
+            _hub.ReceiveBasicProductInfo -= Hub_ReceiveBasicProductInfo;
+
             _tabLayout = null;
             _viewPager = null;
             _viewPagerAdapter = null;
@@ -229,7 +233,12 @@ namespace TraderMobileDroid.Fragment
 
         void Hub_ReceiveBasicProductInfo(object sender, string symbol, BasicProductInfo data)
         {
-            _viewPagerAdapter.AddOrUpdateSymbolData(symbol, data);
+            var adapter = _viewPagerAdapter;
+            if ( adapter == null )
+            {
+                return;
+            }
+            adapter.AddOrUpdateSymbolData(symbol, data);
 
             UpdateUiByRealtimeData(symbol, data);
         }
@@ -241,6 +250,10 @@ namespace TraderMobileDroid.Fragment
 
         async Task UnSubscribeSymbolsAndDetachEventHandler(bool isDisconnect)
         {
+            // The handler is detached even when the hub call threw, so no stale quotes reach the
+            // list.
+            _hub.ReceiveBasicProductInfo -= Hub_ReceiveBasicProductInfo;
+
             try
             {
                 if ( isDisconnect )
@@ -260,10 +273,6 @@ namespace TraderMobileDroid.Fragment
                 _logger.Error(ex, "UnSubscribe error. subscribe symbols: {0}", _subscribedSymbols );
                 ToastUtils.ShowToastShort(Activity, Resource.String.networkNotAvailable);
             }
-           
-            // The handler is detached even when the hub call threw, so no stale quotes reach the
-            // list.
-            _hub.ReceiveBasicProductInfo -= Hub_ReceiveBasicProductInfo;
         }
 
         private void UpdateUiByRealtimeData(string symbol, BasicProductInfo data)
@@ -272,7 +281,7 @@ namespace TraderMobileDroid.Fragment
             this.Activity.RunOnUiThread(async () =>
             {
                 // The fragment may have been detached between the quote arriving and this running.
-                if ( !this.IsAdded )
+                if ( !this.IsAdded || _viewPagerAdapter == null )
                 {
                     return;
                 }
