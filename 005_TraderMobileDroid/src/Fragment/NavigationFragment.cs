@@ -199,7 +199,7 @@ namespace TraderMobileDroid.Fragment
         {
             // The view model may report from a worker thread; visibility changes must run on the
             // UI thread.
-            this.Activity.RunOnUiThread(() =>
+            this.Activity?.RunOnUiThread(() =>
             {
                 ChangeDataSetLoadindState( isSuccess ? STATE_SUCCESS : STATE_FAILED);
             });
@@ -208,7 +208,7 @@ namespace TraderMobileDroid.Fragment
 
         private void _viewModel_OnPropertyChanged(string propName, object value)
         {
-            this.Activity.RunOnUiThread(() =>
+            this.Activity?.RunOnUiThread(() =>
             {
                 // The adapter is null between OnDestroyView and the next view creation.
                 if( _adapter != null )
