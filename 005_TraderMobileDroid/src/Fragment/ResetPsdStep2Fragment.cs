@@ -80,9 +80,8 @@ namespace TraderMobileDroid.Fragment
         public override async void OnCreate(Bundle savedInstanceState)
         {
             base.OnCreate(savedInstanceState);
-            // OnCreate is async void: the view model is set only after this await, yet
-            // OnCreateView uses it straight away, so the order depends on when the request
-            // completes.
+            // OnCreate is async void: the view model is set only after this await, so the first
+            // code request is made by whichever of OnCreate and OnCreateView finishes last.
             var apiRequest = await App.GetApiRequest();
             _resetPsdViewMode = new ResetPasswordViewModel(apiRequest);
 
@@ -90,6 +89,8 @@ namespace TraderMobileDroid.Fragment
             _resetPsdViewMode.SendVerifyCodeSuccess += _resetPsdViewMode_SendVerifyCodeSuccess;
             _resetPsdViewMode.VerificationAccountFailed += _resetPsdViewMode_VerificationAccountFailed;
             _resetPsdViewMode.VerificationAccountSuccess += _resetPsdViewMode_VerificationAccountSuccess;
+            if (_requestView != null)
+                _resetPsdViewMode.RequestVerifyCode(OwnerActivity.PhoneUsed);
         }
 
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
@@ -99,7 +100,8 @@ namespace TraderMobileDroid.Fragment
             // Disabled until the send fails or the countdown finishes, which keeps a resend from
             // firing during the wait.
             _requestView.Enabled = false;
-            _resetPsdViewMode.RequestVerifyCode(OwnerActivity.PhoneUsed);
+            if (_resetPsdViewMode != null)
+                _resetPsdViewMode.RequestVerifyCode(OwnerActivity.PhoneUsed);
             return view;
         }
 
