@@ -23,7 +23,7 @@ namespace TraderMobileDroid.Utils
 			try
 			{
 				var fileList = file.ListFiles();
-				for (var i = 0; i < fileList.Length; i++)
+				for (var i = 0; fileList != null && i < fileList.Length; i++)
 				{
 					if (fileList[i].IsDirectory)
 					{
