@@ -73,6 +73,12 @@ namespace Android.Runtime
 		public static Delegate CreateDelegate (Delegate dlg) => dlg;
 	}
 
+	/// <summary>A Java object is its own managed peer here, so a cast to a bound type is the plain cast.</summary>
+	public static class Extensions
+	{
+		public static TResult JavaCast<TResult> (this IJavaObject instance) where TResult : class, IJavaObject => (TResult) instance;
+	}
+
 	/// <summary>The handle table: object bags, classes, method and field ids.</summary>
 	static class JavaPeers
 	{

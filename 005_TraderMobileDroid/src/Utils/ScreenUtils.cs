@@ -1,4 +1,5 @@
 using Android.Content;
+using Android.Runtime;
 using Android.Util;
 using Android.Views;
 
@@ -16,7 +17,7 @@ namespace TraderMobileDroid.Utils
 		{
 			// Height is read from the default display of the window manager, while width uses
 			// resource metrics.
-			IWindowManager windowManager = (IWindowManager)context.GetSystemService(Context.WindowService);
+			IWindowManager windowManager = context.GetSystemService(Context.WindowService).JavaCast<IWindowManager>();
 			DisplayMetrics outMetrics = new DisplayMetrics();
 			windowManager.DefaultDisplay.GetMetrics(outMetrics);
 			return outMetrics.HeightPixels;
