@@ -66,7 +66,7 @@ namespace TraderMobileDroid.Views
             get
             {
                 // The count check stops a pull on an empty list from asking for more rows.
-                return IsBottom && !IsLoading && IsPullUp && _listView?.Adapter?.Count > 0;
+                return IsBottom && !IsLoading && !IsNoMoreData && IsPullUp && _listView?.Adapter?.Count > 0;
             }
         }
         //两种情况需要考虑
@@ -218,12 +218,12 @@ namespace TraderMobileDroid.Views
                 }
                 else
                 {
-                    _listView.SetOnScrollListener(this);
                     // Inflated with the list as parent but not attached, so the list's layout
                     // parameters apply when a footer is added later.
                     _listviewFooterLoading = LayoutInflater.From(_context).Inflate(TraderMobileDroid.Resource.Layout.listview_footer_loading, _listView, false);
                     _listviewFooterNoMoreData = LayoutInflater.From(_context).Inflate(TraderMobileDroid.Resource.Layout.listview_footer_no_more_data, _listView, false);
                     _listViewFooterLoadFailed = LayoutInflater.From(_context).Inflate(TraderMobileDroid.Resource.Layout.listview_footer_load_failed, _listView, false);
+                    _listView.SetOnScrollListener(this);
                 }
             }
         }

@@ -67,7 +67,7 @@ namespace TraderMobile.Tests.Device
                 output = phone.Send("tap android:id/button2", "tap news", "screen",
                     "scroll lv_newsbases", "screen", "scroll lv_newsbases", "screen", "refresh lv_newsbases", "screen", "scroll lv_newsbases",
                     "tap newsTabTv 1", "screen", "tap lv_newsbases 0", "tap nav_up",
-                    "tap navigation", "tap news", "scroll lv_newsbases", "scroll lv_newsbases");
+                    "tap navigation", "tap news", "scroll lv_newsbases", "scroll lv_newsbases", "refresh lv_newsbases", "refresh lv_newsbases");
             Assert.False(File.Exists(Path.Combine(cache, "stale0")));
             Assert.True(File.Exists(Path.Combine(cache, "stale9")));
             Directory.Delete(data, true);
@@ -85,8 +85,11 @@ namespace TraderMobile.Tests.Device
             Assert.Equal(new[] { "欧元兑美元跌破1.04", "英镑走强受通胀数据支撑", "美元兑日元逼近158", "澳元承压于大宗商品走弱", "纽元反弹", "加元随油价回升" },
                 Titles(screens[4], "tv_news_title"));
             Assert.Matches("> tap lv_newsbases 0\nstart: NewsDetailActivity\nweb: http://127.0.0.1:6007/mobile/news\\?id=\\S+\n> tap nav_up\nfinish: NewsDetailActivity", output);
-            // One toast: the first view's pager no longer hears the view model.
-            Assert.EndsWith("> scroll lv_newsbases\ntoast: 没有更多数据了\n> wait 0\n", output);
+            // The first load shows the no-more footer, which stops the second; and one toast at
+            // most: the first view's pager no longer hears the view model.
+            var afterReturn = output.Substring(output.LastIndexOf("> tap news"));
+            Assert.Contains("> scroll lv_newsbases\n> scroll lv_newsbases\n> refresh", afterReturn);
+            Assert.True(Regex.Matches(afterReturn, "toast:").Count <= 1, afterReturn);
         }
 
         [Fact]
