@@ -29,6 +29,8 @@ namespace TraderMobilePortableLib.Calendar.Model
         private string _listKey;
         private Dictionary<string, List<CalendarDataAndEvent>> _lists = new Dictionary<string, List<CalendarDataAndEvent>>();
         private ICache<string, List<CalendarDataAndEvent>> _cache;
+        private string _categoryId;
+        private int _format;
 
         public List<CalendarDataAndEvent> CalenarAndEvents
         {
@@ -81,6 +83,10 @@ namespace TraderMobilePortableLib.Calendar.Model
             {
                 isRefreshEx = isRefresh = true;
             }
+            else if (isRefresh || format != 0 || categoryId != _categoryId || format != _format)
+            {
+                isRefreshEx = true;
+            }
             else if (utcTimeStamp - _updateTimeStamp > Constants.CALENDAR_REFRESH_TIME)
             {
                 isRefreshEx = true;
@@ -93,6 +99,8 @@ namespace TraderMobilePortableLib.Calendar.Model
             if (isRefreshEx)
             {
                 await GetCalendarDataAndEventList(categoryId, time, maxCount, format, isRefresh);
+                _categoryId = categoryId;
+                _format = format;
                 // The timestamp is taken before the await, so the refresh interval runs from the
                 // start of the fetch.
                 _updateTimeStamp = utcTimeStamp;
@@ -130,7 +138,7 @@ namespace TraderMobilePortableLib.Calendar.Model
             {
                 if (isRefresh)
                 {
-                    time = DateTime.Now.GetUnixTimeFromUTC();
+                    time = DateTime.UtcNow.GetUnixTimeFromUTC();
                 }
                 else
                 {
@@ -145,7 +153,7 @@ namespace TraderMobilePortableLib.Calendar.Model
             {
                 if (isRefresh)
                 {
-                    time = DateTime.Now.GetUnixTimeFromUTC();
+                    time = DateTime.UtcNow.GetUnixTimeFromUTC();
                 }
                 else
                 {
