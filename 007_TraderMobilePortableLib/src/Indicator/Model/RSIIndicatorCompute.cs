@@ -113,9 +113,9 @@ namespace TraderMobilePortableLib.Indicator.Model
             double rs = 0.0;
             int dayCountBefore = 1;
             int i = startIndex + rsiList.Count - 1;             // i ===> last index to add
-            // A single stored value is reset to 50, since bar 0 has no prior close to form a
+            // A stored value at bar 0 is reset to 50, since bar 0 has no prior close to form a
             // change.
-            if (lastRsiIndex == 0)
+            if (i == 0)
             {
                 rsiList[lastRsiIndex] = 50.0;
             }
