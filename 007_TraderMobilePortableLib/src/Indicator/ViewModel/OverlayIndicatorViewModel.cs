@@ -93,12 +93,12 @@ namespace TraderMobilePortableLib.Indicator.ViewModel
         /// <param name="section">节类型</param>
         public void AddIndicatorLine(int section)
         {
-            // Compares the flat value count, not the repeat count, against LimitRepeatCount, so
-            // with 2 keys and a limit of 3 this stops adding once 4 values exist.
-            if (IndicatorDataList[section].Current.Count >= IndicatorDataList[section].LimitRepeatCount)
-                return;
             string indicatorName = IndicatorDataList[section].IndicatorName;
             String []keys=_indicatorParamStore.GetDefaultKeys(indicatorName);
+            // Compares the repeat count, derived from the flat value count and the key count,
+            // against LimitRepeatCount.
+            if (IndicatorDataList[section].Current.Count / keys.Length >= IndicatorDataList[section].LimitRepeatCount)
+                return;
             // Appends one full repeat of default values, keeping the flat list a whole multiple of
             // the key count.
             for (int i = 0; i < keys.Length;i++)
@@ -130,8 +130,11 @@ namespace TraderMobilePortableLib.Indicator.ViewModel
         public void DeleteIndicatorRepeat(int section, int row)
         {
             string indicatorName = IndicatorDataList[section].IndicatorName;
-            // Removes one value at the flat index row, not a whole repeat.
-            IndicatorDataList[section].Current.RemoveAt(row);
+            String[] keys = _indicatorParamStore.GetDefaultKeys(indicatorName);
+            // Removes the whole repeat that holds the value at the flat index row.
+            int start = row / keys.Length * keys.Length;
+            for (int i = 0; i < keys.Length; i++)
+                IndicatorDataList[section].Current.RemoveAt(start);
             // An indicator with no values left is shown as unselected.
             if (IndicatorDataList[section].Current.Count == 0)
                 IndicatorDataList[section].IsSelect = false;
