@@ -96,7 +96,9 @@ namespace TraderMobilePortableLib.News.DataModel
 
             if (lastResult != null && lastResult.Count > 0)
             {
-                newsBases = newsBases.Concat(lastResult).ToList();
+                // Older fetched items go right after the in-range run, ahead of any out-of-range tail.
+                var inRange = newsBases.TakeWhile(o => o.Time >= startTime && o.Time <= endTime).ToList();
+                newsBases = inRange.Concat(lastResult).Concat(newsBases.Skip(inRange.Count)).ToList();
             }
             int count = newsBases.Count;
 
