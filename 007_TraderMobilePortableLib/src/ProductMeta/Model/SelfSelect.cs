@@ -49,11 +49,24 @@ namespace TraderMobilePortableLib.ProductMeta.Model
             _iFileOperation = fileOp;
             _category = category;
             _apiRequest = apiRequest;
-            // Any group or symbol change schedules a save on the thread pool; saves are not
-            // serialised, so two quick changes can write the file concurrently and any exception
-            // in Save goes unobserved.
-            OnSelfSelectChanged += (o) => { Task.Run(() => { Save(); }); };
-            OnSymbolChanged += (o, c) => { Task.Run(() => { Save(); }); };
+            // Any group or symbol change takes a snapshot of the data at once and queues its
+            // write on the thread pool; writes run one after another in order, and any exception
+            // in a write goes unobserved.
+            OnSelfSelectChanged += (o) => { ScheduleSave(); };
+            OnSymbolChanged += (o, c) => { ScheduleSave(); };
+        }
+
+        private readonly object _saveLock = new object();
+        private Task _saveTask = Task.FromResult(0);
+
+        private void ScheduleSave()
+        {
+            //获取内部表示
+            var datas = ConvertToList();
+            lock (_saveLock)
+            {
+                _saveTask = _saveTask.ContinueWith(t => { Save(datas); }, TaskScheduler.Default);
+            }
         }
         public async Task Init()
         {
@@ -292,9 +305,9 @@ namespace TraderMobilePortableLib.ProductMeta.Model
         {
             //自选分类是新增，不允许修改名称
         }
-        private void Save()
+        private void Save(List<Product> datas)
         {
-            SaveToFile();
+            SaveToFile(datas);
             SaveToServer();
         }
 
@@ -304,10 +317,8 @@ namespace TraderMobilePortableLib.ProductMeta.Model
         /// <summary>
         /// Writes the whole current state each time, replacing the previous file.
         /// </summary>
-        private void SaveToFile()
+        private void SaveToFile(List<Product> datas)
         {
-            //获取内部表示
-            var datas = ConvertToList();
             string jsonData = JsonConvert.SerializeObject(datas);
             //写入文件
             string fileName = _iFileOperation.GetDataFileDirectory() + SELF_SELECT_FILENAME;
