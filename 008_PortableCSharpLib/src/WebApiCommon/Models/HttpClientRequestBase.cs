@@ -23,19 +23,36 @@ namespace WebApiCommon.Models
 
         public async Task<HttpResponseMessage> GetAsync(string url)
         {
-            var response = await _client.GetAsync(url);
+            Task<HttpResponseMessage> task;
+            lock (_syncHeader)
+            {
+                task = _client.GetAsync(url);
+            }
+            var response = await task;
             return response;
         }
 
         public async Task<HttpResponseMessage> PostAsync(string url, string postData)
         {
-            var response = await _client.PostAsync(url, new StringContent(postData, Encoding.UTF8, "application/json"));
+            var content = new StringContent(postData, Encoding.UTF8, "application/json");
+            Task<HttpResponseMessage> task;
+            lock (_syncHeader)
+            {
+                task = _client.PostAsync(url, content);
+            }
+            var response = await task;
             return response;
         }
 
         public async Task<HttpResponseMessage> PostFormAsync(string url, IEnumerable<KeyValuePair<string, string>> formData)
         {
-            var response = await _client.PostAsync(url, new FormUrlEncodedContent(formData));
+            var content = new FormUrlEncodedContent(formData);
+            Task<HttpResponseMessage> task;
+            lock (_syncHeader)
+            {
+                task = _client.PostAsync(url, content);
+            }
+            var response = await task;
             return response;
         }
 
