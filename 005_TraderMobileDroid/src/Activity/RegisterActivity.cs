@@ -166,12 +166,12 @@ namespace TraderMobileDroid.Activity
         {
             if (e.IsChecked)
             {
-                _psdEdit.InputType = InputTypes.TextVariationVisiblePassword;                
+                _psdEdit.InputType = InputTypes.ClassText | InputTypes.TextVariationVisiblePassword;                
                 _psdEdit.TransformationMethod = Android.Text.Method.HideReturnsTransformationMethod.Instance;
             }
             else
             {
-                _psdEdit.InputType = InputTypes.TextVariationPassword;
+                _psdEdit.InputType = InputTypes.ClassText | InputTypes.TextVariationPassword;
                 _psdEdit.TransformationMethod = Android.Text.Method.PasswordTransformationMethod.Instance;
             }
             //保持光标位置最后

@@ -135,12 +135,12 @@ namespace TraderMobileDroid.Fragment
 
                 // Both the input type and the transformation are swapped so the keyboard and the
                 // display agree.
-                _psdEdit.InputType = InputTypes.TextVariationVisiblePassword;
+                _psdEdit.InputType = InputTypes.ClassText | InputTypes.TextVariationVisiblePassword;
                 _psdEdit.TransformationMethod = HideReturnsTransformationMethod.Instance;
             }
             else
             {
-                _psdEdit.InputType = InputTypes.TextVariationPassword;
+                _psdEdit.InputType = InputTypes.ClassText | InputTypes.TextVariationPassword;
                 _psdEdit.TransformationMethod = PasswordTransformationMethod.Instance;
             }
             // Changing the input type moves the cursor, so it is put back at the end of the text.
