@@ -78,6 +78,24 @@ namespace TraderMobile.Tests.Portable
         }
 
         /// <summary>
+        /// A window of one bar past bar 0 holds a real value, not bar 0's neutral one; its update
+        /// must carry the changes before it.
+        /// </summary>
+        [Theory]
+        [MemberData(nameof(Updates))]
+        public void Update_FromOneStoredValuePastBarZero_MatchesAFreshCompute(IIndicatorCompute compute, Dictionary<string, double> p)
+        {
+            var longer = Bars.Of(10, 30, 20, 40, 50, 35);
+            var result = compute.Compute(longer, 2, 2, p);
+
+            compute.Update(longer, 2, 5, p, result);
+
+            var fresh = compute.Compute(longer, 2, 5, p);
+            foreach (var key in fresh.Keys.Where(k => !k.Contains("_")))
+                Bars.AssertClose(fresh[key], result[key]);
+        }
+
+        /// <summary>
         /// EMA and MACD start their smoothing at the first bar of the range; the window
         /// indicators must give from a later start (as the chart's window does) what they give
         /// for the whole series.

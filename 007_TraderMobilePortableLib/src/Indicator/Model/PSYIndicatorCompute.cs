@@ -108,9 +108,9 @@ namespace TraderMobilePortableLib.Indicator.Model
             int riseDays = 0;
             int dayCountBefore = 1;
             int i = startIndex + psyList.Count - 1;             // i ===> last index to add
-            // With only one stored value it is reset to the neutral 50, matching the first bar in
+            // A stored value at bar 0 is reset to the neutral 50, matching the first bar in
             // ComputeInternal, which has no prior close.
-            if (lastPsyIndex == 0)
+            if (i == 0)
             {
                 psyList[lastPsyIndex] = 50.0;
             }
