@@ -51,8 +51,9 @@ namespace TraderMobileDroid.Adapter
         {
             IndicatorData data = _indicatorVm.IndicatorDataList[_index];
             // At or above the limit no more lines can be added, so the click deletes instead. With
-            // a limit of 3 and 3 current lines, the indicator is deleted.
-            if (data.Current.Count >= data.LimitRepeatCount)
+            // a limit of 3 and 3 current lines, the indicator is deleted. Current holds one value
+            // per parameter of each line.
+            if (data.Current.Count / ChartIndicatorUtils.GetOverlayIndicatorParamDisplayName(v.Context, data.IndicatorName).Length >= data.LimitRepeatCount)
             {
                 _indicatorVm.DeleteIndicator(_index);
             }

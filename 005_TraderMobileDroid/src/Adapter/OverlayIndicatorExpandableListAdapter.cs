@@ -126,7 +126,7 @@ namespace TraderMobileDroid.Adapter {
             headerHolder.IndicatorName.Text = IndicatorDatas[groupPosition].IndicatorName;
             // Reaching LimitRepeatCount switches the button to remove; below it, another set can
             // be added.
-            if (IndicatorDatas[groupPosition].Current.Count >= IndicatorDatas[groupPosition].LimitRepeatCount) {
+            if (IndicatorDatas[groupPosition].Current.Count / ChartIndicatorUtils.GetOverlayIndicatorParamDisplayName(_context, IndicatorDatas[groupPosition].IndicatorName).Length >= IndicatorDatas[groupPosition].LimitRepeatCount) {
                 // 删除
                 headerHolder.AddOrDeleteIndicator.Text = _context.GetString(Resource.String.chart_remove_indicator);
             } else {
