@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text.RegularExpressions;
@@ -16,12 +17,13 @@ namespace PortableCSharpLib.Hub
     /// </summary>
     public class QuoteHubClient : SubscribeProxy, IQuoteHubClient
     {
-        private readonly Dictionary<string, BasicProductInfo> _cache;
+        // Pushes write it on the connection's thread while Subscribe reads it on the caller's.
+        private readonly IDictionary<string, BasicProductInfo> _cache;
 
         public QuoteHubClient(string hubName, string hubUrl, IHttpClient client = null)
             : base(hubName, hubUrl, client)
         {
-            _cache = new Dictionary<string, BasicProductInfo>();
+            _cache = new ConcurrentDictionary<string, BasicProductInfo>();
         }
 
         /// <summary>
@@ -30,16 +32,13 @@ namespace PortableCSharpLib.Hub
         protected override void OnReceiveBasicProductInfo(string symbol, BasicProductInfo data)
         {
             //cache data
-            lock (_cache)
+            if (_cache.ContainsKey(symbol))
             {
-                if (_cache.ContainsKey(symbol))
-                {
-                    _cache[symbol] = data;
-                }
-                else
-                {
-                    _cache.Add(symbol, data);
-                }
+                _cache[symbol] = data;
+            }
+            else
+            {
+                _cache.Add(symbol, data);
             }
 
             // The cache must be written before the event fires, or a listener that subscribes from
@@ -65,14 +64,11 @@ namespace PortableCSharpLib.Hub
             {
                 foreach (var symbol in symbols)
                 {
-                    BasicProductInfo cached;
-                    bool found;
-                    lock (_cache) found = _cache.TryGetValue(symbol, out cached);
-                    if (found)
+                    if (_cache.ContainsKey(symbol))
                     {
                         // Calls the base directly so a replayed quote is raised again but not
                         // re-cached.
-                        base.OnReceiveBasicProductInfo(symbol, cached);
+                        base.OnReceiveBasicProductInfo(symbol, _cache[symbol]);
                     }
                 }
             }
@@ -87,12 +83,9 @@ namespace PortableCSharpLib.Hub
             {
                 foreach (var symbol in symbols)
                 {
-                    BasicProductInfo cached;
-                    bool found;
-                    lock (_cache) found = _cache.TryGetValue(symbol, out cached);
-                    if (found)
+                    if (_cache.ContainsKey(symbol))
                     {
-                        base.OnReceiveBasicProductInfo(symbol, cached);
+                        base.OnReceiveBasicProductInfo(symbol, _cache[symbol]);
                     }
                 }
             }
