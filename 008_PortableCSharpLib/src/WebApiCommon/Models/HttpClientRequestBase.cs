@@ -23,37 +23,32 @@ namespace WebApiCommon.Models
 
         public async Task<HttpResponseMessage> GetAsync(string url)
         {
-            Task<HttpResponseMessage> task;
-            lock (_syncHeader)
-            {
-                task = _client.GetAsync(url);
-            }
-            var response = await task;
+            var response = await Start(client => client.GetAsync(url));
             return response;
         }
 
         public async Task<HttpResponseMessage> PostAsync(string url, string postData)
         {
-            var content = new StringContent(postData, Encoding.UTF8, "application/json");
-            Task<HttpResponseMessage> task;
-            lock (_syncHeader)
-            {
-                task = _client.PostAsync(url, content);
-            }
-            var response = await task;
+            var response = await Start(client => client.PostAsync(url, new StringContent(postData, Encoding.UTF8, "application/json")));
             return response;
         }
 
         public async Task<HttpResponseMessage> PostFormAsync(string url, IEnumerable<KeyValuePair<string, string>> formData)
         {
-            var content = new FormUrlEncodedContent(formData);
-            Task<HttpResponseMessage> task;
+            var response = await Start(client => client.PostAsync(url, new FormUrlEncodedContent(formData)));
+            return response;
+        }
+
+        /// <summary>
+        /// Starts a request under the header lock: the client copies its default headers into the
+        /// request before the returned task first waits, so SetHeader cannot change them midway.
+        /// </summary>
+        private Task<HttpResponseMessage> Start(Func<HttpClient, Task<HttpResponseMessage>> send)
+        {
             lock (_syncHeader)
             {
-                task = _client.PostAsync(url, content);
+                return send(_client);
             }
-            var response = await task;
-            return response;
         }
 
         /// <summary>
