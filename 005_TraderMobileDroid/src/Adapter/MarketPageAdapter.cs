@@ -30,8 +30,11 @@ namespace TraderMobileDroid.Adapter
 		/// entry with the object it is handed.
 		/// </summary>
 		private Dictionary<Java.Lang.Object, ListView> _existListView = new Dictionary<Java.Lang.Object, ListView>();
+		/// <summary>
+		/// The self-select pages' list adapters, keyed like _existListView; a self-select or symbol
+		/// change refreshes them.
+		/// </summary>
 		private Dictionary<Java.Lang.Object, MarketPageListAdapter> _selfSelectAdapters = new Dictionary<Java.Lang.Object, MarketPageListAdapter>();
-		private bool _selfSelectSubscribed;
 		/// <summary>
 		/// Quotes that arrive while no page is primary are kept here, the latest per symbol, and
 		/// replayed once a page becomes current.
@@ -41,6 +44,8 @@ namespace TraderMobileDroid.Adapter
 		{
 			_context = context;
 			_iProductMeta = ProductMeta.Instance;
+			_iProductMeta.OnSelfSelectChanged += (object sender) => NotifySelfSelectPages();
+			_iProductMeta.OnSymbolChanged += (sendeer, category) => NotifySelfSelectPages();
 		}
 
 		public override int Count
@@ -117,27 +122,8 @@ namespace TraderMobileDroid.Adapter
 				{
 					editView.Visibility = ViewStates.Visible;
 				}
-				// The handlers are added once per pager adapter; each self-select page is notified
-				// while it is registered here and leaves in DestroyItem.
+				// Notified while it is registered here; it leaves in DestroyItem.
 				_selfSelectAdapters[view] = listAdapter;
-				if (!_selfSelectSubscribed)
-				{
-					_selfSelectSubscribed = true;
-					_iProductMeta.OnSelfSelectChanged += (object sender) =>
-					{
-						foreach (var adp in new List<MarketPageListAdapter>(_selfSelectAdapters.Values))
-						{
-							adp.NotifyDataSetChanged();
-						}
-					};
-					_iProductMeta.OnSymbolChanged += (sendeer, category) =>
-					{
-						foreach (var adp in new List<MarketPageListAdapter>(_selfSelectAdapters.Values))
-						{
-							adp.NotifyDataSetChanged();
-						}
-					};
-				}
 			}
 			else
 			{
@@ -179,6 +165,14 @@ namespace TraderMobileDroid.Adapter
 		}
 
 		#region private functions
+		private void NotifySelfSelectPages()
+		{
+			foreach (var adp in _selfSelectAdapters.Values)
+			{
+				adp.NotifyDataSetChanged();
+			}
+		}
+
 		//构建下筛选的选择框
 		private void BuildSpinnerWindow(View view)
 		{
