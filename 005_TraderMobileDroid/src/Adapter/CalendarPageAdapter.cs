@@ -271,6 +271,8 @@ namespace TraderMobileDroid.Adapter
 				if(cals != null)
 				listView.Post(() =>
 					{
+						// A slower answer for a day no longer selected is dropped.
+						if (time != _calendarTime[tabLayout.SelectedTabPosition]) return;
 						if (cals.Count == 0)
 						{
 							var emptyLayout = (((View)listView.Parent) as ViewGroup).FindViewById(Resource.Id.layout_empty);
@@ -482,6 +484,12 @@ namespace TraderMobileDroid.Adapter
 			refreshLoadLayout.Refresh += async (sender, arg) =>
 			{
 				refreshLoadLayout.Refreshing = true;
+				// With no country checked (an empty country list) there is nothing to reload.
+				if (countryList.CheckedItemPosition < 0)
+				{
+					refreshLoadLayout.Refreshing = false;
+					return;
+				}
 				var actualCategoryId = (countryList.Adapter as CalendarCountryListAdapter).
 					GetCalendarForPosition(countryList.CheckedItemPosition).CategoryId;
 
@@ -524,11 +532,16 @@ namespace TraderMobileDroid.Adapter
 					{
 						await LoadCalendarData(cs[0].CategoryId, data, from, MultiCountryDataBinder, valueAdapter, countryValueList, refreshLoadLayout, 4, true);
 					}
+					else
+					{
+						refreshLoadLayout.Refreshing = false;
+					}
 				}
 				catch (Exception)
 				{
 					// Only the country request is caught here; a failure leaves the country list
 					// empty with no fail view.
+					refreshLoadLayout.Refreshing = false;
 					ToastUtils.ShowToastShort(_context, Resource.String.refresh_post_fail, true);
 				}
 			});
@@ -601,9 +614,9 @@ namespace TraderMobileDroid.Adapter
 					}
 					else
 					{
-						// Equal row counts are treated as nothing new, so changed values with the
-						// same count are not shown.
-						if (cals.Count == listAdapter.Count)
+						// A load-more that brings no new rows is nothing new; a refresh is shown
+						// even with the same count, as its values may have changed.
+						if (!refreshLayout.Refreshing && cals.Count == listAdapter.Count)
 						{
 							ToastUtils.ShowToastShort(_context, _context.Resources.GetString(Resource.String.no_update), true);
 							return;

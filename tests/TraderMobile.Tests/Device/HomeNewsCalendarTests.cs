@@ -172,5 +172,38 @@ namespace TraderMobile.Tests.Device
             Assert.Equal(more, Titles(screens[8], "central_bank_information"));
             Assert.Equal(new[] { "欧元区ZEW经济景气指数" }, Titles(screens[9], "country_value_data_name"));
         }
+
+        [Fact]
+        public void CalendarRefreshShowsRevisedValuesAndAPageWithNoCountryStillRefreshes()
+        {
+            // the calendar opened on a server with no countries and one nonfarm value at 4.1, then refreshed from the sample's 3.6
+            var data = Path.Combine(Path.GetTempPath(), "calendar-" + Guid.NewGuid().ToString("N") + ".json");
+            File.WriteAllText(data, Regex.Replace(File.ReadAllText(_server.SampleData), "\"ListCalendarCountry\": \\[[^\\]]*\\]", "\"ListCalendarCountry\": []")
+                .Replace("\"PublishValue\":3.6}", "\"PublishValue\":4.1}"));
+            string output;
+            _server.Stop();
+            try
+            {
+                _server.Start(data);
+                using (var phone = new PhoneSession())
+                {
+                    phone.Send("tap android:id/button2", "tap calendar", "tap FragmentCalendar_TabLayout 2", "screen");
+                    _server.Stop();
+                    _server.Start();
+                    output = phone.Send("refresh calendar_listview", "screen", "tap FragmentCalendar_TabLayout 3", "refresh country_value_list");
+                }
+            }
+            finally
+            {
+                _server.Stop();
+                _server.Start();
+                File.Delete(data);
+            }
+            var screens = Phone.Screens(output);
+            Assert.Equal(new[] { "22.7", "4.1", "22.7" }, Titles(screens[0], "actual_value"));
+            Assert.Equal(new[] { "22.7", "3.6", "22.7" }, Titles(screens[1], "actual_value"));
+            Assert.DoesNotContain("暂无更新", output);
+            Assert.EndsWith("> refresh country_value_list\n> wait 0\n", output);
+        }
     }
 }

@@ -24,6 +24,7 @@ namespace TraderMobile.Tests.Server
         Process _process;
         readonly List<string> _lines = new List<string>();
         public readonly int TokenPort, ApiPort, HubPort, WebPort;
+        public readonly string SampleData;
 
         public TraderServerProcess() : this(7200)
         {
@@ -45,18 +46,21 @@ namespace TraderMobile.Tests.Server
 
             var root = AppContext.BaseDirectory;
             while (!File.Exists(Path.Combine(root, "TraderMobile.sln"))) root = Path.GetDirectoryName(root.TrimEnd('/'));
+            SampleData = Path.Combine(root, "stubs/TraderServer/sample-data.json");
             _start = new ProcessStartInfo("dotnet") { RedirectStandardOutput = true, UseShellExecute = false };
-            foreach (var arg in new[] { Path.Combine(AppContext.BaseDirectory, "TraderServer.dll"), Path.Combine(root, "stubs/TraderServer/sample-data.json"),
+            foreach (var arg in new[] { Path.Combine(AppContext.BaseDirectory, "TraderServer.dll"), SampleData,
                 "--ports", string.Join(",", ports), "--token-seconds", tokenSeconds.ToString() })
                 _start.ArgumentList.Add(arg);
             Start();
         }
 
         /// <summary>
-        /// Starts the server again after Stop (its users, codes and tokens are gone).
+        /// Starts the server again after Stop (its users, codes and tokens are gone), on the
+        /// sample or on another data file.
         /// </summary>
-        internal void Start()
+        internal void Start(string data = null)
         {
+            _start.ArgumentList[1] = data ?? SampleData;
             lock (_lines) _lines.Clear();
             _process = Process.Start(_start);
             _process.OutputDataReceived += (s, e) =>
