@@ -73,10 +73,11 @@ namespace TraderMobileDroid.Adapter {
                 _indicatorVm, groupPosition, childPosition));
             int[] range = _indicatorVm.GetIndicatorParameterRange(groupPosition, childPosition);
             // The seek bar works from zero, so progress and max are offsets from the range
-            // minimum. With range [2,50] and value 14, progress is 12 and max is 48.
+            // minimum. With range [2,50] and value 14, progress is 12 and max is 48. Max is set
+            // first, as progress is clamped to the max it finds.
+            viewHolder.ValueSeekBar.Max = range[1] - range[0];
             viewHolder.ValueSeekBar.Progress = (int)_indicatorVm.IndicatorDataList[groupPosition]
                 .Current[childPosition] - range[0];
-            viewHolder.ValueSeekBar.Max = range[1] - range[0];
             viewHolder.ValueSeekBar.SetOnSeekBarChangeListener(new IndicatorSeekBarChangeListener(
                 _indicatorVm, viewHolder.IndicatorParamValue, groupPosition, childPosition));
             return convertView;

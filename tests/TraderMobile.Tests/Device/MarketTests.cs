@@ -168,10 +168,11 @@ namespace TraderMobile.Tests.Device
         public void OverlayIndicatorsRemovedAddedAndChangedInEditScreen()
         {
             var screens = Phone.Run(Commands(ToMarket, new[] { "tap market_page_list 0", "tap sourceChartSetting", "tap tv_add_delete", "type skbar_value 10", "tap nav_up", "screen",
-                "tap sourceChartSetting", "tap tv_add_delete", "back", "screen" })).Split("> screen");
-            // MA's three lines gone, EMA's first period 2 + 10, BOLL's three lines kept; then one MA line back
+                "tap sourceChartSetting", "type skbar_value 110", "tap tv_add_delete", "screen", "back", "screen" })).Split("> screen");
+            // MA's three lines gone, EMA's first period 2 + 10, BOLL's three lines kept; then EMA's first period 2 + 110 and one MA line back
             Assert.Contains("sourceChart [line 40, 40, 40, 40, 40, 40, 40; legend EMA-12 EMA-10 EMA-20]", screens[1]);
-            Assert.Contains("sourceChart [line 40, 40, 40, 40, 40, 40, 40, 40; legend MA-5 EMA-12 EMA-10 EMA-20]", screens[2]);
+            Assert.Contains("TextView tv_value \"112\"\n      TextView tv_delete \"删除\"\n      SeekBar skbar_value 110/118", screens[2]);
+            Assert.Contains("sourceChart [line 40, 40, 40, 40, 40, 40, 40, 40; legend MA-5 EMA-112 EMA-10 EMA-20]", screens[3]);
         }
 
         [Fact]
