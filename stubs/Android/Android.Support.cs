@@ -50,6 +50,7 @@ namespace Android.Support.V4.App
 
 		public void StartActivity (Intent intent) => Host.StartActivity (intent, Activity, -1, null);
 		public void StartActivityForResult (Intent intent, int requestCode) => Host.StartActivity (intent, Activity, requestCode, this);
+		public void RequestPermissions (string [] permissions, int requestCode) => Host.Log ("permission", string.Join (",", permissions) + " requested");
 
 		/// <summary>Steps the lifecycle up or down to a state.</summary>
 		internal virtual void MoveTo (int target)
@@ -236,12 +237,6 @@ namespace Android.Support.V4.App
 			Ui.Post (() => ops.ForEach (op => op ()));
 			return 0;
 		}
-	}
-
-	public class ActivityCompat : Android.Support.V4.Content.ContextCompat
-	{
-		public static void RequestPermissions (Android.App.Activity activity, string [] permissions, int requestCode)
-			=> Host.Log ("permission", string.Join (",", permissions) + " requested");
 	}
 }
 

@@ -58,15 +58,16 @@ namespace TraderMobileDroid.Dialog
             // 点击拍照获取
             view.FindViewById(Resource.Id.select_picture_from_camera).Click +=
                 delegate {
-                    this.Dismiss();
                     if (((int)Build.VERSION.SdkInt) >= 23 &&
                         ContextCompat.CheckSelfPermission(Activity, Android.Manifest.Permission.Camera) != Permission.Granted)
                     {
-                        ActivityCompat.RequestPermissions(Activity,
-                                                          new string[] { Android.Manifest.Permission.Camera },
-                                                          1);
+                        // Asked through this fragment, which stays until the answer, so that
+                        // OnRequestPermissionsResult below receives it.
+                        RequestPermissions(new string[] { Android.Manifest.Permission.Camera },
+                                           1);
                     } else
                     {
+                        this.Dismiss();
                         StartCamera();
                     }
                 };
@@ -101,6 +102,7 @@ namespace TraderMobileDroid.Dialog
             switch (requestCode)
             {
                 case 1:
+                    this.Dismiss();
                     if (grantResults.Length != 0 && grantResults[0].Equals(Permission.Granted))
                     {
                         StartCamera();
