@@ -52,6 +52,10 @@ namespace TraderMobile.Tests.Portable
             Assert.Equal(0, cache.CurrentSize);
             cache.Save("d", new object());
             Assert.Equal(1, cache.CurrentSize);
+
+            var byDefault = new LruMemoryCache<string, object>();    // limit 0
+            byDefault.Save("a", a);
+            Assert.Same(a, byDefault.Load("a"));
         }
 
         [Fact]
@@ -70,6 +74,10 @@ namespace TraderMobile.Tests.Portable
             Assert.Equal(1, cache.CurrentSize);
             Assert.Same(b, cache.Load("b"));
             GC.KeepAlive(a);
+
+            var byDefault = new LruWeakMemoryCache<string, object>();    // limit 0
+            byDefault.Save("b", b);
+            Assert.Same(b, byDefault.Load("b"));
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

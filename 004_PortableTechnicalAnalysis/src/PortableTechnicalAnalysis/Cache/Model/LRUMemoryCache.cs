@@ -86,7 +86,7 @@ namespace PortableTechnicalAnalysis.Cache.Model
                 }
 
                 var size = SizeOf(key, value);
-                if (CurrentSize + size > LimitSize) {
+                if (CurrentSize + size > LimitSize && _lruList.Count > 0) {
                     // 从lru 链表删除db数据
                     var tKey = _lruList.Last.Value;
 
