@@ -95,12 +95,12 @@ namespace TraderMobilePortableLib.Model
                     // running on every tick.
                     if (_quoteBasic.Count > _chartConfig.NeededNumbers * 2)
                     {
-                        // Keep the newest NeededNumbers + 1 bars: with Count 201 and NeededNumbers
-                        // 100, indices 0..99 are cleared, leaving 101.
+                        // Keep the newest NeededNumbers bars: with Count 201 and NeededNumbers
+                        // 100, indices 0..100 are cleared, leaving 100.
                         _quoteBasic.Clear(0, _quoteBasic.Count - _chartConfig.NeededNumbers - 1);
-                        // Count here is already the trimmed count, so this adds 1 rather than the
-                        // number of bars cleared; indicator caches offset by _removedElementCount
-                        // depend on this total.
+                        // Count here is already the trimmed count, so this adds 0: the display
+                        // window, which the cached indicator results follow, lies within the bars
+                        // kept and does not move.
                         _removedElementCount += _quoteBasic.Count - _chartConfig.NeededNumbers;
                     }
                     _memoryCache?.Save(EncodeKey(_quoteBasic.Symbol, _quoteBasic.Interval), _quoteBasic);// 还是要将其保存在缓存中的，因为这是当前正在使用的
@@ -138,8 +138,8 @@ namespace TraderMobilePortableLib.Model
                 {
                     _quoteBasic = new QuoteBasic(symbol, interval);
                     // A series built from nothing has no earlier removals, so the counters that
-                    // offset cached indicator results restart at zero.
-                    _indicatorRemovedCount = new Dictionary<string, IDictionary<string, int>>(); // 清空记录
+                    // offset cached indicator results restart at zero, still held for the indicators added.
+                    foreach (var counts in _indicatorRemovedCount.Values) foreach (var name in counts.Keys.ToList()) counts[name] = 0; // 清空记录
                     _removedElementCount = 0;// 清空记录
                 }
 

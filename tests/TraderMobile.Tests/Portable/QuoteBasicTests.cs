@@ -141,9 +141,8 @@ namespace TraderMobile.Tests.Portable
                 Bars.AssertClose(new double[] { 20, 20, 30, 110.0 / 3 }, ext.ComputeIndicator("main", "MA0", day3)["MA"]);
 
                 // 5 min: the ticks fold into the bar at 0 and open the bar at 300, in the window and
-                // in the indicator alike
+                // in the indicator alike, which was added once for both series
                 Assert.Equal(new double[] { 40, 50 }, (await ext.GetQuoteBasic("EURUSD", 300)).Close);
-                ext.AddIndicator("main", "MA0", new MAIndicatorCompute());
                 Bars.AssertClose(new double[] { 40, 45 }, ext.ComputeIndicator("main", "MA0", day3)["MA"]);
 
                 // and back: the window is rebuilt from the last 3 bars, not updated from the
