@@ -39,10 +39,8 @@ namespace TraderMobilePortableLib.Navigation.ViewModel
                 var banners = await _naviDataModel.GetBannerAsync();
                 var news = await _naviDataModel.GetNewsBasesAsync(meta.NewsCategoryId, meta.NewsCount);
                 var calendar = await _naviDataModel.GetCalendarAsync(meta.CalendarCategoryId, meta.CalendarCount, DateTime.Now);
-                // Success is raised before NaviData is assigned, so a handler that reads NaviData
-                // right away still sees the old value.
-                NaviDataSetInitFinished?.Invoke(true);
                 NaviData = WrapNaviDataSet(meta, banners, news, calendar);
+                NaviDataSetInitFinished?.Invoke(true);
                 PropertyChanged?.Invoke("NaviData", NaviData);
             }
             catch (System.Exception)
