@@ -181,24 +181,23 @@ namespace TraderMobile.Tests.Device
             File.WriteAllText(data, Regex.Replace(File.ReadAllText(_server.SampleData), "\"ListCalendarCountry\": \\[[^\\]]*\\]", "\"ListCalendarCountry\": []")
                 .Replace("\"PublishValue\":3.6}", "\"PublishValue\":4.1}"));
             string output;
+            PhoneSession phone = null;
             _server.Stop();
             try
             {
                 _server.Start(data);
-                using (var phone = new PhoneSession())
-                {
-                    phone.Send("tap android:id/button2", "tap calendar", "tap FragmentCalendar_TabLayout 2", "screen");
-                    _server.Stop();
-                    _server.Start();
-                    output = phone.Send("refresh calendar_listview", "screen", "tap FragmentCalendar_TabLayout 3", "refresh country_value_list");
-                }
+                phone = new PhoneSession();
+                phone.Send("tap android:id/button2", "tap calendar", "tap FragmentCalendar_TabLayout 2", "screen");
             }
             finally
             {
+                // back on the sample, for the refreshes below and for the other tests
                 _server.Stop();
                 _server.Start();
                 File.Delete(data);
             }
+            using (phone)
+                output = phone.Send("refresh calendar_listview", "screen", "tap FragmentCalendar_TabLayout 3", "refresh country_value_list");
             var screens = Phone.Screens(output);
             Assert.Equal(new[] { "22.7", "4.1", "22.7" }, Titles(screens[0], "actual_value"));
             Assert.Equal(new[] { "22.7", "3.6", "22.7" }, Titles(screens[1], "actual_value"));
